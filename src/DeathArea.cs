@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DeathArea : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other)
+    {
+        if(other.GetComponentInParent<Restartable>())
+            other.GetComponentInParent<Restartable>().DoRestart();
+    }
+    void OnTriggerStay(Collider other)
+    {
+        if(other.GetComponentInParent<Restartable>())
+            other.GetComponentInParent<Restartable>().DoRestart();
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * Invites friends to the lobby on click, but only while the mouse cursor is visible.
+ */
+using Mirror;
+using UnityEngine;
+
+public class InviteFriendButton : MonoBehaviour
+{
+    public void OnClick()
+    {
+        if (Cursor.visible)
+        {
+            SteamNetworkManager.Instance.InviteFriendsToLobby();
+        }
+    }
+}

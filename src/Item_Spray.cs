@@ -1,0 +1,21 @@
+/*
+ * Toggles the local player's item index 5: unequips it with -1 when already active, otherwise
+ * equips it, then runs base interaction handling.
+ */
+using UnityEngine;
+
+public class Item_Spray : Interactable_NonNetwork
+{
+    public override void OnInteract(bool newState)
+    {
+        if (GameManager.instance.networkPlayer.GetComponent<Equipment>().activeItemIndex == 5)
+        {
+            GameManager.instance.networkPlayer.GetComponent<Equipment>().OnEquip(-1);
+        }
+        else
+        {
+            GameManager.instance.networkPlayer.GetComponent<Equipment>().OnEquip(5);
+        }
+        base.OnInteract(newState);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ThrashPoint
+{
+    public Transform spawnPositionTransfrom;
+
+    [HideInInspector]
+    public GameObject spawnedThrash;
+}
