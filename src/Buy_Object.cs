@@ -78,7 +78,7 @@ public class Buy_Object : Interactable
     {
         if (isServer)
         {
-            SaveGame.Save("Object_" + GameManager.Vector3ToString(transform.position), false);
+            SaveGame.Delete("Object_" + GameManager.Vector3ToString(transform.position));
         }
 
         GetComponent<Outline>().enabled = true;

@@ -27,6 +27,8 @@ public class Carriable : Interactable {
 	public float thirsty = 1f;
 	public bool canCarriableWithBox = true;
 	private float lastUpdateTime;
+	[HideInInspector] public Vector3 basePosition;
+	private Vector3 lastPosition;
 
 	void Awake() {
 		basePosition = transform.localPosition;

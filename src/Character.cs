@@ -11,6 +11,8 @@ public class Character : NetworkBehaviour
     public NavMeshAgent agent;
     System.Action curAction;
     public bool isDoingTask;
+    [HideInInspector] public Vector3 basePos, targetPos;
+    [HideInInspector] public Quaternion targetRot;
     bool doingTaskReset;
     float doingTaskResetFloat;
 
@@ -90,7 +92,7 @@ public class Character : NetworkBehaviour
         actionToDo.Invoke();
     }
 
-    public void MoveTo(Vector3 target, System.Action actionToReach)
+    public void MoveTo(Vector3 target, System.Action actionToReach = null)
     {
         if (!agent)
         {

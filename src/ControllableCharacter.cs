@@ -12,6 +12,7 @@ public class ControllableCharacter : Character
 	[HideInInspector]
 	[SyncVar]
 	public string myName = "Wilson";
+	public string NetworkmyName { get { return myName; } set { SetSyncVar(value, ref myName, 1u); } }
 	public bool isControlling;
 	public GameObject npcControlledVisibleObject;
 	[HideInInspector]
@@ -19,6 +20,7 @@ public class ControllableCharacter : Character
 	bool isMe;
 	[SyncVar]
 	public bool isBuyed;
+	public bool NetworkisBuyed { get { return isBuyed; } set { SetSyncVar(value, ref isBuyed, 2u); } }
 	[HideInInspector]
 	public bool hadWheel;
 
@@ -235,7 +237,7 @@ public class ControllableCharacter : Character
 		targetPos = pos;
 		targetRot = rot;
 	}
-	public void InvisibleState(bool state, Vector3 pos)
+	public void InvisibleState(bool state, Vector3 pos = default)
 	{
 		isInvisible = state;
 		CmdInvisibleState(state, pos);

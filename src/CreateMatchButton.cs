@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using TMPro;
-using Mirror;
 
 public class CreateMatchButton : MonoBehaviour
 {

@@ -25,6 +25,8 @@ public class Customer : Character {
     public GameObject handCoffeeObject;
 
     public bool goToMarket;
+    Vector3 baseLocalPos, itemOffset;
+    Quaternion baseLocalRot;
 
     MarketStall GetMarketStall() {
         MarketStall[] result = GameObject.FindObjectsOfType<MarketStall>();

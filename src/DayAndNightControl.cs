@@ -15,6 +15,7 @@ using UnityEngine.UI;
 [Serializable]
 public class DayColors
 {
+    public Color skyColor, equatorColor, horizonColor;
     public DayColors()
     {
     }

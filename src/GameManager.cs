@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using BayatGames.SaveGameFree;
 using EdyCommonTools;
-using Mirror;
 using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.UI;
@@ -99,6 +98,7 @@ public class GameManager : MonoBehaviour
     public TextMesh fuelPriceText;
     public Material stationColorMat;
     public List<Carriable> carriables = new List<Carriable>();
+    public Color[] vehicleColors;
 
     public Transform marketWaitPos, repairWaitPos;
     private bool marketHasWaiter, repairHasWaiter;
@@ -144,6 +144,7 @@ public class GameManager : MonoBehaviour
     }
     private void SetAIWaitPositions()
     {
+        marketHasWaiter = repairHasWaiter = false;
         foreach (ControllableCharacter item in controllableCharacters)
         {
             if (!item.isControlling)
@@ -454,7 +455,7 @@ public class GameManager : MonoBehaviour
         bool isInvert = networkPlayer.GetComponent<FirstPersonController>().m_MouseLook.invert;
         isInvert = !isInvert;
         networkPlayer.GetComponent<FirstPersonController>().m_MouseLook.invert = isInvert;
-        SaveGame.Save<bool>("InvertY", isInvert);
+        PlayerPrefs.SetInt("InvertY", isInvert ? 1 : 0);
         UIManager.instance.invertYToggle.isOn = isInvert;
     }
 

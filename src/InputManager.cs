@@ -11,7 +11,7 @@ public class InputManager : MonoBehaviour
     bool isDetecting;
     int detectingIndex;
 
-    public KeyCode GetKey(string keyName, bool joystick)
+    public KeyCode GetKey(string keyName, bool joystick = false)
     {
         foreach(GameKey key in gameKeys)
         {

@@ -7,6 +7,8 @@ public class Interactable : NetworkBehaviour
     public bool canInteractable = true;
     protected Color baseColor = Color.yellow;
     public string interactInfo = "Default";
+    [HideInInspector] public Vector3 basePos, targetPos;
+    [HideInInspector] public Quaternion baseRot, targetRot;
 
     public virtual void OnEnable()
     {

@@ -52,10 +52,9 @@ public class Interactable_Chef : Interactable
             else
             {
                 NotificationController.instance.SendNotification("Restaurant", LocalizationManager.instance.GetLocalizedTextWithKey("Restaurant_NotEnoughIngredients"));
-
-                StopAllCoroutines();
-                StartCoroutine(RepeatCook(customer));
             }
+
+            StartCoroutine(RepeatCook(customer));
         }
     }
 

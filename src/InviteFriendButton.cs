@@ -1,7 +1,6 @@
 /*
  * Invites friends to the lobby on click, but only while the mouse cursor is visible.
  */
-using Mirror;
 using UnityEngine;
 
 public class InviteFriendButton : MonoBehaviour

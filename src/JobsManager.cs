@@ -46,6 +46,11 @@ public class JobsManager : MonoBehaviour
         currentJob = null;
     }
 
+    private void Start()
+    {
+        InvokeRepeating("SpawnCheck", 10, 10);
+    }
+
     void SpawnCheck()
     {
         // Proceeds only with no active job and a local player that is the server, so clients never

@@ -24,19 +24,19 @@ public class LocalizedTextWithSteamLanguage : MonoBehaviour
 
         Font japaneseFont = Resources.Load("JapaneseFont") as Font;
 
-        Font russianFont = Resources.Load("JapaneseFont") as Font;
+        Font russianFont = Resources.Load("RussianFont") as Font;
 
         if (GetComponent<Text>())
         {
-            if (language == "Chinese" && GetComponent<Text>().font != chineseFont)
+            if (language.EndsWith("chinese") && GetComponent<Text>().font != chineseFont)
             {
                 GetComponent<Text>().font = chineseFont;
             }
-            else if (language == "Japanese" && GetComponent<Text>().font != japaneseFont)
+            else if (language == "japanese" && GetComponent<Text>().font != japaneseFont)
             {
                 GetComponent<Text>().font = japaneseFont;
             }
-            else if (language == "Russian" && GetComponent<Text>().font != russianFont)
+            else if (language == "russian" && GetComponent<Text>().font != russianFont)
             {
                 GetComponent<Text>().font = russianFont;
             }

@@ -47,7 +47,7 @@ public class Minigame : Interactable
             return;
         }
         players.Add(id);
-        if (isFull && GameManager.instance.networkPlayer.isServer)
+        if (players.Count >= requiredPlayer && GameManager.instance.networkPlayer.isServer)
         {
             OnGameStarted();
         }

@@ -11,6 +11,15 @@ public class MiningSetup : Buy_Object
 
 	[SyncVar(hook = "OnHeatChanged")]
     public float heat;
+	public float Networkheat
+	{
+		get { return heat; }
+		set
+		{
+			if (NetworkServer.localClientActive && !syncVarHookGuard) { syncVarHookGuard = true; OnHeatChanged(value); syncVarHookGuard = false; }
+			SetSyncVar(value, ref heat, 1u);
+		}
+	}
 
 	public ParticleSystem smokeParticle;
 	public ParticleSystem fireParticle;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Networking;
-using PaintIn3D;
 
 public partial class NetworkPlayer : NetworkBehaviour
 {

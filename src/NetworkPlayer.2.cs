@@ -6,9 +6,7 @@ using UnityEngine.Networking;
 using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
 using Steamworks;
-using PaintIn3D;
 using BayatGames.SaveGameFree;
-using Mirror.Discovery;
 
 
 public partial class NetworkPlayer : NetworkBehaviour {
@@ -42,7 +40,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     private void CmdVehicleEnterStateSync() {
         foreach (VehicleEnter ve in FindObjectsOfType<VehicleEnter>()) {
             if (ve.haveDriver) {
-                RpcVehicleEnterStateSync(ve.netId);
+                CallRpcVehicleEnterStateSync(ve.netId);
             }
         }
     }
@@ -61,12 +59,12 @@ public partial class NetworkPlayer : NetworkBehaviour {
     private void CmdRequestBuyInfo() {
         foreach (Buy_Object obj in FindObjectsOfType<Buy_Object>()) {
             if (obj && obj.isBuyed) {
-                RpcRequestBuyInfoForBuy_Object(obj.netId);
+                CallRpcRequestBuyInfoForBuy_Object(obj.netId);
             }
         }
         foreach (BuyVehicle bv in FindObjectsOfType<BuyVehicle>()) {
             if (bv && !bv.canInteractable) {
-                RpcRequestBuyInfoForVehicle(bv.netId);
+                CallRpcRequestBuyInfoForVehicle(bv.netId);
             }
         }
     }
@@ -96,12 +94,12 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void OnBuyObject(NetworkInstanceId id) {
-        CmdRequestBuyInfoForBuy_Object(id);
+        CallCmdRequestBuyInfoForBuy_Object(id);
     }
 
     [Command]
     private void CmdRequestBuyInfoForBuy_Object(NetworkInstanceId id) {
-        RpcRequestBuyInfoForBuy_Object(id);
+        CallRpcRequestBuyInfoForBuy_Object(id);
     }
 
     [ClientRpc]
@@ -115,7 +113,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     [Command]
     private void CmdRequestCustomization() {
-        RpcRequestCustomization();
+        CallRpcRequestCustomization();
     }
 
     [ClientRpc]
@@ -124,11 +122,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void SendGasAreaCost(int newCost) {
-        CmdSendGasAreaCost(newCost);
+        CallCmdSendGasAreaCost(newCost);
     }
     [Command]
     private void CmdSendGasAreaCost(int newCost) {
-        RpcSendGasAreaCost(newCost);
+        CallRpcSendGasAreaCost(newCost);
     }
     [ClientRpc]
     private void RpcSendGasAreaCost(int newCost) {
@@ -139,7 +137,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     [Command]
     private void CmdRequestControllingInfo() {
         for(int i = 0; i < GameManager.instance.controllableCharacters.Count; i++) {
-            RpcRequestControllingInfo(GameManager.instance.controllableCharacters[i].netId, GameManager.instance.controllableCharacters[i].isControlling, GameManager.instance.controllableCharacters[i].isBuyed);
+            CallRpcRequestControllingInfo(GameManager.instance.controllableCharacters[i].netId, GameManager.instance.controllableCharacters[i].isControlling, GameManager.instance.controllableCharacters[i].isBuyed);
         }
     }
     [ClientRpc]
@@ -158,7 +156,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     #region Station
     [Command]
     private void CmdRequestStationInfo() {
-        RpcRequestStationInfo(GameManager.instance.stationName, DiscountManager.curDiscount, GameManager.instance.reputation, GameManager.instance.cashAmount);
+        CallRpcRequestStationInfo(GameManager.instance.stationName, DiscountManager.curDiscount, GameManager.instance.reputation, GameManager.instance.cashAmount);
     }
 
     [ClientRpc]
@@ -182,7 +180,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     public void OnDisconnect() {
         Debug.LogError("On Disconnected " + transform.name + " " + isServer);
         controllableCharacter.isControlling = false;
-        CmdTellEveryoneIsControllingState(false);
+        CallCmdTellEveryoneIsControllingState(false);
         if (controllableCharacter.isInvisible) {
             controllableCharacter.InvisibleState(false, transform.position);
         }
@@ -192,7 +190,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
         GetComponent<RigidbodyPickUp>().enabled = false;
 
         if (!controllableCharacter.isBuyed) {
-            RpcRestartToBasePosition();
+            CallRpcRestartToBasePosition();
         }
     }
 
@@ -203,13 +201,13 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Cash...
     public void OnAddCash(float amount) {
-        CmdOnAddCash(amount);
+        CallCmdOnAddCash(amount);
     }
     [Command]
     private void CmdOnAddCash(float amount) {
         GameManager.instance.cashAmount += amount;
         SaveGame.Save("Cash", GameManager.instance.cashAmount);
-        RpcOnAddCash(amount, GameManager.instance.cashAmount);
+        CallRpcOnAddCash(amount, GameManager.instance.cashAmount);
     }
 
     [ClientRpc]
@@ -232,7 +230,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
         }
         UIManager.instance.UpdateCashText();
 
-        CmdOnAddCashToMe(GameManager.instance.myCash);
+        CallCmdOnAddCashToMe(GameManager.instance.myCash);
     }
 
     [Command]
@@ -244,7 +242,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Reputation...
     public void OnReputationAdd(int amount) {
-        CmdOnReputationAdd(amount);
+        CallCmdOnReputationAdd(amount);
     }
 
     [Command]
@@ -256,7 +254,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
             GameManager.instance.reputation = 0;
         }
         SaveGame.Save("Reputation", GameManager.instance.reputation);
-        RpcOnReputationAdd(amount, GameManager.instance.reputation);
+        CallRpcOnReputationAdd(amount, GameManager.instance.reputation);
     }
 
     [ClientRpc]
@@ -274,7 +272,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Fuel...
     public void OnFuelAdd(float amount) {
-        CmdOnFuelAdd(amount);
+        CallCmdOnFuelAdd(amount);
     }
 
     [Command]
@@ -286,7 +284,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
             GameManager.instance.totalFuel = 0f;
         }
         SaveGame.Save("Fuel", GameManager.instance.totalFuel);
-        RpcOnFuelAdd(GameManager.instance.totalFuel);
+        CallRpcOnFuelAdd(GameManager.instance.totalFuel);
     }
 
     [ClientRpc]
@@ -303,11 +301,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Upgrade...
     public void OnUpgradeFromClient(UpgradeType type) {
-        CmdOnUpgradeFromClient(type);
+        CallCmdOnUpgradeFromClient(type);
     }
     [Command]
     private void CmdOnUpgradeFromClient(UpgradeType type) {
-        RpcOnUpgradeFromClient(type);
+        CallRpcOnUpgradeFromClient(type);
     }
     [ClientRpc]
     private void RpcOnUpgradeFromClient(UpgradeType type) {
@@ -317,12 +315,12 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Controllable Character...
     public void TellEveryoneIsControllingState(bool newState) {
-        CmdTellEveryoneIsControllingState(newState);
+        CallCmdTellEveryoneIsControllingState(newState);
     }
     [Command]
     private void CmdTellEveryoneIsControllingState(bool newState) {
         controllableCharacter.isControlling = newState;
-        RpcTellEveryoneIsControllingState(newState);
+        CallRpcTellEveryoneIsControllingState(newState);
     }
     [ClientRpc]
     private void RpcTellEveryoneIsControllingState(bool newState) {
@@ -411,7 +409,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
                 if (Input.GetKeyDown(InputManager.instance.GetKey("Interact", false)) && Time.time > lastInteractionTime + 0.5f) {
                     lastInteractionTime = Time.time;
                     if (ir) {
-                        CmdTryInteract(ir.netId, !ir.state, netId);
+                        CallCmdTryInteract(ir.netId, !ir.state, netId);
                     } else {
                         if (hit.transform.GetComponent<Interactable_NonNetwork>()) {
                             bool g = hit.transform.GetComponent<Interactable_NonNetwork>().state;
@@ -442,7 +440,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     public void AnimationUpdate(string name, bool value) {
         if (GameManager.instance.networkPlayers.Count > 1) {
-            CmdAnimationUpdate(name, value);
+            CallCmdAnimationUpdate(name, value);
         } else {
             animator.SetBool(name, value);
         }
@@ -452,7 +450,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     [Command]
     private void CmdAnimationUpdate(string name, bool value) {
-        RpcAnimationUpdate(name, value);
+        CallRpcAnimationUpdate(name, value);
     }
 
     [ClientRpc]
@@ -461,11 +459,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void AnimationUpdateTrigger(string name) {
-        CmdAnimationUpdateTrigger(name);
+        CallCmdAnimationUpdateTrigger(name);
     }
     [Command]
     private void CmdAnimationUpdateTrigger(string name) {
-        RpcAnimationUpdateTrigger(name);
+        CallRpcAnimationUpdateTrigger(name);
     }
     [ClientRpc]
     private void RpcAnimationUpdateTrigger(string name) {
@@ -473,11 +471,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void AnimationUpdateTriggerForCustomer(NetworkInstanceId id, string name) {
-        CmdAnimationUpdateTriggerForCustomer(id, name);
+        CallCmdAnimationUpdateTriggerForCustomer(id, name);
     }
     [Command]
     private void CmdAnimationUpdateTriggerForCustomer(NetworkInstanceId id, string name) {
-        RpcAnimationUpdateTriggerForCustomer(id, name);
+        CallRpcAnimationUpdateTriggerForCustomer(id, name);
     }
     [ClientRpc]
     private void RpcAnimationUpdateTriggerForCustomer(NetworkInstanceId id, string name) {
@@ -489,7 +487,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void PumpVehicle(NetworkInstanceId id) {
-        CmdPumpVehicle(id);
+        CallCmdPumpVehicle(id);
     }
     [Command]
     private void CmdPumpVehicle(NetworkInstanceId id) {
@@ -500,11 +498,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void AnimationUpdateBoolForCustomer(NetworkInstanceId id, string name, bool newState) {
-        CmdAnimationUpdateBoolForCustomer(id, name, newState);
+        CallCmdAnimationUpdateBoolForCustomer(id, name, newState);
     }
     [Command]
     private void CmdAnimationUpdateBoolForCustomer(NetworkInstanceId id, string name, bool newState) {
-        RpcAnimationUpdateBoolForCustomer(id, name, newState);
+        CallRpcAnimationUpdateBoolForCustomer(id, name, newState);
     }
     [ClientRpc]
     private void RpcAnimationUpdateBoolForCustomer(NetworkInstanceId id, string name, bool newState) {
@@ -512,11 +510,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void OnPreGetFoodForCustomer_WantFood(NetworkInstanceId id) {
-        CmdOnPreGetFoodForCustomer_WantFood(id);
+        CallCmdOnPreGetFoodForCustomer_WantFood(id);
     }
     [Command]
     private void CmdOnPreGetFoodForCustomer_WantFood(NetworkInstanceId id) {
-        RpcOnPreGetFoodForCustomer_WantFood(id);
+        CallRpcOnPreGetFoodForCustomer_WantFood(id);
     }
     [ClientRpc]
     private void RpcOnPreGetFoodForCustomer_WantFood(NetworkInstanceId id) {
@@ -527,11 +525,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void OnAfterGetFoodForCustomer_WantFood(NetworkInstanceId id) {
-        CmdOnAfterGetFoodForCustomer_WantFood(id);
+        CallCmdOnAfterGetFoodForCustomer_WantFood(id);
     }
     [Command]
     private void CmdOnAfterGetFoodForCustomer_WantFood(NetworkInstanceId id) {
-        RpcOnAfterGetFoodForCustomer_WantFood(id);
+        CallRpcOnAfterGetFoodForCustomer_WantFood(id);
     }
     [ClientRpc]
     private void RpcOnAfterGetFoodForCustomer_WantFood(NetworkInstanceId id) {
@@ -543,7 +541,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
 
     public void RequestRestaurantInfo() {
-        CmdRequestRestaurantInfo();
+        CallCmdRequestRestaurantInfo();
     }
     [Command]
     private void CmdRequestRestaurantInfo() {
@@ -552,11 +550,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
 
     public void AnimationUpdateBoolForAnimator(NetworkInstanceId id, string name, bool newState) {
-        CmdAnimationUpdateBoolForAnimator(id, name, newState);
+        CallCmdAnimationUpdateBoolForAnimator(id, name, newState);
     }
     [Command]
     private void CmdAnimationUpdateBoolForAnimator(NetworkInstanceId id, string name, bool newState) {
-        RpcAnimationUpdateBoolForAnimator(id, name, newState);
+        CallRpcAnimationUpdateBoolForAnimator(id, name, newState);
     }
     [ClientRpc]
     private void RpcAnimationUpdateBoolForAnimator(NetworkInstanceId id, string name, bool newState) {
@@ -564,11 +562,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void AnimationUpdateTriggerForAnimator(NetworkInstanceId id, string name) {
-        CmdAnimationUpdateTriggerForAnimator(id, name);
+        CallCmdAnimationUpdateTriggerForAnimator(id, name);
     }
     [Command]
     private void CmdAnimationUpdateTriggerForAnimator(NetworkInstanceId id, string name) {
-        RpcAnimationUpdateTriggerForAnimator(id, name);
+        CallRpcAnimationUpdateTriggerForAnimator(id, name);
     }
     [ClientRpc]
     private void RpcAnimationUpdateTriggerForAnimator(NetworkInstanceId id, string name) {
@@ -577,11 +575,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
 
     public void AnimationUpdateBoolForNPC(NetworkInstanceId id, string name, bool newState) {
-        CmdAnimationUpdateBoolForNPC(id, name, newState);
+        CallCmdAnimationUpdateBoolForNPC(id, name, newState);
     }
     [Command]
     private void CmdAnimationUpdateBoolForNPC(NetworkInstanceId id, string name, bool newState) {
-        RpcAnimationUpdateBoolForNPC(id, name, newState);
+        CallRpcAnimationUpdateBoolForNPC(id, name, newState);
     }
     [ClientRpc]
     private void RpcAnimationUpdateBoolForNPC(NetworkInstanceId id, string name, bool newState) {
@@ -590,12 +588,12 @@ public partial class NetworkPlayer : NetworkBehaviour {
     #endregion
 
     void SendViewDirection(Vector3 pos) {
-        CmdSendViewDirection(pos);
+        CallCmdSendViewDirection(pos);
     }
 
     [Command]
     private void CmdSendViewDirection(Vector3 pos) {
-        RpcSendViewDirection(pos);
+        CallRpcSendViewDirection(pos);
     }
 
     [ClientRpc]
@@ -608,7 +606,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     #region Interaction...
     [Command]
     public void CmdTryInteract(NetworkInstanceId netId, bool newState, NetworkInstanceId playerId) {
-        RpcInteract(netId, newState, playerId);
+        CallRpcInteract(netId, newState, playerId);
     }
 
     [ClientRpc]
@@ -627,11 +625,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Vehicle...
     public void VehicleExit(NetworkInstanceId id) {
-        CmdVehicleExit(id);
+        CallCmdVehicleExit(id);
     }
     [Command]
     private void CmdVehicleExit(NetworkInstanceId id) {
-        RpcVehicleExit(id);
+        CallRpcVehicleExit(id);
     }
     [ClientRpc]
     private void RpcVehicleExit(NetworkInstanceId id) {
@@ -640,11 +638,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     #endregion
 
     public void DiscountChange(int newDiscount) {
-        CmdDiscountChange(newDiscount);
+        CallCmdDiscountChange(newDiscount);
     }
     [Command]
     private void CmdDiscountChange(int newDiscount) {
-        RpcDiscountChange(newDiscount);
+        CallRpcDiscountChange(newDiscount);
     }
     [ClientRpc]
     private void RpcDiscountChange(int newDiscount) {
@@ -657,7 +655,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
     
     public void DestroyNetworkObject(NetworkInstanceId id) {
-        CmdDestroyNetworkObject(id);
+        CallCmdDestroyNetworkObject(id);
     }
     [Command]
     private void CmdDestroyNetworkObject(NetworkInstanceId id) {
@@ -669,11 +667,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
     #region Object...
     public void MoveObject(NetworkInstanceId id, Vector3 pos, bool rotate) {
-        CmdMoveObject(id, pos, rotate);
+        CallCmdMoveObject(id, pos, rotate);
     }
     [Command]
     private void CmdMoveObject(NetworkInstanceId id, Vector3 pos, bool rotate) {
-        RpcMoveObject(id, pos, rotate);
+        CallRpcMoveObject(id, pos, rotate);
     }
     [ClientRpc]
     private void RpcMoveObject(NetworkInstanceId id, Vector3 pos, bool rotate) {
@@ -687,11 +685,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void MoveObjectWithSender(NetworkInstanceId id, Vector3 pos, NetworkInstanceId sender) {
-        CmdMoveObjectWithSender(id, pos, sender);
+        CallCmdMoveObjectWithSender(id, pos, sender);
     }
     [Command]
     private void CmdMoveObjectWithSender(NetworkInstanceId id, Vector3 pos, NetworkInstanceId sender) {
-        RpcMoveObjectWithSender(id, pos, sender);
+        CallRpcMoveObjectWithSender(id, pos, sender);
     }
     [ClientRpc]
     private void RpcMoveObjectWithSender(NetworkInstanceId id, Vector3 pos, NetworkInstanceId sender) {
@@ -704,11 +702,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void SetCarriableCost(NetworkInstanceId id, float newCost) {
-        CmdSetCarriableCost(id, newCost);
+        CallCmdSetCarriableCost(id, newCost);
     }
     [Command]
     private void CmdSetCarriableCost(NetworkInstanceId id, float newCost) {
-        RpcSetCarriableCost(id, newCost);
+        CallRpcSetCarriableCost(id, newCost);
     }
     [ClientRpc]
     private void RpcSetCarriableCost(NetworkInstanceId id, float newCost) {

@@ -8,11 +8,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     #region Server Client Synchronize Functions
 
     public void SetNotInteractableCarriable(NetworkInstanceId id) {
-        CmdSetNotInteractableCarriable(id);
+        CallCmdSetNotInteractableCarriable(id);
     }
     [Command]
     void CmdSetNotInteractableCarriable(NetworkInstanceId id) {
-        RpcSetNotInteractableCarriable(id);
+        CallRpcSetNotInteractableCarriable(id);
     }
     [ClientRpc]
     void RpcSetNotInteractableCarriable(NetworkInstanceId id) {
@@ -28,13 +28,13 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void ChangeSoilStateWithIndex(int index,bool state) {
-        CmdChangeSoilStateWithIndex(index, state);
+        CallCmdChangeSoilStateWithIndex(index, state);
     }
     [Command]
     void CmdChangeSoilStateWithIndex(int index,bool state) {
         if (index < 0 || index >= GameManager.instance.soilObjects.Count())
             return;
-        RpcChangeSoilStateWithIndex(index, state);
+        CallRpcChangeSoilStateWithIndex(index, state);
     }
     [ClientRpc]
     void RpcChangeSoilStateWithIndex(int index,bool state) {
@@ -44,13 +44,13 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void SetToiletToDirty(int index,bool state) {
-        CmdSetToiletToDirty(index, state);
+        CallCmdSetToiletToDirty(index, state);
     }
     [Command]
     void CmdSetToiletToDirty(int index, bool state) {
         if (index < 0 || index >= GameManager.instance.toilets.Count())
             return;
-        RpcSetToiletToDirty(index, state);
+        CallRpcSetToiletToDirty(index, state);
     }
     [ClientRpc]
     void RpcSetToiletToDirty(int index, bool state) {
@@ -60,7 +60,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void CarWashMachineStateChange(bool newState) {
-        RpcCarWashMachineDisable(newState);
+        CallRpcCarWashMachineDisable(newState);
     }
     [ClientRpc]
     void RpcCarWashMachineDisable(bool newState) {
@@ -68,11 +68,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnVehicleManualWash(NetworkInstanceId id) {
-        CmdOnVehicleManualWash(id);
+        CallCmdOnVehicleManualWash(id);
     }
     [Command]
     void CmdOnVehicleManualWash(NetworkInstanceId id) {
-        RpcOnVehicleManualWash(id);
+        CallRpcOnVehicleManualWash(id);
     }
     [ClientRpc]
     void RpcOnVehicleManualWash(NetworkInstanceId id) {
@@ -93,7 +93,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 
     public void LiftMachineStateChange(bool newState) {
-        RpcLiftMachineDisable(newState);
+        CallRpcLiftMachineDisable(newState);
     }
     [ClientRpc]
     void RpcLiftMachineDisable(bool newState) {
@@ -101,11 +101,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void DisableGasFill(NetworkInstanceId id) {
-        CmdDisableGasFill(id);
+        CallCmdDisableGasFill(id);
     }
     [Command]
     void CmdDisableGasFill(NetworkInstanceId id) {
-        RpcDisableGasFill(id);
+        CallRpcDisableGasFill(id);
     }
     [ClientRpc]
     void RpcDisableGasFill(NetworkInstanceId id) {
@@ -113,11 +113,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void ChangeVehicleOutlineState(NetworkInstanceId id, bool state) {
-        CmdChangeVehicleOutlineState(id, state);
+        CallCmdChangeVehicleOutlineState(id, state);
     }
     [Command]
     void CmdChangeVehicleOutlineState(NetworkInstanceId id, bool state) {
-        RpcChangeVehicleOutlineState(id, state);
+        CallRpcChangeVehicleOutlineState(id, state);
     }
     [ClientRpc]
     void RpcChangeVehicleOutlineState(NetworkInstanceId id, bool state) {
@@ -126,11 +126,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnVehicleFuelInteractionComplete(NetworkInstanceId id,Vector3 pos) {
-        CmdOnVehicleFuelInteractionComplete(id, pos);
+        CallCmdOnVehicleFuelInteractionComplete(id, pos);
     }
     [Command]
     void CmdOnVehicleFuelInteractionComplete(NetworkInstanceId id, Vector3 pos) {
-        RpcOnVehicleFuelInteractionComplete(id,pos);
+        CallRpcOnVehicleFuelInteractionComplete(id,pos);
     }
     [ClientRpc]
     void RpcOnVehicleFuelInteractionComplete(NetworkInstanceId id, Vector3 pos) {
@@ -138,7 +138,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void AttachGasPumpToVehicle(NetworkInstanceId id, string pumpName) {
-        RpcAttachGasPumpToVehicle(id, pumpName);
+        CallRpcAttachGasPumpToVehicle(id, pumpName);
     }
     [ClientRpc]
     void RpcAttachGasPumpToVehicle(NetworkInstanceId id, string pumpName) {
@@ -146,7 +146,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void ChangeColor(NetworkInstanceId id,Color color) {
-        RpcChangeColor(id, color);
+        CallRpcChangeColor(id, color);
     }
     [ClientRpc]
     void RpcChangeColor(NetworkInstanceId id,Color color) {
@@ -170,11 +170,11 @@ public partial class NetworkPlayer : NetworkBehaviour
         }
     }
     public void StationNameChange(string newName) {
-        CmdStationNameChange(newName);
+        CallCmdStationNameChange(newName);
     }
     [Command]
     void CmdStationNameChange(string newName) {
-        RpcStationNameChange(newName);
+        CallRpcStationNameChange(newName);
     }
     [ClientRpc]
     void RpcStationNameChange(string newName) {
@@ -182,7 +182,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void KickPlayer(NetworkInstanceId id) {
-        RpcKickPlayer(id);
+        CallRpcKickPlayer(id);
     }
     [ClientRpc]
     void RpcKickPlayer(NetworkInstanceId id) {
@@ -193,7 +193,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void SyncTime() {
-        RpcSyncTime(DayAndNightControl.instance.currentTime);
+        CallRpcSyncTime(DayAndNightControl.instance.currentTime);
     }
     [ClientRpc]
     void RpcSyncTime(float time) {
@@ -201,7 +201,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void SpawnDeliveryTruck(int sodaCount,int iceCreamCount,int snackCount,int sardineCount,int beerCount, int cigaretteCount) {
-        CmdSpawnDeliveryTruck(sodaCount,iceCreamCount,snackCount,sardineCount,beerCount, cigaretteCount);
+        CallCmdSpawnDeliveryTruck(sodaCount,iceCreamCount,snackCount,sardineCount,beerCount, cigaretteCount);
     }
     [Command]
     void CmdSpawnDeliveryTruck(int sodaCount, int iceCreamCount, int snackCount, int sardineCount, int beerCount, int cigaretteCount) {
@@ -211,12 +211,12 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void SpawnTankerTruck(float fuelAmount) {
-        CmdSpawnTankerTruck(fuelAmount);
+        CallCmdSpawnTankerTruck(fuelAmount);
     }
     [Command]
     void CmdSpawnTankerTruck(float fuelAmount) {
         TankerSpawner.instance.SpawnTanker();
-        RpcSpawnTankerTruck(fuelAmount);
+        CallRpcSpawnTankerTruck(fuelAmount);
     }
     [ClientRpc]
     void RpcSpawnTankerTruck(float fuelAmount) {
@@ -224,11 +224,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void UpdateCashRegisterText(string text) {
-        CmdUpdateCashRegisterText(text);
+        CallCmdUpdateCashRegisterText(text);
     }
     [Command]
     void CmdUpdateCashRegisterText(string text) {
-        RpcUpdateCashRegisterText(text);
+        CallRpcUpdateCashRegisterText(text);
     }
     [ClientRpc]
     void RpcUpdateCashRegisterText(string text) {
@@ -236,11 +236,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnBusDoorStateChanged(NetworkInstanceId id,bool newState) {
-        CmdOnBusDoorStateChanged(id, newState);
+        CallCmdOnBusDoorStateChanged(id, newState);
     }
     [Command]
     void CmdOnBusDoorStateChanged(NetworkInstanceId id, bool newState) {
-        RpcOnBusDoorStateChanged(id, newState);
+        CallRpcOnBusDoorStateChanged(id, newState);
     }
     [ClientRpc]
     void RpcOnBusDoorStateChanged(NetworkInstanceId id, bool newState) {
@@ -252,11 +252,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void ShoppingCartOwnerState(NetworkInstanceId id,bool newState) {
-        CmdShoppingCartOwnerState(id, newState);
+        CallCmdShoppingCartOwnerState(id, newState);
     }
     [Command]
     void CmdShoppingCartOwnerState(NetworkInstanceId id, bool newState) {
-        RpcShoppingCartOwnerState(id, newState);
+        CallRpcShoppingCartOwnerState(id, newState);
     }
     [ClientRpc]
     void RpcShoppingCartOwnerState(NetworkInstanceId id, bool newState) {
@@ -269,7 +269,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnVehicleSettedStateChanged(NetworkInstanceId id,bool newState) {
-        RpcOnVehicleSettedStateChanged(id, newState);
+        CallRpcOnVehicleSettedStateChanged(id, newState);
     }
     [ClientRpc]
     void RpcOnVehicleSettedStateChanged(NetworkInstanceId id, bool newState) {
@@ -293,11 +293,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnTowTruckControllerStateChange(NetworkInstanceId id, bool newState) {
-        CmdOnTowTruckControllerStateChange(id, newState);
+        CallCmdOnTowTruckControllerStateChange(id, newState);
     }
     [Command]
     void CmdOnTowTruckControllerStateChange(NetworkInstanceId id, bool newState) {
-        RpcOnTowTruckControllerStateChange(id, newState);
+        CallRpcOnTowTruckControllerStateChange(id, newState);
     }
     [ClientRpc]
     void RpcOnTowTruckControllerStateChange(NetworkInstanceId id, bool newState) {
@@ -309,11 +309,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnChatMessageSent(string text,string steam) {
-        CmdOnChatMessageSent(text,steam);
+        CallCmdOnChatMessageSent(text,steam);
     }
     [Command]
     void CmdOnChatMessageSent(string text, string steam) {
-        RpcOnChatMessageSent(text,steam);
+        CallRpcOnChatMessageSent(text,steam);
     }
     [ClientRpc]
     void RpcOnChatMessageSent(string text,string steam) {
@@ -326,12 +326,12 @@ public partial class NetworkPlayer : NetworkBehaviour
     void LocalCheckPingViaCmdRpc() {
         pingCheckTime = Time.time;
         rttTime = Time.time;
-        CmdServerReceiveCheckingPingRequest();
+        CallCmdServerReceiveCheckingPingRequest();
     }
     [Command]
     void CmdServerReceiveCheckingPingRequest()
     {
-        RpcClientReceiveCheckingPingMessageFromServer();
+        CallRpcClientReceiveCheckingPingMessageFromServer();
     }
     [ClientRpc]
     void RpcClientReceiveCheckingPingMessageFromServer()
@@ -345,11 +345,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 
     public void OnLiftStateChanged(NetworkInstanceId id,bool newState) {
-        CmdOnLiftStateChanged(id, newState);
+        CallCmdOnLiftStateChanged(id, newState);
     }
     [Command]
     void CmdOnLiftStateChanged(NetworkInstanceId id, bool newState) {
-        RpcOnLiftStateChanged(id, newState);
+        CallRpcOnLiftStateChanged(id, newState);
     }
     [ClientRpc]
     void RpcOnLiftStateChanged(NetworkInstanceId id, bool newState) {
@@ -363,11 +363,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     #region Part Add
     public void AddRepariablePartToVehicle(NetworkInstanceId id,int index) {
-        CmdAddRepariablePartToVehicle(id, index);
+        CallCmdAddRepariablePartToVehicle(id, index);
     }
     [Command]
     void CmdAddRepariablePartToVehicle(NetworkInstanceId id, int index) {
-        RpcAddRepariablePartToVehicle(id, index);
+        CallRpcAddRepariablePartToVehicle(id, index);
     }
     [ClientRpc]
     void RpcAddRepariablePartToVehicle(NetworkInstanceId id, int index) {
@@ -379,11 +379,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void AddPumpPartToVehicle(NetworkInstanceId id, int index, Vector3 pos) {
-        CmdAddPumpPartToVehicle(id, index, pos);
+        CallCmdAddPumpPartToVehicle(id, index, pos);
     }
     [Command]
     void CmdAddPumpPartToVehicle(NetworkInstanceId id, int index, Vector3 pos) {
-        RpcAddPumpPartToVehicle(id, index, pos);
+        CallRpcAddPumpPartToVehicle(id, index, pos);
     }
     [ClientRpc]
     void RpcAddPumpPartToVehicle(NetworkInstanceId id, int index, Vector3 pos) {
@@ -395,11 +395,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void RemovePumpPartToVehicle(NetworkInstanceId id) {
-        CmdRemovePumpPartToVehicle(id);
+        CallCmdRemovePumpPartToVehicle(id);
     }
     [Command]
     void CmdRemovePumpPartToVehicle(NetworkInstanceId id) {
-        RpcRemovePumpPartToVehicle(id);
+        CallRpcRemovePumpPartToVehicle(id);
     }
     [ClientRpc]
     void RpcRemovePumpPartToVehicle(NetworkInstanceId id) {
@@ -411,11 +411,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void AddPaintablePartToVehicle(NetworkInstanceId id) {
-        CmdAddPaintablePartToVehicle(id);
+        CallCmdAddPaintablePartToVehicle(id);
     }
     [Command]
     void CmdAddPaintablePartToVehicle(NetworkInstanceId id) {
-        RpcAddPaintablePartToVehicle(id);
+        CallRpcAddPaintablePartToVehicle(id);
     }
     [ClientRpc]
     void RpcAddPaintablePartToVehicle(NetworkInstanceId id) {
@@ -427,11 +427,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void RemovePaintablePartToVehicle(NetworkInstanceId id) {
-        CmdRemovePaintablePartToVehicle(id);
+        CallCmdRemovePaintablePartToVehicle(id);
     }
     [Command]
     void CmdRemovePaintablePartToVehicle(NetworkInstanceId id) {
-        RpcRemovePaintablePartToVehicle(id);
+        CallRpcRemovePaintablePartToVehicle(id);
     }
     [ClientRpc]
     void RpcRemovePaintablePartToVehicle(NetworkInstanceId id) {
@@ -445,11 +445,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     #region Painting
 
     public void SendPaintData(NetworkInstanceId id, bool isEqual,Color current,NetworkInstanceId fromID) {
-        CmdSendPaintBytes(id, isEqual, current, fromID);
+        CallCmdSendPaintBytes(id, isEqual, current, fromID);
     }
     [Command]
     void CmdSendPaintBytes(NetworkInstanceId id, bool isEqual, Color current, NetworkInstanceId fromID) {
-        RpcSendPaintBytes(id, isEqual, current, fromID);
+        CallRpcSendPaintBytes(id, isEqual, current, fromID);
     }
     [ClientRpc]
     void RpcSendPaintBytes(NetworkInstanceId id, bool isEqual, Color current, NetworkInstanceId fromID) {
@@ -482,11 +482,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     #endregion
     #region Hire
     public void OnHiredStateChanged(bool newState) {
-        CmdOnHiredStateChanged(newState);
+        CallCmdOnHiredStateChanged(newState);
     }
     [Command]
     void CmdOnHiredStateChanged(bool newState) {
-        RpcOnHiredStateChanged(newState);
+        CallRpcOnHiredStateChanged(newState);
         BayatGames.SaveGameFree.SaveGame.Save("HireState", newState);
     }
     [ClientRpc]
@@ -497,16 +497,16 @@ public partial class NetworkPlayer : NetworkBehaviour
     #region Vehicle Using
     public void OnVehicleEntered(VehicleEnter vehicle) {
         curVehicle = vehicle;
-        CmdOnVehicleEntered(vehicle.netId);
+        CallCmdOnVehicleEntered(vehicle.netId);
     }
     public void OnVehicleExit(VehicleEnter vehicle) {
         curVehicle = null;
-        CmdOnVehicleExit(vehicle.netId);
+        CallCmdOnVehicleExit(vehicle.netId);
     }
 
     [Command]
     void CmdOnVehicleEntered(NetworkInstanceId id) {
-        RpcOnVehicleEntered(id);
+        CallRpcOnVehicleEntered(id);
     }
     [ClientRpc]
     void RpcOnVehicleEntered(NetworkInstanceId id) {
@@ -518,7 +518,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
     [Command]
     void CmdOnVehicleExit(NetworkInstanceId id) {
-        RpcOnVehicleExit(id);
+        CallRpcOnVehicleExit(id);
     }
     [ClientRpc]
     void RpcOnVehicleExit(NetworkInstanceId id) {
@@ -547,7 +547,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                 if (obj.GetComponent<VehicleFree>().passengerCount <= 0)
                     obj.GetComponent<VehicleFree>().isUsing = false;
             }
-            RpcVehicleState(id, obj.GetComponent<VehicleFree>().isUsing, obj.GetComponent<VehicleFree>().passengerCount);
+            CallRpcVehicleState(id, obj.GetComponent<VehicleFree>().isUsing, obj.GetComponent<VehicleFree>().passengerCount);
         }
     }
     [ClientRpc]
@@ -561,11 +561,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnCustomerWantsCoffee(NetworkInstanceId id,NetworkInstanceId chairID) {
-        CmdOnCustomerWantsCoffee(id, chairID);
+        CallCmdOnCustomerWantsCoffee(id, chairID);
     }
     [Command]
     void CmdOnCustomerWantsCoffee(NetworkInstanceId id, NetworkInstanceId chairID) {
-        RpcOnCustomerWantsCoffee(id,chairID);
+        CallRpcOnCustomerWantsCoffee(id,chairID);
     }
     [ClientRpc]
     void RpcOnCustomerWantsCoffee(NetworkInstanceId id, NetworkInstanceId chairID) {
@@ -581,11 +581,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnCustomerWantsFood(NetworkInstanceId id, NetworkInstanceId chairID) {
-        CmdOnCustomerWantsFood(id, chairID);
+        CallCmdOnCustomerWantsFood(id, chairID);
     }
     [Command]
     void CmdOnCustomerWantsFood(NetworkInstanceId id, NetworkInstanceId chairID) {
-        RpcOnCustomerWantsFood(id, chairID);
+        CallRpcOnCustomerWantsFood(id, chairID);
     }
     [ClientRpc]
     void RpcOnCustomerWantsFood(NetworkInstanceId id, NetworkInstanceId chairID) {
@@ -604,11 +604,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnCustomerGetCoffee(NetworkInstanceId id) {
-        CmdOnCustomerGetCoffee(id);
+        CallCmdOnCustomerGetCoffee(id);
     }
     [Command]
     void CmdOnCustomerGetCoffee(NetworkInstanceId id) {
-        RpcOnCustomerGetCoffee(id);
+        CallRpcOnCustomerGetCoffee(id);
     }
     [ClientRpc]
     void RpcOnCustomerGetCoffee(NetworkInstanceId id) {
@@ -620,11 +620,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void OnCustomerGetFood(NetworkInstanceId id,string getFoodName) {
-        CmdOnCustomerGetFood(id, getFoodName);
+        CallCmdOnCustomerGetFood(id, getFoodName);
     }
     [Command]
     void CmdOnCustomerGetFood(NetworkInstanceId id, string getFoodName) {
-        RpcOnCustomerGetFood(id, getFoodName);
+        CallRpcOnCustomerGetFood(id, getFoodName);
     }
     [ClientRpc]
     void RpcOnCustomerGetFood(NetworkInstanceId id, string getFoodName) {
@@ -637,7 +637,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     [Command(channel = 2)]
     void CmdGasPumpUpdate(NetworkInstanceId id, string literLabel, string payoutLabel) {
-        RpcGasPumpUpdate(id, literLabel, payoutLabel);
+        CallRpcGasPumpUpdate(id, literLabel, payoutLabel);
     }
     [ClientRpc(channel = 2)]
     void RpcGasPumpUpdate(NetworkInstanceId id, string literLabel, string payoutLabel) {
@@ -649,11 +649,11 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
 
     public void GasPumpUpdate(NetworkInstanceId id, string literLabel, string payoutLabel) {
-        CmdGasPumpUpdate(id, literLabel, payoutLabel);
+        CallCmdGasPumpUpdate(id, literLabel, payoutLabel);
     }
 
     public void DoFire(int index, bool state) {
-        CmdDoFire(index, state);
+        CallCmdDoFire(index, state);
     }
 
     #endregion

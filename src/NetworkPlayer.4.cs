@@ -16,7 +16,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         if (index < 0 || index >= FireManager.instance.fireParticles.Count())
             return;
 
-        RpcDoFire(index, state);
+        CallRpcDoFire(index, state);
     }
 
     [ClientRpc]
@@ -56,13 +56,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void ChangeColliderState(NetworkInstanceId id, bool newState)
     {
-        CmdChangeColliderState(id, newState);
+        CallCmdChangeColliderState(id, newState);
     }
 
     [Command]
     private void CmdChangeColliderState(NetworkInstanceId id, bool newState)
     {
-        RpcChangeColliderState(id, newState);
+        CallRpcChangeColliderState(id, newState);
     }
 
     [ClientRpc]
@@ -77,13 +77,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void DoRagdoll(NetworkInstanceId id)
     {
-        CmdDoRagdoll(id);
+        CallCmdDoRagdoll(id);
     }
 
     [Command]
     void CmdDoRagdoll(NetworkInstanceId id)
     {
-        RpcDoRagdoll(id);
+        CallRpcDoRagdoll(id);
     }
 
     [ClientRpc]
@@ -102,13 +102,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnTvUrlChanged(NetworkInstanceId id, string url)
     {
-        CmdOnTvUrlChanged(id, url);
+        CallCmdOnTvUrlChanged(id, url);
     }
 
     [Command]
     private void CmdOnTvUrlChanged(NetworkInstanceId id, string url)
     {
-        RpcOnTvUrlChanged(id, url);
+        CallRpcOnTvUrlChanged(id, url);
     }
 
     [ClientRpc]
@@ -126,7 +126,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void ChangeAiFuelRole(NetworkInstanceId id)
     {
-        CmdChangeAiFuelRole(id);
+        CallCmdChangeAiFuelRole(id);
     }
 
     [Command]
@@ -136,7 +136,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         if (go)
         {
             if (go.GetComponent<ControllableCharacter>().canFuel)
-                RpcChangeAiFuelRole(id, !go.GetComponent<ControllableCharacter>().doFuel);
+                CallRpcChangeAiFuelRole(id, !go.GetComponent<ControllableCharacter>().doFuel);
         }
     }
 
@@ -157,7 +157,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void ChangeAiWashRole(NetworkInstanceId id)
     {
-        CmdChangeAiWashRole(id);
+        CallCmdChangeAiWashRole(id);
     }
 
     [Command]
@@ -167,7 +167,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         if (go)
         {
             if (go.GetComponent<ControllableCharacter>().canWash)
-                RpcChangeAiWashRole(id, !go.GetComponent<ControllableCharacter>().doWash);
+                CallRpcChangeAiWashRole(id, !go.GetComponent<ControllableCharacter>().doWash);
         }
     }
 
@@ -188,7 +188,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void ChangeAiLiftRole(NetworkInstanceId id)
     {
-        CmdChangeAiLiftRole(id);
+        CallCmdChangeAiLiftRole(id);
     }
 
     [Command]
@@ -198,7 +198,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         if (go)
         {
             if (go.GetComponent<ControllableCharacter>().canLift)
-                RpcChangeAiLiftRole(id, !go.GetComponent<ControllableCharacter>().doLift);
+                CallRpcChangeAiLiftRole(id, !go.GetComponent<ControllableCharacter>().doLift);
         }
     }
 
@@ -219,7 +219,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void ChangeAiMarketRole(NetworkInstanceId id)
     {
-        CmdChangeAiMarketRole(id);
+        CallCmdChangeAiMarketRole(id);
     }
 
     [Command]
@@ -229,7 +229,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         if (go)
         {
             if (go.GetComponent<ControllableCharacter>().canMarket)
-                RpcChangeAiMarketRole(id, !go.GetComponent<ControllableCharacter>().doMarket);
+                CallRpcChangeAiMarketRole(id, !go.GetComponent<ControllableCharacter>().doMarket);
         }
     }
 
@@ -254,13 +254,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void FireEmployee(NetworkInstanceId id)
     {
-        CmdFireEmployee(id);
+        CallCmdFireEmployee(id);
     }
 
     [Command]
     private void CmdFireEmployee(NetworkInstanceId id)
     {
-        RpcFireEmployee(id);
+        CallRpcFireEmployee(id);
     }
 
     [ClientRpc]
@@ -304,13 +304,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void SendTrafficCarWheelPositionAndRotation(NetworkInstanceId id, bool state, int rotateIndex)
     {
-        CmdSendTrafficCarWheelPositionAndRotation(id, state, rotateIndex);
+        CallCmdSendTrafficCarWheelPositionAndRotation(id, state, rotateIndex);
     }
 
     [Command]
     private void CmdSendTrafficCarWheelPositionAndRotation(NetworkInstanceId id, bool state, int rotateIndex)
     {
-        RpcSendTrafficCarWheelPositionAndRotation(id, state, rotateIndex);
+        CallRpcSendTrafficCarWheelPositionAndRotation(id, state, rotateIndex);
     }
 
     [ClientRpc]
@@ -329,13 +329,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void ChangeTrafficCarDoorState(NetworkInstanceId id)
     {
-        CmdChangeTrafficCarDoorState(id);
+        CallCmdChangeTrafficCarDoorState(id);
     }
 
     [Command]
     void CmdChangeTrafficCarDoorState(NetworkInstanceId id)
     {
-        RpcChangeTrafficCarDoorState(id);
+        CallRpcChangeTrafficCarDoorState(id);
     }
 
     [ClientRpc]
@@ -354,13 +354,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void PlaySoundOnEveryone(SoundType type, Vector3 pos)
     {
-        CmdPlaySoundOnEveryone(type, pos);
+        CallCmdPlaySoundOnEveryone(type, pos);
     }
 
     [Command]
     void CmdPlaySoundOnEveryone(SoundType type, Vector3 pos)
     {
-        RpcPlaySoundOnEveryone(type, pos);
+        CallRpcPlaySoundOnEveryone(type, pos);
     }
 
     [ClientRpc]
@@ -375,13 +375,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void CrashCrate(NetworkInstanceId id)
     {
-        CmdCrashCrate(id);
+        CallCmdCrashCrate(id);
     }
 
     [Command]
     private void CmdCrashCrate(NetworkInstanceId id)
     {
-        RpcCrashCrate(id);
+        CallRpcCrashCrate(id);
     }
 
     [ClientRpc]
@@ -400,7 +400,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnGasTruckReachedToDepo()
     {
-        RpcOnGasTruckReachedToDepo();
+        CallRpcOnGasTruckReachedToDepo();
     }
 
     [ClientRpc]
@@ -415,13 +415,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnVehicleRepaired(NetworkInstanceId id)
     {
-        CmdOnVehicleRepaired(id);
+        CallCmdOnVehicleRepaired(id);
     }
 
     [Command]
     private void CmdOnVehicleRepaired(NetworkInstanceId id)
     {
-        RpcOnVehicleRepaired(id);
+        CallRpcOnVehicleRepaired(id);
     }
 
     [ClientRpc]
@@ -441,13 +441,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void TryToBuyVehicle(NetworkInstanceId id)
     {
-        CmdTryToBuyVehicle(id);
+        CallCmdTryToBuyVehicle(id);
     }
 
     [Command]
     void CmdTryToBuyVehicle(NetworkInstanceId id)
     {
-        RpcTryToBuyVehicle(id);
+        CallRpcTryToBuyVehicle(id);
     }
 
     [ClientRpc]
@@ -466,13 +466,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnExtinguisherStateChanged(bool newState)
     {
-        CmdOnExtinguisherStateChanged(newState);
+        CallCmdOnExtinguisherStateChanged(newState);
     }
 
     [Command]
     private void CmdOnExtinguisherStateChanged(bool newState)
     {
-        RpcOnExtinguisherStateChanged(newState);
+        CallRpcOnExtinguisherStateChanged(newState);
     }
 
     [ClientRpc]
@@ -494,7 +494,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void SendMarketDataToEveryone()
     {
-        RpcSendMarketDataToEveryone(GameManager.instance.totelOrderAmount, GameManager.instance.totalSellAmount,
+        CallRpcSendMarketDataToEveryone(GameManager.instance.totelOrderAmount, GameManager.instance.totalSellAmount,
             GameManager.instance.totalEarnAmount, GameManager.instance.totalProfitAmount,
             GameManager.instance.inMarketSnackCount, GameManager.instance.inMarketSodaCount,
             GameManager.instance.inMarketIceCreamCount, GameManager.instance.inMarketBeerCount,
@@ -524,14 +524,14 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void BuyNPC(bool save)
     {
-        CmdBuyNPC(save);
+        CallCmdBuyNPC(save);
     }
 
     public void BuyNPC(string prefabName, string npcName, string seed, string canFuelString,
         string canMarketString, string canWashString, string canRepairString,
         string payoutPerDayString)
     {
-        CmdBuyNPCWithNames(prefabName, npcName, seed, canFuelString, canMarketString, canWashString, canRepairString,
+        CallCmdBuyNPCWithNames(prefabName, npcName, seed, canFuelString, canMarketString, canWashString, canRepairString,
             payoutPerDayString);
     }
 
@@ -566,7 +566,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         npc.GetComponent<ControllableCharacter>().doLift = canRepair;
         npc.GetComponent<ControllableCharacter>().payoutPerDay = GameManager.instance.payoutPerDay;
 
-        RpcBuyNpc();
+        CallRpcBuyNpc();
 
         if (save)
         {
@@ -643,13 +643,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void SpawnOnCashRegisterDepo(int index)
     {
-        CmdSpawnOnCashRegisterDepo(index);
+        CallCmdSpawnOnCashRegisterDepo(index);
     }
 
     [Command]
     public void CmdSpawnOnCashRegisterDepo(int index)
     {
-        RpcSpawnOnCashRegisterDepo(index);
+        CallRpcSpawnOnCashRegisterDepo(index);
     }
 
     [ClientRpc]
@@ -664,13 +664,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void CustomerThiefState(NetworkInstanceId id, bool state)
     {
-        CmdCustomerThiefState(id, state);
+        CallCmdCustomerThiefState(id, state);
     }
 
     [Command]
     public void CmdCustomerThiefState(NetworkInstanceId id, bool state)
     {
-        RpcCustomerThiefState(id, state);
+        CallRpcCustomerThiefState(id, state);
     }
 
     [ClientRpc]
@@ -685,7 +685,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void SpawnJob(Job job, string text)
     {
-        CmdSpawnJob(job.jobType, text);
+        CallCmdSpawnJob(job.jobType, text);
     }
 
     [Command]
@@ -699,7 +699,7 @@ public partial class NetworkPlayer : NetworkBehaviour
             prefab.transform.position = job.spawnablePositions[Random.Range(0, job.spawnablePositions.Length)].position;
             NetworkServer.Spawn(prefab);
             NetworkServer.Spawn(prefab.GetComponentInChildren<Job_Npc>().gameObject);
-            RpcSpawnJob(type, text, prefab.transform.position);
+            CallRpcSpawnJob(type, text, prefab.transform.position);
         }
     }
 
@@ -721,13 +721,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeFuelPriceMultiplier(float newAmount)
     {
-        CmdOnChangeFuelPriceMultiplier(newAmount);
+        CallCmdOnChangeFuelPriceMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeFuelPriceMultiplier(float newAmount)
     {
-        RpcOnChangeFuelPriceMultiplier(newAmount);
+        CallRpcOnChangeFuelPriceMultiplier(newAmount);
         SaveGame.Save<float>("fuelPriceMultiplier", newAmount);
     }
 
@@ -740,13 +740,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeSodaPriceMultiplier(float newAmount)
     {
-        CmdOnChangeSodaPriceMultiplier(newAmount);
+        CallCmdOnChangeSodaPriceMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeSodaPriceMultiplier(float newAmount)
     {
-        RpcOnChangeSodaPriceMultiplier(newAmount);
+        CallRpcOnChangeSodaPriceMultiplier(newAmount);
         SaveGame.Save<float>("sodaPriceMultiplier", newAmount);
     }
 
@@ -758,13 +758,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeIceCreamMultiplier(float newAmount)
     {
-        CmdOnChangeIceCreamMultiplier(newAmount);
+        CallCmdOnChangeIceCreamMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeIceCreamMultiplier(float newAmount)
     {
-        RpcOnChangeIceCreamMultiplier(newAmount);
+        CallRpcOnChangeIceCreamMultiplier(newAmount);
         SaveGame.Save<float>("iceCreamPriceMultiplier", newAmount);
     }
 
@@ -776,13 +776,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeSnackMultiplier(float newAmount)
     {
-        CmdOnChangeSnackMultiplier(newAmount);
+        CallCmdOnChangeSnackMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeSnackMultiplier(float newAmount)
     {
-        RpcOnChangeSnackMultiplier(newAmount);
+        CallRpcOnChangeSnackMultiplier(newAmount);
         SaveGame.Save<float>("snackPriceMultiplier", newAmount);
     }
 
@@ -794,13 +794,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeCarWashMultiplier(float newAmount)
     {
-        CmdOnChangeCarWashMultiplier(newAmount);
+        CallCmdOnChangeCarWashMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeCarWashMultiplier(float newAmount)
     {
-        RpcOnChangeCarWashMultiplier(newAmount);
+        CallRpcOnChangeCarWashMultiplier(newAmount);
         SaveGame.Save<float>("carWashPriceMultiplier", newAmount);
     }
 
@@ -812,13 +812,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeWheelPumpMultiplier(float newAmount)
     {
-        CmdOnChangeWheelPumpMultiplier(newAmount);
+        CallCmdOnChangeWheelPumpMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeWheelPumpMultiplier(float newAmount)
     {
-        RpcOnChangeWheelPumpMultiplier(newAmount);
+        CallRpcOnChangeWheelPumpMultiplier(newAmount);
         SaveGame.Save<float>("wheelPumpPriceMultiplier", newAmount);
     }
 
@@ -830,13 +830,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeCigaretteMultiplier(float newAmount)
     {
-        CmdOnChangeCigaretteMultiplier(newAmount);
+        CallCmdOnChangeCigaretteMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeCigaretteMultiplier(float newAmount)
     {
-        RpcOnChangeCigaretteMultiplier(newAmount);
+        CallRpcOnChangeCigaretteMultiplier(newAmount);
         SaveGame.Save<float>("cigarettePriceMultiplier", newAmount);
     }
 
@@ -848,13 +848,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeBeerMultiplier(float newAmount)
     {
-        CmdOnChangeBeerMultiplier(newAmount);
+        CallCmdOnChangeBeerMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeBeerMultiplier(float newAmount)
     {
-        RpcOnChangeBeerMultiplier(newAmount);
+        CallRpcOnChangeBeerMultiplier(newAmount);
         SaveGame.Save<float>("beerPriceMultiplier", newAmount);
     }
 
@@ -866,13 +866,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
     public void OnChangeSardineMultiplier(float newAmount)
     {
-        CmdOnChangeSardineMultiplier(newAmount);
+        CallCmdOnChangeSardineMultiplier(newAmount);
     }
 
     [Command]
     void CmdOnChangeSardineMultiplier(float newAmount)
     {
-        RpcOnChangeSardineMultiplier(newAmount);
+        CallRpcOnChangeSardineMultiplier(newAmount);
         SaveGame.Save<float>("sardinePriceMultiplier", newAmount);
     }
 

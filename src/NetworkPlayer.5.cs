@@ -41,7 +41,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 			if (Time.time > lastHitTime + 1)
 			{
 				lastHitTime = Time.time;
-				CmdHitToSoccerball(dir * 10);
+				CallCmdHitToSoccerball(dir * 10);
 			}
 		}
 	}
@@ -59,14 +59,14 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void DoBlackout(NetworkInstanceId target){
 
-		CmdDoBlackout(target);
+		CallCmdDoBlackout(target);
 	}
 
 	[Command]
 	void CmdDoBlackout(NetworkInstanceId target){
 
 		GameManager.instance.networkPlayer.OnReputationAdd (-5);
-		RpcDoBlackout (target);
+		CallRpcDoBlackout (target);
 	}
 
 	[ClientRpc]
@@ -86,13 +86,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void SetAllBillboards(string text){
 
-		CmdSetAllBillboards (text);
+		CallCmdSetAllBillboards (text);
 	}
 
 	[Command]
 	public void CmdSetAllBillboards(string text){
 
-		RpcSetAllBillboards (text);
+		CallRpcSetAllBillboards (text);
 	}
 
 	[ClientRpc]
@@ -118,7 +118,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void SpawnAdvertisementPlane(Vector3 position, string text){
 
-		CmdSpawnAdvertisementPlane (position, text);
+		CallCmdSpawnAdvertisementPlane (position, text);
 	}
 
 	[Command]
@@ -126,7 +126,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 		GameObject go = (GameObject)Instantiate (GameManager.instance.advertisementPlaneObject, position, Quaternion.identity);
 		NetworkServer.Spawn (go);
-		RpcSetAdvertisementPlane (go.GetComponent<BillboardPlane> ().netId, text);
+		CallRpcSetAdvertisementPlane (go.GetComponent<BillboardPlane> ().netId, text);
 	}
 
 	[ClientRpc]
@@ -139,7 +139,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void SpawnAdvertisementWorker(Vector3 position, string text){
 
-		CmdSpawnAdvertisementWorker (position, text);
+		CallCmdSpawnAdvertisementWorker (position, text);
 	}
 
 	[Command]
@@ -147,7 +147,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 		GameObject go = (GameObject)Instantiate (GameManager.instance.advertisementWorkerObject, position, GameManager.instance.advertisementWorkerObject.transform.rotation);
 		NetworkServer.Spawn (go);
-		RpcSetAdvertisementWorker (go.GetComponent<BillboardWorker> ().netId, text);
+		CallRpcSetAdvertisementWorker (go.GetComponent<BillboardWorker> ().netId, text);
 	}
 
 	[ClientRpc]
@@ -163,7 +163,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 	[Command]
 	public void CmdSyncCryptos(int index, float value){
 
-		RpcSyncCryptos (index, value);
+		CallRpcSyncCryptos (index, value);
 	}
 
 	[ClientRpc]
@@ -181,7 +181,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 				c.haveAmount = 0;
 				SaveGame.Save<float>("Crypto_" + cryptoName, c.haveAmount);
-				RpcOnCryptoChanged (cryptoName, c.haveAmount);
+				CallRpcOnCryptoChanged (cryptoName, c.haveAmount);
 				break;
 			}
 		}
@@ -196,7 +196,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 				c.haveAmount += addition;
 				SaveGame.Save<float>("Crypto_" + cryptoName, c.haveAmount);
-				RpcOnCryptoChanged (cryptoName, c.haveAmount);
+				CallRpcOnCryptoChanged (cryptoName, c.haveAmount);
 				break;
 			}
 		}
@@ -224,7 +224,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 	[Command]
 	public void CmdOnSellBuyObject(NetworkInstanceId id){
 
-		RpcOnSellBuyObject (id);
+		CallRpcOnSellBuyObject (id);
 	}
 
 	[ClientRpc]
@@ -242,7 +242,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 	[Command]
 	public void CmdSelectMining(string cryptoName){
 
-		RpcSelectMining (cryptoName);
+		CallRpcSelectMining (cryptoName);
 	}
 
 	[ClientRpc]
@@ -261,7 +261,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 		{
 			MiningSetup.instance.StopAllCoroutines();
 			MiningSetup.instance.StartCoroutine(MiningSetup.instance.Mine());
-			SaveGame.Save<string>("MiningSetup_" + GameManager.Vector3ToString(transform.position), cryptoName);
+			SaveGame.Save<string>("MiningSetup_" + GameManager.Vector3ToString(MiningSetup.instance.transform.position), cryptoName);
 		}
 	}
 
@@ -271,13 +271,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnRestaurantWorkerHired(int type){
 
-		CmdOnRestaurantWorkerHired (type);
+		CallCmdOnRestaurantWorkerHired (type);
 	}
 
 	[Command]
 	void CmdOnRestaurantWorkerHired(int type){
 
-		RpcOnRestaurantWorkerHired (type);
+		CallRpcOnRestaurantWorkerHired (type);
 	}
 
 	[ClientRpc]
@@ -288,13 +288,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnRestaurantWorkerFired(int type){
 
-		CmdOnRestaurantWorkerFired (type);
+		CallCmdOnRestaurantWorkerFired (type);
 	}
 
 	[Command]
 	void CmdOnRestaurantWorkerFired(int type){
 
-		RpcOnRestaurantWorkerFired (type);
+		CallRpcOnRestaurantWorkerFired (type);
 	}
 
 	[ClientRpc]
@@ -309,13 +309,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 	
 	public void OnModificationPaint(NetworkInstanceId id, int index){
 
-		CmdOnModificationPaint (id, index);
+		CallCmdOnModificationPaint (id, index);
 	}
 
 	[Command]
 	void CmdOnModificationPaint(NetworkInstanceId id, int index){
 
-		RpcOnModificationPaint (id, index);
+		CallRpcOnModificationPaint (id, index);
 	}
 
 	[ClientRpc]
@@ -328,13 +328,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnModificationSpoiler(NetworkInstanceId id, int index){
 
-		CmdOnModificationSpoiler (id, index);
+		CallCmdOnModificationSpoiler (id, index);
 	}
 
 	[Command]
 	void CmdOnModificationSpoiler(NetworkInstanceId id, int index){
 
-		RpcOnModificationSpoiler (id, index);
+		CallRpcOnModificationSpoiler (id, index);
 	}
 
 	[ClientRpc]
@@ -347,13 +347,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnModificationRoofScoop(NetworkInstanceId id, int index){
 
-		CmdOnModificationRoofScoop (id, index);
+		CallCmdOnModificationRoofScoop (id, index);
 	}
 
 	[Command]
 	void CmdOnModificationRoofScoop(NetworkInstanceId id, int index){
 
-		RpcOnModificationRoofScoop (id, index);
+		CallRpcOnModificationRoofScoop (id, index);
 	}
 
 	[ClientRpc]
@@ -366,13 +366,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnModificationExhaust(NetworkInstanceId id, int index){
 
-		CmdOnModificationExhaust (id, index);
+		CallCmdOnModificationExhaust (id, index);
 	}
 
 	[Command]
 	void CmdOnModificationExhaust(NetworkInstanceId id, int index){
 
-		RpcOnModificationExhaust (id, index);
+		CallRpcOnModificationExhaust (id, index);
 	}
 
 	[ClientRpc]
@@ -385,13 +385,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnModificationRim(NetworkInstanceId id, int index){
 
-		CmdOnModificationRim (id, index);
+		CallCmdOnModificationRim (id, index);
 	}
 
 	[Command]
 	void CmdOnModificationRim(NetworkInstanceId id, int index){
 
-		RpcOnModificationRim (id, index);
+		CallRpcOnModificationRim (id, index);
 	}
 
 	[ClientRpc]
@@ -408,13 +408,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnMinigameInteract(NetworkInstanceId id){
 
-		CmdOnMinigameInteract (id);
+		CallCmdOnMinigameInteract (id);
 	}
 
 	[Command]
 	void CmdOnMinigameInteract(NetworkInstanceId id){
 
-		RpcOnMinigameInteract (id);
+		CallRpcOnMinigameInteract (id);
 	}
 
 	[ClientRpc]
@@ -427,13 +427,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void OnMinigamePlayerExit(NetworkInstanceId id, NetworkInstanceId playerID){
 
-		CmdOnMinigamePlayerExit (id, playerID);
+		CallCmdOnMinigamePlayerExit (id, playerID);
 	}
 
 	[Command]
 	void CmdOnMinigamePlayerExit(NetworkInstanceId id, NetworkInstanceId playerID){
 
-		RpcOnMinigamePlayerExit (id, playerID);
+		CallRpcOnMinigamePlayerExit (id, playerID);
 	}
 
 	[ClientRpc]
@@ -446,13 +446,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void ActivatePingPong(NetworkInstanceId id){
 
-		CmdActivatePingPong (id);
+		CallCmdActivatePingPong (id);
 	}
 
 	[Command]
 	void CmdActivatePingPong(NetworkInstanceId id){
 
-		RpcActivatePingPong (id);
+		CallRpcActivatePingPong (id);
 	}
 
 	[ClientRpc]
@@ -469,7 +469,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void RestaurantBuyIngredient(string n, bool max){
 
-		CmdRestaurantBuyIngredient (n, max);
+		CallCmdRestaurantBuyIngredient (n, max);
 	}
 
 	[Command]
@@ -480,7 +480,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void RestaurantSellIngredient(string n, bool max){
 
-		CmdRestaurantSellIngredient (n, max);
+		CallCmdRestaurantSellIngredient (n, max);
 	}
 
 	[Command]
@@ -491,7 +491,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void RestaurantIngredientAmountSet(string n, int amount){
 
-		RpcRestaurantIngredientAmountSet (n, amount);
+		CallRpcRestaurantIngredientAmountSet (n, amount);
 	}
 
 	[ClientRpc]
@@ -511,13 +511,13 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void SetRestaurantOpenClosedSign(bool state){
 
-		CmdSetRestaurantOpenClosedSign (state);
+		CallCmdSetRestaurantOpenClosedSign (state);
 	}
 
 	[Command]
 	void CmdSetRestaurantOpenClosedSign(bool state){
 
-		RpcSetRestaurantOpenClosedSign (state);
+		CallRpcSetRestaurantOpenClosedSign (state);
 
 		if (state == false) {
 
@@ -538,7 +538,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void ActivateFirstRecipe(){
 
-		CmdActivateFirstRecipe ();
+		CallCmdActivateFirstRecipe ();
 	}
 
 	[Command]
@@ -552,7 +552,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void DisableAllRecipes(){
 
-		CmdDisableAllRecipes ();
+		CallCmdDisableAllRecipes ();
 	}
 
 	[Command]
@@ -570,7 +570,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 	public void ResetAllTraffic(){
 
-		CmdResetAllTraffic ();
+		CallCmdResetAllTraffic ();
 	}
 
 	[Command]
@@ -585,7 +585,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 				if(c.enabled)
 					c.ResetAll ();
 			}
-			RpcResetAllTraffic ();
+			CallRpcResetAllTraffic ();
 		}
 	}
 

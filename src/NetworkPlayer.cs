@@ -8,7 +8,6 @@ using UnityEngine.Networking;
 using UnityStandardAssets.Characters.FirstPerson;
 using BayatGames.SaveGameFree;
 using DigitalRuby.RainMaker;
-using PaintIn3D;
 
     [NetworkSettings(channel = 1)]
     public partial class NetworkPlayer : NetworkBehaviour
@@ -65,7 +64,7 @@ using PaintIn3D;
         [Command]
         void CmdSendSteamID(ulong id, string chrname)
         {
-            RpcSendSteamID(id , chrname, SaveGame.Load(chrname + "_Cash", 100f));
+            CallRpcSendSteamID(id , chrname, SaveGame.Load(chrname + "_Cash", 100f));
         }
 
         [ClientRpc]
@@ -85,13 +84,13 @@ using PaintIn3D;
         [Command]
         void CmdSendAllSteamIDs()
         {
-            RpcSendAllSteamIDs();
+            CallRpcSendAllSteamIDs();
         }
 
         [ClientRpc]
         void RpcSendAllSteamIDs()
         {
-            CmdSendSteamID(SteamUser.GetSteamID().m_SteamID,
+            CallCmdSendSteamID(SteamUser.GetSteamID().m_SteamID,
                 SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID()));
         }
 
@@ -111,16 +110,16 @@ using PaintIn3D;
             while (!Buy_Market.instance || !Buy_WashArea.instance || !Buy_LiftArea.instance)
                 yield return null;
 
-            CmdRequestBuyInfo();
+            CallCmdRequestBuyInfo();
         }
 
         [Command]
         void CmdSendPosition()
         {
             if (SaveGame.Exists("Position_"+characterName))
-                RpcSetPosition(SaveGame.Load<Vector3>("Position_"+characterName));
+                CallRpcSetPosition(SaveGame.Load<Vector3>("Position_"+characterName));
             else
-                RpcSetPosition(GameManager.instance.playerSpawnPosition.transform.position);
+                CallRpcSetPosition(GameManager.instance.playerSpawnPosition.transform.position);
         }
 
         [ClientRpc]
@@ -178,12 +177,12 @@ using PaintIn3D;
                 UIManager.instance.totalFuelSlider.currentPercent = GameManager.instance.totalFuel;
                 UIManager.instance.totalFuelSlider.UpdateUI();
 
-                if (SaveGame.Exists("InvertY"))
+                if (PlayerPrefs.HasKey("InvertY"))
                 {
-                    bool inv = SaveGame.Load<bool>("InvertY");
+                    bool inv = PlayerPrefs.GetInt("InvertY") == 1;
+                    GameManager.instance.lastInvertYSetTime = Time.time;
                     GetComponent<FirstPersonController>().m_MouseLook.invert = inv;
                     UIManager.instance.invertYToggle.isOn = inv;
-                    GameManager.instance.lastInvertYSetTime = Time.time;
                 }
 
                 if (SaveGame.Exists("Hunger"))
@@ -281,7 +280,7 @@ using PaintIn3D;
                     if (SaveGame.Exists("Crypto_" + crypto.name))
                     {
                         crypto.haveAmount = SaveGame.Load("Crypto_" + crypto.name, 0f);
-                        RpcOnCryptoChanged(crypto.name, crypto.haveAmount);
+                        CallRpcOnCryptoChanged(crypto.name, crypto.haveAmount);
                     }
                 }
 
@@ -369,15 +368,15 @@ using PaintIn3D;
                 GameManager.instance.sceneObjectsParent.SetActive(true);
                 Debug.Log("Spawn Interactables " + NetworkServer.SpawnObjects());
                 yield return new WaitForSeconds(1f);
-                CmdRequestStationInfo();
-                CmdRequestBuyInfo();
-                CmdRequestControllingInfo();
-                CmdVehicleInfo();
-                CmdVehicleEnterStateSync();
-                CmdRequestCustomization();
-                CmdRequestGasCost();
-                CmdRequestUpgrades();
-                CmdRequestModification();
+                CallCmdRequestStationInfo();
+                CallCmdRequestBuyInfo();
+                CallCmdRequestControllingInfo();
+                CallCmdVehicleInfo();
+                CallCmdVehicleEnterStateSync();
+                CallCmdRequestCustomization();
+                CallCmdRequestGasCost();
+                CallCmdRequestUpgrades();
+                CallCmdRequestModification();
             }
             else
             {
@@ -396,9 +395,9 @@ using PaintIn3D;
             NetworkcharacterName = SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID());
             loaded = true;
 
-            CmdSendPosition();
-            CmdSendSteamID(steamId, characterName);
-            CmdSendAllSteamIDs();
+            CallCmdSendPosition();
+            CallCmdSendSteamID(steamId, characterName);
+            CallCmdSendAllSteamIDs();
 
             AnimationUpdateTrigger("Jump");
         }
@@ -411,7 +410,7 @@ using PaintIn3D;
             {
                 if (veh.enabled && veh.setted)
                 {
-                    RpcVehicleInfo(veh.netId, veh.transform.position, veh.transform.rotation, veh.gasPump.name);
+                    CallRpcVehicleInfo(veh.netId, veh.transform.position, veh.transform.rotation, veh.gasPump.name);
                 }
             }
         }

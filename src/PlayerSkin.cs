@@ -5,6 +5,7 @@ public class PlayerSkin : NetworkBehaviour
 {
     public Skin[] skins;
     [SyncVar] public int selectedIndex;
+    public int NetworkselectedIndex { get { return selectedIndex; } set { SetSyncVar(value, ref selectedIndex, 1u); } }
 
     void Start()
     {

@@ -8,6 +8,7 @@ public class Toilet : Interactable
     public int index;
 
     public GameObject pumpObject;
+    public Color dirtyColor, cleanColor;
 
     void Start()
     {

@@ -23,6 +23,9 @@ public class Vehicle : Interactable
     public Transform customerGetInPositionTransform;
     [HideInInspector]
     public GasPoint gasPoint;
+    [HideInInspector] public Color targetColor;
+    [HideInInspector] public Vector3 wheelDir, wheelStartPosition;
+    [HideInInspector] public Quaternion wheelStartRotation;
     private bool disabled;
     [HideInInspector]
     public float payout;

@@ -51,6 +51,7 @@ public class VehicleEnter : Interactable
 	public static BuyVehicle lastEnteredVehicle;
 
 	public Transform[] wheels;
+	public Vector3 spawnOffset;
 	/// <summary>
 	/// Stops every active child audio source so an unused vehicle is silent until OnEnter plays the
 	/// playOnAwake ones again.

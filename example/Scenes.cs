@@ -1,0 +1,135 @@
+// The game's two scenes, built in code as the Unity player would load them from the scene files:
+// only the objects and inspector references the scenes' code reads, with the inspector's event
+// wiring. Art and sound are blank placeholders. Used by the start and by the tests.
+using System.IO;
+using EdgeWay.Unity.EZSplashScreen;
+using Michsky.UI.ModernUIPack;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    public const int Menu = 1, Game = 2;
+
+    // Registers the builders and makes the prefabs the scenes hand on (prefabs outlive scene loads).
+    public static void Register()
+    {
+        Host.RegisterScene(Menu, BuildMenu);
+        Host.RegisterScene(Game, BuildGame);
+        MakePrefabs();
+    }
+
+    public static GameObject New(string name, Transform parent = null)
+    {
+        var go = new GameObject(name);
+        if (parent) go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    public static T New<T>(string name, Transform parent = null) where T : Component => New(name, parent).AddComponent<T>();
+
+    static GameObject Hidden(string name, Transform parent)
+    {
+        GameObject go = New(name, parent);
+        go.SetActive(false);
+        return go;
+    }
+
+    static GameObject[] Parts(string name, int count, Transform parent)
+    {
+        var parts = new GameObject[count];
+        for (int i = 0; i < count; i++) parts[i] = New(name + i, parent);
+        return parts;
+    }
+
+    static void BuildMenu()
+    {
+        Camera camera = New<Camera>("Main Camera");
+        camera.tag = "MainCamera";
+        camera.gameObject.AddComponent<CameraSwing>();
+        New<EventSystem>("EventSystem");
+        New<SteamManager>("SteamManager");
+        SteamNetworkManager network = New<SteamNetworkManager>("NetworkManager");
+        network.playerPrefab = playerPrefab;
+        network.spawnPrefabs.AddRange(spawnPrefabs);
+        network.npcPrefabs = npcPrefabs;
+
+        Transform canvas = New("Canvas").transform;
+        MenuManager menu = New<MenuManager>("MenuManager");
+        menu.musicSource = New<AudioSource>("Music");
+        menu.musicSource.volume = 0.8f;
+        menu.soundEffectsVolumeSlider = New<Slider>("SoundEffectsVolume", canvas);
+        menu.mainSoundVolumeSlider = New<Slider>("MainVolume", canvas);
+        menu.musicVolumeSlider = New<Slider>("MusicVolume", canvas);
+        menu.soundEffectsVolumeSlider.onValueChanged.AddListener(menu.SoundEffectVolumeChange);
+        menu.mainSoundVolumeSlider.onValueChanged.AddListener(menu.MainVolumeChange);
+        menu.musicVolumeSlider.onValueChanged.AddListener(menu.MusicVolumeChange);
+        Slider sensitivity = New<Slider>("Sensitivity", canvas);
+        sensitivity.maxValue = 10;
+        sensitivity.onValueChanged.AddListener(menu.SensitivityChange);
+        menu.languageDropdown = New<Dropdown>("Language", canvas);
+        foreach (string language in Languages)
+            menu.languageDropdown.options.Add(new Dropdown.OptionData(language));
+        menu.languageDropdown.onValueChanged.AddListener(menu.OnLanguageChanged);
+        menu.invertYToggle = New<Toggle>("InvertY", canvas);
+        menu.invertYToggle.onValueChanged.AddListener(_ => menu.SetInvertY());
+        menu.versionText = New<TextMeshProUGUI>("Version", canvas);
+        menu.loadingObject = New("Loading", canvas);
+        menu.saveObject = New("Save", canvas);
+        menu.saveObject.AddComponent<Animator>();
+        menu.saveDateText = New<TextMeshProUGUI>("SaveDate", menu.saveObject.transform);
+        menu.steamIsNotInitializedPanel = Hidden("SteamIsNotInitialized", canvas);
+        menu.wrongVersionPanel = Hidden("WrongVersion", canvas);
+        menu.customizationHudObject = Hidden("CustomizationHud", canvas);
+        menu.cameraMainReferenceTransform = New("CameraMain").transform;
+        menu.cameraCustomizationReferenceTransform = New("CameraCustomization").transform;
+        menu.cameraCustomizationReferenceTransform.position = new Vector3(0, 1.5f, 2);
+        menu.genderSelector = New<HorizontalSelector>("Gender", canvas);
+        menu.mapSelector = New<HorizontalSelector>("Map", canvas);
+        menu.customizableCharacters = new[] { Character("Man"), Character("Woman") };
+        menu.lobbySpawnParent = New("Lobbies", canvas).transform;
+        menu.lobbyUIObject = lobbyRowPrefab;
+
+        menu.playPanelObject = Hidden("PlayPanel", canvas);
+        Button play = New<Button>("Play", canvas);
+        play.onClick.AddListener(menu.OnClickPlay);
+        CreateMatchButton create = New<CreateMatchButton>("CreateMatch", menu.playPanelObject.transform);
+        create.gameObject.AddComponent<Button>().onClick.AddListener(create.OnClick);
+
+        EZSplashScreen splash = New<EZSplashScreen>("Splash");
+        CallFromScript caller = New<CallFromScript>("SplashCaller");
+        caller.ezSplashScreen = splash;
+        caller.mockScene = New("MockScene", canvas);
+        caller.mockScene.AddComponent<MockScene>().cgAlpha = caller.mockScene.AddComponent<CanvasGroup>();
+    }
+
+    public static readonly string[] Languages = { "English", "Turkish", "Russian" };
+
+    static CustomizableCharacterMenu Character(string name)
+    {
+        CustomizableCharacterMenu c = New<CustomizableCharacterMenu>(name);
+        c.hairObjects = Parts("Hair", 3, c.transform);
+        c.upperBodyObjects = Parts("UpperBody", 3, c.transform);
+        c.extraUpperBodyObjects = Parts("ExtraUpperBody", 2, c.transform);
+        c.lowerBodyObjects = Parts("LowerBody", 3, c.transform);
+        c.accesoryObjects = Parts("Accessory", 2, c.transform);
+        return c;
+    }
+
+    // What the menu shows.
+    public static void PrintMenu(TextWriter o)
+    {
+        MenuManager m = MenuManager.instance;
+        if (!m) { o.WriteLine("No menu."); return; }
+        o.WriteLine("Menu " + m.versionText.text + "  language " + m.languageDropdown.options[m.languageDropdown.value].text
+            + "  volumes " + m.mainSoundVolumeSlider.value + "/" + m.soundEffectsVolumeSlider.value + "/" + m.musicVolumeSlider.value
+            + "  invert Y " + m.invertYToggle.isOn);
+        foreach (CustomizableCharacterMenu c in m.customizableCharacters)
+            if (c.gameObject.activeSelf) o.WriteLine("Character " + c.name + " hair " + System.Array.FindIndex(c.hairObjects, h => h.activeSelf));
+        MockScene mock = Object.FindObjectOfType<MockScene>();
+        o.WriteLine("Splash " + Object.FindObjectOfType<EZSplashScreen>().alpha.ToString("F2") + "  scene behind it " + (mock ? "alpha " + mock.cgAlpha.alpha.ToString("F2") : "hidden"));
+        o.WriteLine("Play panel " + (m.playPanelObject.activeSelf ? "open" : "closed") + (m.steamIsNotInitializedPanel.activeSelf ? "  Steam is not initialized" : ""));
+    }
+}

@@ -1,0 +1,6 @@
+public enum AdvertisementType
+{
+    Billboard,
+    Plane,
+    Worker
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class AlignToGround
+{
+    Vector3 theRay;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Ball_Self
+{
+    Vector3 basePos;
+}

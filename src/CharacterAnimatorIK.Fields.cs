@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class CharacterAnimatorIK
+{
+    [HideInInspector]
+    public Vector3 viewPosition;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChatMessageUI : MonoBehaviour
+{
+    public Text messageText;
+    public Text nameText;
+}

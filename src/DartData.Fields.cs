@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public partial class DartData
+{
+    [HideInInspector]
+    public Vector3 basePos;
+    [HideInInspector]
+    public Quaternion baseRot;
+}

@@ -1,0 +1,5 @@
+public enum EffectType
+{
+    Ball_Hop,
+    SpendCash
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class FuelTruck
+{
+    Vector3 basePos;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Hose
+{
+    public static Vector3 basePosition;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Interactable_NonNetwork
+{
+    protected Color baseColor;
+}

@@ -1,0 +1,5 @@
+public enum JobType
+{
+    Fuel,
+    Oil
+}

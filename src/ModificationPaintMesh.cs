@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ModificationPaintMesh
+{
+    public MeshRenderer meshRenderer;
+    public int index;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class ModificationPart
+{
+    public bool setEmpty;
+    public ModificationPartItem[] parts;
+}

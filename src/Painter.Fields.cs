@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class Painter
+{
+    [HideInInspector]
+    public Color color;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class PingPong
+{
+    Vector3 basePosition;
+    Vector3 ballPosition;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class ResetPosition
+{
+    Vector3 startPosition;
+}

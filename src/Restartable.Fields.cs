@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class Restartable
+{
+    Vector3 basePos;
+    Quaternion baseRot;
+}

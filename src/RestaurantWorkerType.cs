@@ -1,0 +1,5 @@
+public enum RestaurantWorkerType
+{
+    Chef,
+    Waiter
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class SoccerBall
+{
+    Vector3 basePos;
+}

@@ -1,0 +1,12 @@
+public enum SoundType
+{
+    BedSex,
+    Cash_Add,
+    Crash,
+    Drink,
+    Eat,
+    Swing,
+    Taxi,
+    ThankYou,
+    ToiletFlush
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class Trash
+{
+    Vector3 basePos;
+}
