@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using DigitalRuby.RainMaker;
+using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
@@ -9,7 +11,7 @@ using UnityStandardAssets.Characters.FirstPerson;
 
 public static partial class Scenes
 {
-    public static GameObject playerPrefab, lobbyRowPrefab;
+    public static GameObject playerPrefab, lobbyRowPrefab, jobPrefab;
     public static List<GameObject> spawnPrefabs = new List<GameObject>();
     public static GameObject[] npcPrefabs = new GameObject[0];
 
@@ -35,6 +37,18 @@ public static partial class Scenes
         player.myCamera.gameObject.SetActive(false);
         player.label = New<Text>("Label", playerPrefab.transform);
         player.myMapVisualObject = New("MapVisual", playerPrefab.transform);
+        player.smartphone = Phone(player.myCamera.transform);
+
+        jobPrefab = Host.MakePrefab(New("JobNpc"));
+        jobPrefab.AddComponent<NetworkIdentity>();
+        New("MinimapObject", jobPrefab.transform);
+        GameObject npc = New("Npc", jobPrefab.transform);
+        npc.layer = Interactable;
+        npc.AddComponent<NetworkIdentity>();
+        npc.AddComponent<Animator>();
+        npc.AddComponent<CapsuleCollider>();
+        npc.AddComponent<Outline>();
+        npc.AddComponent<Job_Npc>();
 
         lobbyRowPrefab = Host.MakePrefab(New("LobbyRow"));
         SteamLobbyUI row = lobbyRowPrefab.AddComponent<SteamLobbyUI>();
@@ -44,14 +58,113 @@ public static partial class Scenes
 
     static void BuildGame()
     {
+        Transform canvas = New("Canvas").transform;
         GameManager game = New<GameManager>("GameManager");
+        game.interactableLayer = 1 << Interactable;
+        game.lobbyObjectsParent = New("LobbyObjects");
+        game.sceneObjectsParent = New("SceneObjects");
+        game.patrolPositionTransforms = new[] { New("Patrol").transform };
         Fill(game);
-        UIManager ui = New<UIManager>("UIManager");
+        UIManager ui = New<UIManager>("UIManager", canvas);
+        ui.escapeMenu = New<ModalWindowManager>("EscapeMenu", canvas).gameObject;
         Fill(ui);
+        New<LocalizationManager>("LocalizationManager").languageDropdown = New<Dropdown>("Language", canvas);
+        InputManager input = New<InputManager>("InputManager");
+        input.gameKeys = new[] { Key("Interact", KeyCode.E), Key("Map", KeyCode.M), Key("Crouch", KeyCode.LeftControl), Key("Voice", KeyCode.V) };
+        SoundManager sound = New<SoundManager>("SoundManager");
+        sound.sounds = Array.ConvertAll((SoundType[])Enum.GetValues(typeof(SoundType)), t => new Sound { soundType = t, audioClip = AudioClip.Create(t.ToString(), 4410, 1, 44100, false) });
+        Fill(sound);
+        DayAndNightControl day = New<DayAndNightControl>("DayAndNight");
+        day.directionalLight = New<Light>("Sun");
+        day.StarDome = New("StarDome");
+        New<MeshRenderer>("Stars", day.StarDome.transform);
+        day.StartDay = true;
+        Fill(day);
+        Fill(New<ScreenFader>("ScreenFader", canvas));
+        NotificationController notifications = New<NotificationController>("Notifications", canvas);
+        notifications.notificationObject = Host.MakePrefab(New("Notification"));
+        notifications.notificationObject.AddComponent<NotificationManager>();
+        Fill(notifications);
+        New<StationManager>("StationManager");
+        Fill(New<KickManager>("KickManager", canvas));
+        Fill(New<NetworkPingDisplay>("Ping", canvas));
+        Fill(New<ChatManager>("Chat", canvas));
+        Fill(New<SkinManager>("Skins", canvas));
+        New<RainScript>("Rain");
+        Net<Buy_Market>("MarketArea");
+        Net<Buy_WashArea>("WashArea");
+        Net<Buy_LiftArea>("LiftArea");
+        Net<CashRegister>("CashRegister");
+        New<AchievementManager>("Achievements");
+        New<CustomerManager>("Customers");
+        New<FireManager>("Fire");
+        New<RandomEventManager>("RandomEvents");
+        New<JobsManager>("Jobs").jobs = new[] { new Job { jobType = JobType.Fuel, spawnableObjects = new[] { jobPrefab }, spawnablePositions = new[] { New("JobPosition").transform }, payment = 20 } };
+        New<TankerSpawner>("Tankers").tankerObject = spawnPrefabs.Find(p => p.GetComponent<FuelTruck>());
+        Fill(New<DeliveryTruckSpawner>("DeliveryTrucks"));
+        Fill(New<DiscountManager>("Discount"));
+        New<WalkerCustomerSpawner>("Walkers");
+        EffectManager effects = New<EffectManager>("Effects");
+        effects.effectDatas = Array.ConvertAll((EffectType[])Enum.GetValues(typeof(EffectType)), t => new EffectData { type = t, effectObject = Host.MakePrefab(New(t.ToString())) });
+        UpgradeManager upgrades = New<UpgradeManager>("Upgrades", canvas);
+        upgrades.upgrades = Array.ConvertAll((UpgradeType[])Enum.GetValues(typeof(UpgradeType)), t => new Upgrade { upgradeType = t, image = New<Image>(t.ToString(), canvas) });
+        RestaurantManager restaurant = New<RestaurantManager>("Restaurant");
+        restaurant.availableWorkers = new[] { Worker(RestaurantWorkerType.Chef), Worker(RestaurantWorkerType.Waiter) };
+        Fill(restaurant);
+        New<QuestManager>("Quests");
+        BuildAreas();
+    }
+
+    // Each area of the station adds its own objects in its own file.
+    static partial void BuildAreas();
+
+    static RestaurantWorker Worker(RestaurantWorkerType type) => new RestaurantWorker { restaurantWorkerType = type, dailyCost = 20, gameObject = New(type.ToString()) };
+
+    public const int Interactable = 8;
+
+    // The phone in the player's hand: a quest list and a job list, each a scroll view whose rows copy a blank row,
+    // and one panel that its button opens.
+    static Smartphone Phone(Transform parent)
+    {
+        Smartphone phone = New<Smartphone>("Smartphone", parent);
+        phone.scrollRect = ScrollView("Quests", phone.transform, out phone.content, out phone.spawnObj);
+        phone.scrollRectForJobs = ScrollView("Jobs", phone.transform, out phone.contentForJobs, out phone.spawnObjForJobs);
+        phone.panels = new[] { New("Panel", phone.transform).transform };
+        phone.buttons = new[] { New("PanelButton", phone.transform).transform };
+        foreach (Transform button in phone.buttons) New("Selected", button);
+        phone.dateText = New<TMPro.TextMeshProUGUI>("Date", phone.transform);
+        return phone;
+    }
+
+    public static ScrollRect ScrollView(string name, Transform parent, out Transform content, out GameObject row)
+    {
+        ScrollRect view = New<ScrollRect>(name, parent);
+        view.verticalScrollbar = New<Scrollbar>("Scrollbar", view.transform);
+        content = New("Content", view.transform).transform;
+        row = New("Row", content);
+        row.AddComponent<Image>().enabled = false;
+        New<Text>("Text", row.transform).enabled = false;
+        return view;
+    }
+
+    static GameKey Key(string name, KeyCode key) => new GameKey { keyName = name, key = key, text = New<Text>(name) };
+
+    // An interactable object of the scene: a network identity, an outline and a collider on the interactable layer.
+    public static T Net<T>(string name, Transform parent = null) where T : Interactable
+    {
+        GameObject go = New(name, parent);
+        go.layer = Interactable;
+        go.AddComponent<NetworkIdentity>();
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<Outline>();
+        T interactable = go.AddComponent<T>();
+        Fill(interactable);
+        return interactable;
     }
 
     // Gives every empty inspector reference of a component (public, not [HideInInspector]) a blank
     // placeholder object under it, as the scene file would hold one: art and UI with no content.
+    // Networked objects of the game (customers, staff, ...) are never made up: the scene holds them.
     public static void Fill(Component c, int depth = 0)
     {
         Assembly game = typeof(GameManager).Assembly;
@@ -61,7 +174,8 @@ public static partial class Scenes
             if (f.IsDefined(typeof(HideInInspector)) || f.GetValue(c) is UnityEngine.Object o && o) continue;
             if (t == typeof(GameObject)) f.SetValue(c, New(f.Name, c.transform));
             else if (t == typeof(Transform)) f.SetValue(c, New(f.Name, c.transform).transform);
-            else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Assembly != game || depth < 1))
+            else if (t == typeof(Material)) f.SetValue(c, new Material());
+            else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Assembly != game || depth < 1 && !typeof(NetworkBehaviour).IsAssignableFrom(t)))
             {
                 Component added = New(f.Name, c.transform).AddComponent(t);
                 f.SetValue(c, added);
