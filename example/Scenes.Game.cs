@@ -54,19 +54,31 @@ public static partial class Scenes
         SteamLobbyUI row = lobbyRowPrefab.AddComponent<SteamLobbyUI>();
         Fill(row);
         lobbyRowPrefab.AddComponent<Button>().onClick.AddListener(row.OnJoinClicked);
+        MakePlayerAreaPrefabs();
+        MakeShopPrefabs();
+        MakeMarketPrefabs();
+        MakeFuelPrefabs();
+        MakeVehiclesPrefabs();
+        MakeStaffPrefabs();
+        MakeRestaurantPrefabs();
+        MakeWorldPrefabs();
     }
 
     static void BuildGame()
     {
-        Transform canvas = New("Canvas").transform;
-        GameManager game = New<GameManager>("GameManager");
+        canvas = New("Canvas").transform;
+        game = New<GameManager>("GameManager");
         game.interactableLayer = 1 << Interactable;
         game.lobbyObjectsParent = New("LobbyObjects");
         game.sceneObjectsParent = New("SceneObjects");
         game.patrolPositionTransforms = new[] { New("Patrol").transform };
         Fill(game);
-        UIManager ui = New<UIManager>("UIManager", canvas);
+        ui = New<UIManager>("UIManager", canvas);
         ui.escapeMenu = New<ModalWindowManager>("EscapeMenu", canvas).gameObject;
+        Transform hover = New<CanvasGroup>("InteractInfo", canvas).transform;
+        ui.interactInfoKey = New<Text>("Key", hover);
+        ui.interactInfoText = New<Text>("Text", hover);
+        ui.interactInfoCostText = New<Text>("Cost", hover);
         Fill(ui);
         New<LocalizationManager>("LocalizationManager").languageDropdown = New<Dropdown>("Language", canvas);
         InputManager input = New<InputManager>("InputManager");
@@ -91,15 +103,15 @@ public static partial class Scenes
         Fill(New<ChatManager>("Chat", canvas));
         Fill(New<SkinManager>("Skins", canvas));
         New<RainScript>("Rain");
-        Net<Buy_Market>("MarketArea");
-        Net<Buy_WashArea>("WashArea");
-        Net<Buy_LiftArea>("LiftArea");
-        Net<CashRegister>("CashRegister");
+        Net<Buy_Market>("MarketArea").transform.position = new Vector3(-10, 0, -50);
+        Net<Buy_WashArea>("WashArea").transform.position = new Vector3(-20, 0, -50);
+        Net<Buy_LiftArea>("LiftArea").transform.position = new Vector3(-30, 0, -50);
+        Net<CashRegister>("CashRegister").transform.position = new Vector3(-40, 0, -50);
         New<AchievementManager>("Achievements");
         New<CustomerManager>("Customers");
         New<FireManager>("Fire");
         New<RandomEventManager>("RandomEvents");
-        New<JobsManager>("Jobs").jobs = new[] { new Job { jobType = JobType.Fuel, spawnableObjects = new[] { jobPrefab }, spawnablePositions = new[] { New("JobPosition").transform }, payment = 20 } };
+        New<JobsManager>("Jobs").jobs = new[] { new Job { jobType = JobType.Fuel, spawnableObjects = new[] { jobPrefab }, spawnablePositions = new[] { At(New("JobPosition").transform, -50, 0, -50) }, payment = 20 } };
         New<TankerSpawner>("Tankers").tankerObject = spawnPrefabs.Find(p => p.GetComponent<FuelTruck>());
         Fill(New<DeliveryTruckSpawner>("DeliveryTrucks"));
         Fill(New<DiscountManager>("Discount"));
@@ -112,15 +124,48 @@ public static partial class Scenes
         restaurant.availableWorkers = new[] { Worker(RestaurantWorkerType.Chef), Worker(RestaurantWorkerType.Waiter) };
         Fill(restaurant);
         New<QuestManager>("Quests");
-        BuildAreas();
+        BuildPlayerArea();
+        BuildShop();
+        BuildMarket();
+        BuildFuel();
+        BuildVehicles();
+        BuildStaff();
+        BuildRestaurant();
+        BuildWorld();
     }
 
-    // Each area of the station adds its own objects in its own file.
-    static partial void BuildAreas();
+    // The game scene's root objects that the areas' builders add to.
+    public static Transform canvas;
+    public static GameManager game;
+    public static UIManager ui;
+
+    // Each area of the station makes its prefabs and builds its objects in its own file (Scenes.<Area>.cs).
+    static partial void MakePlayerAreaPrefabs();
+    static partial void MakeShopPrefabs();
+    static partial void MakeMarketPrefabs();
+    static partial void MakeFuelPrefabs();
+    static partial void MakeVehiclesPrefabs();
+    static partial void MakeStaffPrefabs();
+    static partial void MakeRestaurantPrefabs();
+    static partial void MakeWorldPrefabs();
+    static partial void BuildPlayerArea();
+    static partial void BuildShop();
+    static partial void BuildMarket();
+    static partial void BuildFuel();
+    static partial void BuildVehicles();
+    static partial void BuildStaff();
+    static partial void BuildRestaurant();
+    static partial void BuildWorld();
 
     static RestaurantWorker Worker(RestaurantWorkerType type) => new RestaurantWorker { restaurantWorkerType = type, dailyCost = 20, gameObject = New(type.ToString()) };
 
     public const int Interactable = 8;
+
+    public static Transform At(Transform t, float x, float y, float z)
+    {
+        t.position = new Vector3(x, y, z);
+        return t;
+    }
 
     // The phone in the player's hand: a quest list and a job list, each a scroll view whose rows copy a blank row,
     // and one panel that its button opens.

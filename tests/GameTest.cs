@@ -45,5 +45,34 @@ public abstract class GameTest : IDisposable
         return GameManager.instance.networkPlayer;
     }
 
+    // A key press as the player makes it: held for one frame, then released.
+    protected static void Press(KeyCode key)
+    {
+        Input.SetKey(key, true);
+        Host.Step();
+        Input.SetKey(key, false);
+        Host.Step();
+    }
+
+    // Stands the local player 1.5 units from the target's collider, its camera looking at it.
+    protected static void LookAt(Component target)
+    {
+        Vector3 point = target.GetComponent<Collider>() ? target.GetComponent<Collider>().bounds.center : target.transform.position;
+        Camera camera = GameManager.instance.networkPlayer.myCamera;
+        Vector3 from = point - target.transform.forward * 1.5f;
+        GameManager.instance.networkPlayer.transform.position = from - camera.transform.localPosition;
+        camera.transform.position = from;
+        camera.transform.LookAt(point);
+    }
+
+    // Looks at the target and presses the Interact key; the interaction reaches the object by the
+    // network (CmdTryInteract, RpcInteract) and the next interaction is allowed half a second later.
+    protected static void Interact(Component target)
+    {
+        LookAt(target);
+        Press(InputManager.instance.GetKey("Interact"));
+        Host.Run(0.5f);
+    }
+
     protected void AssertNoExceptions() => Assert.False(log.ToString().Contains("Exception:"), log.ToString());
 }
