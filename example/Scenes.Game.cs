@@ -21,17 +21,22 @@ public static partial class Scenes
         playerPrefab = Host.MakePrefab(New("Player"));
         playerPrefab.AddComponent<NetworkIdentity>();
         playerPrefab.AddComponent<CharacterController>();
+        playerPrefab.AddComponent<AudioSource>();
         NetworkPlayer player = playerPrefab.AddComponent<NetworkPlayer>();
         FirstPersonController fps = playerPrefab.AddComponent<FirstPersonController>();
         fps.enabled = false;
         playerPrefab.AddComponent<RigidbodyPickUp>().enabled = false;
         playerPrefab.AddComponent<Equipment>();
-        playerPrefab.AddComponent<CustomizableCharacter>().randomizeOnStart = false;
+        playerPrefab.AddComponent<ControllableCharacter>();
+        CustomizableCharacter look = playerPrefab.AddComponent<CustomizableCharacter>();
+        look.randomizeOnStart = false;
         playerPrefab.AddComponent<PlayerSkin>();
+        playerPrefab.AddComponent<VoiceChat>();
         Animator model = New<Animator>("Model", playerPrefab.transform);
         model.gameObject.AddComponent<CharacterAnimatorIK>();
         model.SetBoneTransform(HumanBodyBones.Head, New("Head", model.transform).transform);
         model.transform.Find("Head").localPosition = new Vector3(0, 1.7f, 0);
+        Dress(look, model.transform);
         player.myCamera = New<Camera>("Camera", playerPrefab.transform);
         player.myCamera.transform.localPosition = new Vector3(0, 1.6f, 0);
         player.myCamera.gameObject.SetActive(false);
@@ -64,6 +69,16 @@ public static partial class Scenes
         MakeWorldPrefabs();
     }
 
+    // A body's parts by index (hair, upper body, extra upper body, lower body, accessory), as the menu's characters have.
+    public static void Dress(CustomizableCharacter look, Transform body)
+    {
+        look.hairObjects = Parts("Hair", 3, body);
+        look.upperBodyObjects = Parts("UpperBody", 3, body);
+        look.extraUpperBodyObjects = Parts("ExtraUpperBody", 2, body);
+        look.lowerBodyObjects = Parts("LowerBody", 3, body);
+        look.accesoryObjects = Parts("Accessory", 2, body);
+    }
+
     static void BuildGame()
     {
         canvas = New("Canvas").transform;
@@ -75,23 +90,37 @@ public static partial class Scenes
         Fill(game);
         ui = New<UIManager>("UIManager", canvas);
         ui.escapeMenu = New<ModalWindowManager>("EscapeMenu", canvas).gameObject;
+        ui.disconnectButton = New<Button>("Disconnect", ui.escapeMenu.transform).gameObject;
+        ui.disconnectButton.GetComponent<Button>().onClick.AddListener(game.OnClickDisconnect);
         Transform hover = New<CanvasGroup>("InteractInfo", canvas).transform;
         ui.interactInfoKey = New<Text>("Key", hover);
         ui.interactInfoText = New<Text>("Text", hover);
         ui.interactInfoCostText = New<Text>("Cost", hover);
         Fill(ui);
-        New<LocalizationManager>("LocalizationManager").languageDropdown = New<Dropdown>("Language", canvas);
+        LocalizationManager localization = New<LocalizationManager>("LocalizationManager");
+        localization.languageDropdown = New<Dropdown>("Language", canvas);
+        foreach (string language in Languages)
+            localization.languageDropdown.options.Add(new Dropdown.OptionData(language));
+        localization.languageDropdown.onValueChanged.AddListener(localization.OnLanguageChanged);
+        New<Text>("ReputationLabel", canvas).gameObject.AddComponent<LocalizedText>().key = "Reputation";
         InputManager input = New<InputManager>("InputManager");
         input.gameKeys = new[] { Key("Interact", KeyCode.E), Key("Map", KeyCode.M), Key("Crouch", KeyCode.LeftControl), Key("Voice", KeyCode.V) };
         SoundManager sound = New<SoundManager>("SoundManager");
-        sound.sounds = Array.ConvertAll((SoundType[])Enum.GetValues(typeof(SoundType)), t => new Sound { soundType = t, audioClip = AudioClip.Create(t.ToString(), 4410, 1, 44100, false) });
+        sound.sounds = Array.ConvertAll((SoundType[])Enum.GetValues(typeof(SoundType)), t => new Sound { soundType = t, audioClip = AudioClip.Create(t.ToString(), 4410, 1, 44100, false), networked = t == SoundType.Crash || t == SoundType.Swing });
         Fill(sound);
+        sound.soundEffectsVolumeSlider.onValueChanged.AddListener(sound.SoundEffectVolumeChange);
+        sound.mainSoundVolumeSlider.onValueChanged.AddListener(sound.MainVolumeChange);
+        sound.musicVolumeSlider.onValueChanged.AddListener(sound.MusicVolumeChange);
         DayAndNightControl day = New<DayAndNightControl>("DayAndNight");
         day.directionalLight = New<Light>("Sun");
         day.StarDome = New("StarDome");
         New<MeshRenderer>("Stars", day.StarDome.transform);
         day.StartDay = true;
+        day.nightLights = new[] { New<Light>("Lamp") };
         Fill(day);
+        VisualClockController clock = New<VisualClockController>("WallClock");
+        clock.controller = day;
+        Fill(clock);
         Fill(New<ScreenFader>("ScreenFader", canvas));
         NotificationController notifications = New<NotificationController>("Notifications", canvas);
         notifications.notificationObject = Host.MakePrefab(New("Notification"));
@@ -100,7 +129,11 @@ public static partial class Scenes
         New<StationManager>("StationManager");
         Fill(New<KickManager>("KickManager", canvas));
         Fill(New<NetworkPingDisplay>("Ping", canvas));
-        Fill(New<ChatManager>("Chat", canvas));
+        ChatManager chat = New<ChatManager>("Chat", canvas);
+        chat.chatMessageObject = Host.MakePrefab(New("ChatMessage"));
+        Fill(chat.chatMessageObject.AddComponent<ChatMessageUI>());
+        Fill(chat);
+        chat.chatObject.SetActive(false);
         Fill(New<SkinManager>("Skins", canvas));
         New<RainScript>("Rain");
         Net<Buy_Market>("MarketArea").transform.position = new Vector3(-10, 0, -50);

@@ -76,6 +76,7 @@ public static partial class Scenes
         menu.invertYToggle = New<Toggle>("InvertY", canvas);
         menu.invertYToggle.onValueChanged.AddListener(_ => menu.SetInvertY());
         menu.versionText = New<TextMeshProUGUI>("Version", canvas);
+        New<Text>("Welcome", canvas).gameObject.AddComponent<LocalizedTextWithSteamLanguage>().key = "Info_StartHeader";
         menu.loadingObject = New("Loading", canvas);
         menu.saveObject = New("Save", canvas);
         menu.saveObject.AddComponent<Animator>();
@@ -95,6 +96,8 @@ public static partial class Scenes
         menu.playPanelObject = Hidden("PlayPanel", canvas);
         Button play = New<Button>("Play", canvas);
         play.onClick.AddListener(menu.OnClickPlay);
+        New<Button>("DeleteSave", canvas).onClick.AddListener(menu.DeleteSave);
+        New<Button>("Quit", canvas).onClick.AddListener(menu.OnClickClose);
         CreateMatchButton create = New<CreateMatchButton>("CreateMatch", menu.playPanelObject.transform);
         create.gameObject.AddComponent<Button>().onClick.AddListener(create.OnClick);
 
@@ -103,6 +106,9 @@ public static partial class Scenes
         caller.ezSplashScreen = splash;
         caller.mockScene = New("MockScene", canvas);
         caller.mockScene.AddComponent<MockScene>().cgAlpha = caller.mockScene.AddComponent<CanvasGroup>();
+        DoubleSplash second = New<DoubleSplash>("SecondSplash");
+        second.ezSplashScreen2 = New<EZSplashScreen>("Splash2");
+        second.mockScene = caller.mockScene;
     }
 
     public static readonly string[] Languages = { "English", "Turkish", "Russian" };

@@ -14,7 +14,8 @@ public class DoubleSplash : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-
+        ezSplashScreen2.onFadedIn += new System.Action (OnFadedInSplash);
+        ezSplashScreen2.onComplete += new System.Action (OnCompletedSplash);
     }
 
     // Update is called once per frame

@@ -1,6 +1,10 @@
+using System;
 using BayatGames.SaveGameFree;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class SessionTests : GameTest
 {
@@ -67,6 +71,270 @@ public class SessionTests : GameTest
         Host.Step();
         Assert.Equal("12.5", UIManager.instance.cashAdditionText.text);
         Assert.Equal((cash + 12.5f).ToString("F1"), UIManager.instance.totalCashText.text);
+        AssertNoExceptions();
+    }
+
+    static T Named<T>(string name) where T : Component => Array.Find(Object.FindObjectsOfType<T>(), c => c.name == name);
+
+    [Fact]
+    public void PlayWithoutSteamShowsTheWarningAndReloadsTheMenu()
+    {
+        LoadMenu();
+        MenuManager menu = MenuManager.instance;
+        Named<Button>("Play").onClick.Invoke();
+        Host.Step();
+        Assert.True(menu.steamIsNotInitializedPanel.activeSelf);
+        Assert.False(menu.loadingObject.activeSelf);
+        Assert.False(menu.playPanelObject.activeSelf);
+
+        Host.Run(5.1f);
+        Assert.NotSame(menu, MenuManager.instance);
+        Assert.Equal(Scenes.Menu, SceneManager.GetActiveScene().buildIndex);
+        Assert.False(MenuManager.instance.playPanelObject.activeSelf);
+        Assert.True(GameManager.instance == null);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void MenuSettingsAreStoredAndTheGameReadsThem()
+    {
+        LoadMenu();
+        MenuManager menu = MenuManager.instance;
+        menu.mainSoundVolumeSlider.value = 0.3f;
+        menu.musicVolumeSlider.value = 0.5f;
+        menu.soundEffectsVolumeSlider.value = 0.7f;
+        Named<Slider>("Sensitivity").value = 4;
+        menu.languageDropdown.value = Array.IndexOf(Scenes.Languages, "Russian");
+        Host.Run(0.5f);
+        menu.invertYToggle.isOn = true;
+        Assert.Equal(0.3f, PlayerPrefs.GetFloat("MainVolume"));
+        Assert.Equal(0.3f, AudioListener.volume);
+        Assert.Equal(0.8f * 0.5f, menu.musicSource.volume, 4);
+        Assert.Equal(0.7f, PlayerPrefs.GetFloat("SoundEffectsVolume"));
+        Assert.Equal(4f, PlayerPrefs.GetFloat("Sensitivity"));
+        Assert.Equal("Russian", PlayerPrefs.GetString("Language"));
+        Assert.Equal(1, PlayerPrefs.GetInt("InvertY"));
+
+        HostGame();
+        Assert.True(GameManager.instance.networkPlayer.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_MouseLook.invert);
+        Assert.True(UIManager.instance.invertYToggle.isOn);
+        Assert.Equal("Russian", LocalizationManager.instance.language);
+        Assert.Equal(0.7f, SoundManager.instance.soundEffectVolumeMultiplier);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void InvertYToggleFlipsOnceWithinHalfASecond()
+    {
+        LoadMenu();
+        MenuManager.instance.SetInvertY();
+        Assert.False(PlayerPrefs.HasKey("InvertY"));
+        Host.Run(0.5f);
+        MenuManager.instance.SetInvertY();
+        MenuManager.instance.SetInvertY();
+        Assert.Equal(1, PlayerPrefs.GetInt("InvertY"));
+        Host.Run(0.6f);
+        MenuManager.instance.SetInvertY();
+        Assert.Equal(0, PlayerPrefs.GetInt("InvertY"));
+        Assert.False(MenuManager.instance.invertYToggle.isOn);
+    }
+
+    [Fact]
+    public void TheLookChosenInTheMenuDressesThePlayer()
+    {
+        LoadMenu();
+        MenuManager menu = MenuManager.instance;
+        menu.ChangeGender(1);
+        menu.ChangeCustomizationHair(2);
+        menu.ChangeCustomizationShirt(1);
+        menu.ChangeCustomizationAccessory(1);
+        Assert.True(menu.customizableCharacters[0].hairObjects[2].activeSelf);
+
+        CustomizableCharacter look = HostGame().GetComponent<CustomizableCharacter>();
+        Assert.True(look.hairObjects[2].activeSelf);
+        Assert.False(look.hairObjects[0].activeSelf);
+        Assert.True(look.upperBodyObjects[1].activeSelf);
+        Assert.True(look.accesoryObjects[1].activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheStationIsSavedAndLoadedBackAndDeleteSaveEmptiesIt()
+    {
+        NetworkPlayer player = HostGame();
+        float cash = GameManager.instance.cashAmount;
+        player.OnAddCash(50);
+        player.OnReputationAdd(5);
+        player.OnFuelAdd(-10);
+        Host.Step();
+
+        Named<Button>("Disconnect").onClick.Invoke();
+        Host.Step(2);
+        Assert.Equal(Scenes.Menu, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(SteamNetworkManager.SessionConnectionState.DISCONNECTED, SteamNetworkManager.Instance.lobbyConnectionState);
+
+        HostGame();
+        Assert.Equal(cash + 50, GameManager.instance.cashAmount);
+        Assert.Equal(55, GameManager.instance.reputation);
+        Assert.Equal(90, GameManager.instance.totalFuel);
+        Assert.Equal(55, UIManager.instance.totalReputationProgressBar.currentPercent);
+
+        SteamNetworkManager.Instance.Disconnect();
+        Host.Step(2);
+        Named<Button>("DeleteSave").onClick.Invoke();
+        HostGame();
+        Assert.Equal(cash, GameManager.instance.cashAmount);
+        Assert.True(GameManager.instance.reputation <= 50);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void CreateMatchButtonWaitsForTheLobbyAndAJoinedLobbyFails()
+    {
+        LoadMenu();
+        Button create = MenuManager.instance.playPanelObject.GetComponentInChildren<CreateMatchButton>(true).GetComponent<Button>();
+        MenuManager.instance.playPanelObject.SetActive(true);
+        Host.Step();
+        Assert.True(create.interactable);
+        create.onClick.Invoke();
+        Host.Step();
+        Assert.False(create.interactable);
+
+        SteamNetworkManager.Instance.JoinLobby(new Steamworks.CSteamID(12345));
+        Host.Run(0.1f);
+        Assert.Equal(SteamNetworkManager.SessionConnectionState.FAILED, SteamNetworkManager.Instance.lobbyConnectionState);
+    }
+
+    [Fact]
+    public void QuitAsksTheApplicationToQuit()
+    {
+        LoadMenu();
+        Named<Button>("Quit").onClick.Invoke();
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void AChatMessageReachesTheChatListAndThePingIsShown()
+    {
+        HostGame();
+        ChatManager chat = ChatManager.instance;
+        chat.chatInputField.text = "hello";
+        Press(KeyCode.Return);
+        Assert.Equal("", chat.chatInputField.text);
+        Assert.True(chat.chatObject.activeSelf);
+        ChatMessageUI line = chat.chatMessageSpawnParent.GetComponentInChildren<ChatMessageUI>();
+        Assert.Equal("hello", line.messageText.text);
+        Assert.Equal(Steamworks.SteamFriends.localPersonaName, line.nameText.text);
+
+        Host.Run(5.5f);
+        Assert.True(NetworkPingDisplay.instance.rtt > 0);
+        Assert.Equal((int)NetworkPingDisplay.instance.rtt + " ms", NetworkPingDisplay.instance.pingText.text);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheDayClockRunsOnTheHostAndTheDayEndsWithANewPaper()
+    {
+        HostGame();
+        DayAndNightControl day = DayAndNightControl.instance;
+        day.timeMultiplier = 50;
+        Assert.True(Host.RunUntil(() => day.currentTime > 0.5f, 5));
+        day.timeMultiplier = 0;
+        Host.Step(2);
+        float hours = 24 * day.currentTime;
+        Assert.Equal($"{(int)hours:00}:{(int)(60 * (hours - (int)hours)):00}", UIManager.instance.timeTextOnPc.text);
+        Assert.False(day.nightLights[0].enabled);
+        Assert.Equal(24 * day.currentTime * 30f % 360f, Object.FindObjectOfType<VisualClockController>().hourHand.localEulerAngles.z, 1);
+
+        day.timeMultiplier = 50;
+        Assert.True(Host.RunUntil(() => day.currentTime > 0.8f, 5));
+        Host.Run(0.2f);
+        Assert.True(day.nightLights[0].enabled);
+
+        int dayNumber = day.currentDay;
+        UIManager.instance.newspaperJobText.text = "";
+        Assert.True(Host.RunUntil(() => day.currentDay > dayNumber, 10));
+        Assert.True(day.currentTime < 0.01f);
+        Assert.Contains("$", UIManager.instance.newspaperJobText.text);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void SoundsPlayByTypeAndNetworkedOnesReachEveryPlayerAtTheNextStep()
+    {
+        HostGame();
+        SoundManager sound = SoundManager.instance;
+        Sound eat = Array.Find(sound.sounds, x => x.soundType == SoundType.Eat);
+        Sound swing = Array.Find(sound.sounds, x => x.soundType == SoundType.Swing);
+        Vector3 here = GameManager.instance.networkPlayer.transform.position;
+        sound.PlaySound(SoundType.Eat, here);
+        Assert.True(eat.audioSource.isPlaying);
+
+        sound.PlaySound(SoundType.Swing, here);
+        Assert.False(swing.audioSource.isPlaying);
+        Host.Step();
+        Assert.True(swing.audioSource.isPlaying);
+
+        sound.soundEffectsVolumeSlider.value = 0.5f;
+        Assert.Equal(0.5f, eat.audioSource.volume);
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("SoundEffectsVolume"));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TextsFollowTheChosenAndTheSteamLanguage()
+    {
+        Steamworks.SteamUtils.uiLanguage = "turkish";
+        Font chinese = new Font();
+        Resources.Register("ChineseFont", chinese);
+        LoadMenu();
+        Text welcome = Object.FindObjectOfType<LocalizedTextWithSteamLanguage>().GetComponent<Text>();
+        Assert.Equal("Hoş geldin", welcome.text);
+
+        Steamworks.SteamUtils.uiLanguage = "schinese";
+        LoadMenu();
+        welcome = Object.FindObjectOfType<LocalizedTextWithSteamLanguage>().GetComponent<Text>();
+        Assert.Equal("Welcome", welcome.text);
+        Assert.Same(chinese, welcome.font);
+        Steamworks.SteamUtils.uiLanguage = "english";
+
+        HostGame();
+        Text label = Named<Text>("ReputationLabel");
+        Assert.Equal("Reputation", label.text);
+        LocalizationManager.instance.languageDropdown.value = Array.IndexOf(Scenes.Languages, "Turkish");
+        Assert.Equal("İtibar", label.text);
+        Assert.Equal("Turkish", PlayerPrefs.GetString("Language"));
+        Assert.Equal("İtibar", LocalizationManager.instance.GetLocalizedTextWithKey("Reputation"));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void HoldingTheVoiceKeySpeaksUntilReleased()
+    {
+        VoiceChat voice = HostGame().GetComponent<VoiceChat>();
+        Input.SetKey(KeyCode.V, true);
+        Host.Step(2);
+        Assert.True(voice.canSpeak);
+        Input.SetKey(KeyCode.V, false);
+        Host.Step();
+        Assert.False(voice.canSpeak);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheSecondSplashShowsTheSceneBehindItAgain()
+    {
+        LoadMenu();
+        Host.Run(5);
+        MockScene mock = Object.FindObjectOfType<MockScene>();
+        mock.gameObject.SetActive(false);
+        mock.cgAlpha.alpha = 0;
+        Object.FindObjectOfType<DoubleSplash>().StartSecondSplash();
+        Host.Run(1.1f);
+        Assert.True(mock.gameObject.activeSelf);
+        Assert.Equal(0, mock.cgAlpha.alpha);
+        Host.Run(2.5f);
+        Assert.True(mock.cgAlpha.alpha > 0);
         AssertNoExceptions();
     }
 }
