@@ -144,6 +144,7 @@ public class ControllableCharacter : Character
 	[Command]
 	void CmdTryToBuyCharacter()
 	{
+		NetworkisBuyed = true;
 		RpcTryToBuyCharacter();
 	}
 	[ClientRpc]

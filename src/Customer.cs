@@ -266,6 +266,8 @@ public class Customer : Character {
 
                     if (pair.Key) {
                         Vector3 newPos = CustomerManager.instance.buyObjectsPositionTransform.position + itemOffset;
+                        stall.marketObjects.Remove(pair.Key);
+                        stall.RemovePosition(pair.Key.transform.position);
                         pair.Key.transform.position = newPos;
                         GameManager.instance.networkPlayer.MoveObject(pair.Key.GetComponent<NetworkIdentity>().netId, newPos, true);
 
@@ -330,11 +332,9 @@ public class Customer : Character {
                         }
 
                         buyObjects.Add(pair.Key, pair.Value * priceMultiplier);
-                        stall.RemovePosition(pair.Key.transform.position);
                         GameManager.instance.totalSellAmount++;
                         GameManager.instance.networkPlayer.SendMarketDataToEveryone();
 
-                        stall.marketObjects.Remove(pair.Key);
                         itemOffset += new Vector3(0, 0, 0.25f);
                     }
                     limit++;

@@ -33,7 +33,7 @@ public class CustomizableCharacter : NetworkBehaviour
 
     public override void OnStartLocalPlayer()
     {
-        SaveGame.Load<int>("Gender");
+        gender = SaveGame.Load<int>("Gender");
         hairIndex = SaveGame.Load<int>("hairIndex");
         upperBodyIndex = SaveGame.Load<int>("upperBodyIndex");
         lowerBodyIndex = SaveGame.Load<int>("lowerBodyIndex");

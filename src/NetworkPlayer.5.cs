@@ -36,7 +36,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 			Vector3 dir = transform.position, ballPos = hit.transform.position;
 			dir.y = 0;
 			ballPos.y = 0;
-			dir = (dir - ballPos).normalized;
+			dir = (ballPos - dir).normalized;
 			dir += Vector3.up;
 			if (Time.time > lastHitTime + 1)
 			{

@@ -41,7 +41,7 @@ public abstract class GameTest : IDisposable
         LoadMenu();
         MenuManager.instance.playPanelObject.GetComponentInChildren<CreateMatchButton>(true).GetComponent<Button>().onClick.Invoke();
         Assert.True(Host.RunUntil(() => GameManager.instance && GameManager.instance.networkPlayer && GameManager.instance.networkPlayer.loaded, 10));
-        Host.Step();
+        Host.Step(3); // the steam ids' round trip (command, RPC, command, RPC) that sets the player's cash
         return GameManager.instance.networkPlayer;
     }
 

@@ -1,5 +1,5 @@
 // Stands in for TextMesh Pro: text components and font assets hold state only; no text is shaped
-// or drawn. TMP_InputField keeps its text and reads no keyboard input.
+// or drawn. TMP_InputField keeps its text and reads no keyboard input; the host raises its onEndEdit.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,5 +22,6 @@ namespace TMPro
     public class TMP_InputField : Selectable
     {
         public string text = "";
+        public UnityEngine.Events.UnityEvent<string> onEndEdit;
     }
 }

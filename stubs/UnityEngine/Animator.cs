@@ -1,5 +1,6 @@
 // Stands in for UnityEngine.Animator: stores parameters, the last state played, IK goals and look-at values.
-// No state machine, clips, root motion or events. Host part: SetBoneTransform (GetBoneTransform is null until set).
+// No state machine, clips, root motion or events. Host part: SetBoneTransform (GetBoneTransform is null until set;
+// Instantiate keeps the bones, as an avatar's).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,7 +12,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        readonly Dictionary<HumanBodyBones, Transform> bones = new Dictionary<HumanBodyBones, Transform>();
+        readonly Transform[] bones = new Transform[(int)HumanBodyBones.Head + 1];
         readonly Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
 
         public bool applyRootMotion { get; set; }
@@ -29,8 +30,8 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
         public void Play(string stateName) { playedState = stateName; }
 
-        public void SetBoneTransform(HumanBodyBones bone, Transform t) { bones[bone] = t; }
-        public Transform GetBoneTransform(HumanBodyBones bone) => bones.TryGetValue(bone, out Transform t) ? t : null;
+        public void SetBoneTransform(HumanBodyBones bone, Transform t) { bones[(int)bone] = t; }
+        public Transform GetBoneTransform(HumanBodyBones bone) => bones[(int)bone];
         public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { ikPositions[goal] = position; }
         public Vector3 GetIKPosition(AvatarIKGoal goal) => ikPositions.TryGetValue(goal, out Vector3 p) ? p : transform.position;
         public void SetLookAtPosition(Vector3 position) { lookAtPosition = position; }

@@ -139,7 +139,7 @@ namespace UnityEngine
         {
             if (!live) return;
             foreach (Component c in comps.ToArray())
-                if (c is MonoBehaviour m && m.enabled && !m.destroyed) Host.Call(m, methodName, value, true);
+                if (c is MonoBehaviour m && !m.destroyed) Host.Call(m, methodName, value, true);
         }
     }
 }

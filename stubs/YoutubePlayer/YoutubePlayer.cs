@@ -1,5 +1,5 @@
-// Stands in for the YouTube player component: PlayVideoAsync records the url and completes at once.
-// No video is fetched or played.
+// Stands in for the YouTube player component: PlayVideoAsync records the url, hands it to the object's
+// VideoPlayer, plays it and completes at once. No video is fetched or shown.
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -13,6 +13,8 @@ namespace YoutubePlayer
         public Task PlayVideoAsync(string videoUrl)
         {
             youtubeUrl = videoUrl;
+            UnityEngine.Video.VideoPlayer video = GetComponent<UnityEngine.Video.VideoPlayer>();
+            if (video) { video.url = videoUrl; video.Play(); }
             return Task.CompletedTask;
         }
     }

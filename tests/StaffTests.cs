@@ -1,0 +1,616 @@
+using System.Collections.Generic;
+using System.Linq;
+using BayatGames.SaveGameFree;
+using Michsky.UI.ModernUIPack;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class StaffTests : GameTest
+{
+    public StaffTests()
+    {
+        MarketStall.marketStalls.Clear();
+        MarketStall.quitData = new List<string>();
+        ArionDigital.CrashCrate.crashCrates.Clear();
+        Truck.ordered = false;
+        FuelTruck.ordered = false;
+        DiscountManager.curDiscount = 0;
+    }
+
+    static GameManager Game => GameManager.instance;
+
+    static List<ControllableCharacter> Employees() => Game.controllableCharacters.Where(c => c && c.isBuyed && !c.isFired).ToList();
+
+    // The notifications shown since the last call (the player reads and dismisses them).
+    static List<string> Notices()
+    {
+        NotificationManager[] all = Object.FindObjectsOfType<NotificationManager>();
+        foreach (NotificationManager n in all) Object.Destroy(n.gameObject);
+        return all.Select(n => n.title + ": " + n.description).ToList();
+    }
+
+    static Button Child(Component parent, string name) => parent.transform.Find(name).GetComponent<Button>();
+
+    static Newspaper_Panel Newspaper() => UIManager.instance.newsPaperObject.GetComponent<Newspaper_Panel>();
+
+    // Hosts a game and waits out the first seconds in which notifications are not shown.
+    static NetworkPlayer Start()
+    {
+        NetworkPlayer player = HostGame();
+        Host.Run(5);
+        return player;
+    }
+
+    static void Restart()
+    {
+        Host.Reset();
+        Scenes.Register();
+        Start();
+    }
+
+    // Employees as a saved game holds them: prefab=name=seed=fuel=market=wash=repair=wage.
+    static void SaveEmployees(params string[] rows) => SaveGame.Save("NpcData", rows.ToList());
+
+    // The host's clock reaches midnight (the time goes to every player as the clock sends it).
+    static void EndTheDay()
+    {
+        DayAndNightControl.instance.currentTime = 0.9999f;
+        Game.networkPlayer.SyncTime();
+        Host.Step(2);
+    }
+
+    // Walks the player out of sight of the station's staff area.
+    static void WalkAway()
+    {
+        Game.networkPlayer.transform.position = new Vector3(600, 0, 100);
+        Game.networkPlayer.myCamera.transform.position = new Vector3(600, 1.6f, 100);
+        Game.networkPlayer.myCamera.transform.rotation = Quaternion.identity;
+    }
+
+    [Fact]
+    public void TheNewspaperHiresAnEmployeeWhoComesBackAfterARestart()
+    {
+        Start();
+        Game.cashAmount = 500;
+        Interact(Object.FindObjectOfType<Interactable_Newspaper>());
+        Assert.True(UIManager.instance.newsPaperObject.activeSelf);
+        int cost = Game.payoutForEmployee, wage = Game.payoutPerDay;
+        Assert.Contains(cost + "$ to hire", UIManager.instance.newspaperJobText.text);
+        Assert.Contains(wage + "$ per day", UIManager.instance.newspaperJobText.text);
+        bool canWash = Game.currentNewspaperEmployeeCanWash;
+
+        Child(Newspaper(), "Hire").onClick.Invoke();
+        Host.Step();
+        Assert.Equal(500 - cost, Game.cashAmount);
+        Assert.Contains("New employee: Your new employee starts work now.", Notices());
+        Assert.Empty(Employees());
+
+        Host.Run(30);
+        ControllableCharacter hired = Assert.Single(Employees());
+        Assert.False(Game.hired);
+        Assert.Equal(wage, hired.payoutPerDay);
+        Assert.Equal(canWash, hired.canWash);
+        Assert.Equal(hired.myName, hired.label.text);
+        string name = hired.myName;
+        AssertNoExceptions();
+
+        Restart();
+        hired = Assert.Single(Employees());
+        Assert.Equal(name, hired.myName);
+        Assert.Equal(wage, hired.payoutPerDay);
+        Assert.Equal(canWash, hired.canWash);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void HiringRefusesAShortfallASecondHireAtOnceAndPastTheLimit()
+    {
+        Start();
+        Interact(Object.FindObjectOfType<Interactable_Newspaper>());
+        Button hire = Child(Newspaper(), "Hire");
+        Game.cashAmount = Game.payoutForEmployee - 1;
+        hire.onClick.Invoke();
+        Host.Step();
+        Assert.Contains("Not enough money: You need " + Game.payoutForEmployee + "$ to do this.", Notices());
+        Assert.False(Game.hired);
+
+        Game.cashAmount = 1000;
+        hire.onClick.Invoke();
+        float cash = Game.cashAmount;
+        hire.onClick.Invoke();
+        Host.Step();
+        Assert.Contains("Newspaper: Employee hired already", Notices());
+        Assert.Equal(cash, Game.cashAmount);
+
+        // The helper for sale counts toward the two employees the station may have.
+        Host.Run(30);
+        Assert.True(Game.IsAllBuyed());
+        cash = Game.cashAmount;
+        hire.onClick.Invoke();
+        Host.Step();
+        Assert.Contains("Newspaper: Employee limit reached", Notices());
+        Assert.Equal(cash, Game.cashAmount);
+        Assert.Single(Employees());
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AHireStillPendingAtARestartArrivesWhenTheGameLoads()
+    {
+        Start();
+        Game.cashAmount = 500;
+        Interact(Object.FindObjectOfType<Interactable_Newspaper>());
+        Child(Newspaper(), "Hire").onClick.Invoke();
+        Host.Run(1);
+        Assert.True(SaveGame.Load<bool>("HireState"));
+
+        Restart();
+        Assert.Single(Employees());
+        Assert.False(Game.hired);
+        Assert.False(SaveGame.Load<bool>("HireState"));
+        Assert.Single(SaveGame.Load<List<string>>("NpcData"));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheHelperForSaleJoinsForSeventyFiveOnce()
+    {
+        Start();
+        ControllableCharacter helper = Object.FindObjectOfType<NpcBuyer>().GetComponent<ControllableCharacter>();
+        Game.cashAmount = 74;
+        Interact(helper);
+        Assert.Contains("Not enough money: You need 75$ to do this.", Notices());
+        Assert.False(helper.isBuyed);
+
+        Game.cashAmount = 200;
+        Notices();
+        Interact(helper);
+        Assert.Equal(125, Game.cashAmount);
+        Assert.True(helper.isBuyed);
+        Assert.Contains("New employee: A new employee has joined your team.", Notices());
+
+        Interact(helper);
+        Assert.Equal(125, Game.cashAmount);
+        Assert.Contains(helper, Employees());
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheManagerBoardListsStaffSwitchesRolesPaysABountyAndFires()
+    {
+        SaveEmployees("NPC_0=Max=42=True=True=False=False=9");
+        Start();
+        ControllableCharacter max = Assert.Single(Employees());
+        Interact(Object.FindObjectOfType<ManagerBoard_Toggle>());
+        ManagerBoard board = ManagerBoard.instance;
+        Assert.True(board.gameObject.activeSelf);
+        Employee_UI row = Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
+        Assert.Equal("Max", row.nameText.text);
+        Assert.Equal("Can refuel vehicles\nCan work at the market\n\n", row.skillsText.text);
+
+        Child(row, "Fuel").onClick.Invoke();
+        Host.Step(2);
+        Assert.False(max.doFuel);
+        row = Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
+        Child(row, "Fuel").onClick.Invoke();
+        Child(row, "Wash").onClick.Invoke();
+        Host.Step(2);
+        Assert.True(max.doFuel);
+        Assert.False(max.doWash);
+
+        Game.myCash = 100;
+        row = Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
+        Child(row, "Bounty").onClick.Invoke();
+        Assert.Equal(90, Game.myCash);
+        Child(row, "Fire").onClick.Invoke();
+        Host.Step(2);
+        Assert.False(max);
+        Assert.Empty(board.content.GetComponentsInChildren<Employee_UI>());
+        Assert.Empty(SaveGame.Load<List<string>>("NpcData"));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void TheDayEndPaysTheStaffAndFiresThoseItCannotPay()
+    {
+        SaveEmployees("NPC_0=Max=1=True=True=False=False=9", "NPC_1=Emma=2=True=False=True=False=12");
+        SaveGame.Save("RestaurantWorker_" + (int)RestaurantWorkerType.Chef, true);
+        Start();
+        GameObject chef = RestaurantManager.instance.availableWorkers[0].gameObject;
+        Assert.True(chef.activeSelf);
+        Assert.Equal(2, Employees().Count);
+
+        Game.cashAmount = 100;
+        EndTheDay();
+        Assert.Equal(100 - 9 - 12 - 20, Game.cashAmount);
+        Assert.Equal(2, Employees().Count);
+
+        Game.cashAmount = 10;
+        Notices();
+        EndTheDay();
+        Assert.Equal(1, Game.cashAmount);
+        Assert.Equal("Max", Assert.Single(Employees()).myName);
+        Assert.False(chef.activeSelf);
+        Assert.Contains("Employee left: You could not pay a daily wage, so an employee quit.", Notices());
+        Assert.Equal("NPC_0=Max=1=True=True=False=False=9", Assert.Single(SaveGame.Load<List<string>>("NpcData")));
+        Assert.False(SaveGame.Load<bool>("RestaurantWorker_" + (int)RestaurantWorkerType.Chef));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ABoughtRepairBringsTheRepairmanWhoRepairsAndLeaves()
+    {
+        Start();
+        Repairable repair = Object.FindObjectOfType<Repairable>();
+        RepairMan man = repair.repairMan;
+        MeshRenderer damage = repair.GetComponentInParent<MeshRenderer>();
+        Game.myCash = 100;
+        int reputation = Game.reputation;
+        Interact(repair);
+        Assert.Equal(50, Game.myCash);
+        Assert.Contains("Repair: Repairman is on the way.", Notices());
+        Assert.Equal(reputation + 5, Game.reputation);
+        Host.Run(1);
+        Assert.False(man.gameObject.activeSelf);
+
+        WalkAway();
+        Host.Step();
+        Assert.True(man.gameObject.activeSelf);
+        Assert.True(Host.RunUntil(() => !damage.enabled, 30));
+        Host.Step();
+        Assert.False(man.gameObject.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void ARepairIsRefusedWithoutCashAndABoughtOneStaysBoughtAfterARestart()
+    {
+        Start();
+        Repairable repair = Object.FindObjectOfType<Repairable>();
+        Game.myCash = 49;
+        Interact(repair);
+        Assert.Contains("Not enough money: You need 50$ to do this.", Notices());
+        Assert.False(repair.isBuyed);
+
+        Game.myCash = 50;
+        Interact(repair);
+        Assert.True(repair.isBuyed);
+        int reputation = Game.reputation;
+
+        Restart();
+        repair = Object.FindObjectOfType<Repairable>();
+        Assert.True(repair.isBuyed);
+        // Reloaded, the repair brings the repairman again but gains no reputation a second time.
+        Assert.True(Game.reputation <= reputation);
+        WalkAway();
+        Assert.True(Host.RunUntil(() => !repair.GetComponentInParent<MeshRenderer>().enabled, 30));
+        AssertNoExceptions();
+    }
+
+    static List<string> PhoneJobs()
+    {
+        Smartphone phone = Game.networkPlayer.smartphone;
+        return phone.contentForJobs.GetComponentsInChildren<Text>().Where(t => t.enabled && t.transform.parent.gameObject != phone.spawnObjForJobs).Select(t => t.text).ToList();
+    }
+
+    [Fact]
+    public void ADeliveryJobIsListedOnThePhoneAndHandingOverPays()
+    {
+        Start();
+        Assert.True(Host.RunUntil(() => JobsManager.instance.currentJob != null, 15));
+        Host.Step();
+        Assert.Equal(new[] { "Can you get me 10gal fuel?" }, PhoneJobs());
+        Job_Npc npc = Object.FindObjectOfType<Job_Npc>();
+        Transform job = npc.transform.parent;
+        Assert.NotNull(job.Find("MinimapObject"));
+
+        Game.myCash = 100;
+        Interact(npc);
+        Assert.Equal(120, Game.myCash);
+        Assert.Null(JobsManager.instance.currentJob);
+        Assert.Empty(PhoneJobs());
+        Assert.Null(job.Find("MinimapObject"));
+        Assert.False(npc.canInteractable);
+        Interact(npc);
+        Assert.Equal(120, Game.myCash);
+
+        Assert.True(job);
+        WalkAway();
+        Host.Step(2);
+        Assert.False(job);
+        Assert.True(Host.RunUntil(() => JobsManager.instance.currentJob != null, 11));
+        AssertNoExceptions();
+    }
+
+    // A saved employee, standing in the given area of the station, the station holding his wages.
+    static ControllableCharacter EmployeeAt(string skills, float x, float z)
+    {
+        SaveEmployees("NPC_0=Max=1=" + skills + "=9");
+        Start();
+        ControllableCharacter max = Assert.Single(Employees());
+        max.transform.position = new Vector3(x, 0, z);
+        Game.cashAmount = 1000;
+        return max;
+    }
+
+    [Fact]
+    public void AnEmployeeFightsFiresFirstThenCleansTheToiletTheFloorAndTheTrash()
+    {
+        ControllableCharacter max = EmployeeAt("True=True=False=False", 305, 5);
+        NetworkPlayer player = Game.networkPlayer;
+        FireManager fire = FireManager.instance;
+        int market = System.Array.FindIndex(Game.toilets, t => Vector3.Distance(t.transform.position, max.transform.position) < 20);
+        Toilet toilet = Game.toilets[market];
+        GameObject soil = Game.soilObjects[1];
+        fire.OnFire();
+        player.SetToiletToDirty(market, true);
+        player.ChangeSoilStateWithIndex(1, true);
+        Host.Step();
+        Assert.True(fire.IsFireActive() && toilet.isDirty && soil.activeSelf);
+
+        Assert.True(Host.RunUntil(() => max.doingWhat != "Free" && max.doingWhat != "Nothing", 3));
+        Assert.Equal("Fire Fighting", max.doingWhat);
+        Assert.True(Host.RunUntil(() => !fire.IsFireActive(), 20));
+        Assert.True(toilet.isDirty && soil.activeSelf);
+        Assert.True(Host.RunUntil(() => !toilet.isDirty, 20));
+        Assert.True(Host.RunUntil(() => !soil.activeSelf, 20));
+        Assert.True(Host.RunUntil(() => Trash.list.Count > 0, 10));
+        Trash trash = Trash.list[0];
+        int reputation = Game.reputation;
+        Assert.True(Host.RunUntil(() => !trash, 40));
+        Assert.True(Game.reputation >= reputation + 2);
+        AssertNoExceptions();
+    }
+
+    // Runs until the spawner's car waits at the station entrance, lets it in as the engine's trigger
+    // message would, and runs until it stands at its gas point.
+    static Vehicle ArriveCar()
+    {
+        Transform road = VehicleSpawner.instance.path.transform;
+        Vector3 entrance = road.GetChild(road.childCount - 1).position;
+        Vehicle car = null;
+        Assert.True(Host.RunUntil(() => (car = Vehicle.list.Find(v => v.gasPoint.gasPump)) && Vector3.Distance(car.transform.position, entrance) < 1.5f, 20));
+        VehicleToStationTrigger.instance.gameObject.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+        Assert.True(Host.RunUntil(() => car.setted && car.canInteractable, 20));
+        return car;
+    }
+
+    [Fact]
+    public void AnEmployeeFuelsAWaitingCarAndUnloadsTheTanker()
+    {
+        SaveGame.Save("Fuel", 30f);
+        Start();
+        Game.cashAmount = 1000;
+        Game.networkPlayer.SpawnTankerTruck(50);
+        Assert.True(Host.RunUntil(() => FuelDepo.instance.fuelTruck, 31));
+        Vehicle car = ArriveCar();
+        ControllableCharacter helper = Object.FindObjectOfType<NpcBuyer>().GetComponent<ControllableCharacter>();
+        Interact(helper);
+        float cash = Game.cashAmount;
+        helper.transform.position = new Vector3(405, 0, 0);
+        Assert.True(Host.RunUntil(() => helper.doingWhat == "Fuel", 2));
+        Assert.True(Host.RunUntil(() => car.gasFilling, 10));
+        Host.Step();
+        Assert.True(car.pumpObject.activeSelf);
+        float fuel = Game.totalFuel;
+        Assert.True(Host.RunUntil(() => helper.doingWhat == "Fuel Truck", 3));
+        Assert.True(Host.RunUntil(() => !FuelDepo.instance.fuelTruck.isFull, 25));
+        Assert.True(Game.totalFuel > fuel + 30);
+        Assert.True(Host.RunUntil(() => car.goAway, 30));
+        Host.Step();
+        Assert.Equal(cash + car.payout, Game.cashAmount, 3);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnEmployeeLeavesWaitingCarsAloneWhileHisFuelRoleIsOff()
+    {
+        ControllableCharacter max = EmployeeAt("True=False=False=False", 342, 5);
+        Interact(Object.FindObjectOfType<ManagerBoard_Toggle>());
+        Child(Assert.Single(ManagerBoard.instance.content.GetComponentsInChildren<Employee_UI>()), "Fuel").onClick.Invoke();
+        Vehicle car = ArriveCar();
+        Assert.False(Host.RunUntil(() => max.doingWhat == "Fuel", 10));
+        Assert.False(car.gasFilling);
+
+        Child(Assert.Single(ManagerBoard.instance.content.GetComponentsInChildren<Employee_UI>()), "Fuel").onClick.Invoke();
+        Assert.True(Host.RunUntil(() => max.doingWhat == "Fuel", 10));
+        Assert.Same(max, car.attachedCharacter);
+        AssertNoExceptions();
+    }
+
+    // Two saved employees, standing at the given place (wages held): while one takes the trash that
+    // keeps coming, the other is free for the next task.
+    static ControllableCharacter[] TwoEmployeesAt(float x, float z, string skills = "True=True=False=False")
+    {
+        SaveEmployees("NPC_0=Max=1=" + skills + "=9", "NPC_1=Emma=2=" + skills + "=9");
+        Start();
+        Game.cashAmount = 1000;
+        ControllableCharacter[] staff = Employees().ToArray();
+        foreach (ControllableCharacter c in staff) c.transform.position = new Vector3(x, 0, z);
+        return staff;
+    }
+
+    [Fact]
+    public void EmployeesUnpackDeliveredCratesOntoTheShelf()
+    {
+        ControllableCharacter[] staff = TwoEmployeesAt(330, 8);
+        Game.networkPlayer.SpawnDeliveryTruck(2, 0, 1, 0, 0, 0);
+        var crates = ArionDigital.CrashCrate.crashCrates;
+        Assert.True(Host.RunUntil(() => crates.Count == 2, 35));
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Crashing Crate"), 20));
+        Assert.True(Host.RunUntil(() => crates.Count == 0, 40));
+        Assert.True(Host.RunUntil(() => Game.inMarketSodaCount == 2 && Game.inMarketSnackCount == 1, 5));
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnEmployeeServesACustomerAtTheTill()
+    {
+        SaveGame.Save("Upgrade_3", true);
+        ControllableCharacter[] staff = TwoEmployeesAt(300, 3);
+        MarketStall stall = Object.FindObjectOfType<MarketStall>();
+        GameObject soda = Object.Instantiate(Scenes.GoodPrefab("Soda"), stall.transform.position + Vector3.up, Quaternion.identity);
+        UnityEngine.Networking.NetworkServer.Spawn(soda);
+        Host.Step();
+        stall.gameObject.SendMessage("OnTriggerEnter", soda.GetComponent<Collider>());
+        Assert.True(Host.RunUntil(() => Game.inMarketSodaCount == 1, 2));
+
+        CashRegister till = CashRegister.instance;
+        Assert.True(Host.RunUntil(() => till.curCustomer && till.curCustomer.isInMarket && till.curCustomer.buyObjects.Count == 1, 40));
+        Customer customer = till.curCustomer;
+        float cash = Game.cashAmount, total = customer.buyObjects.Values.Sum();
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Market"), 5));
+        Assert.True(Host.RunUntil(() => !till.curCustomer, 5));
+        Assert.Equal(cash + total, Game.cashAmount, 3);
+        Assert.False(soda);
+        AssertNoExceptions();
+    }
+
+    // The player fuels the car; the service it then drives on to is drawn with Random.Range(0, 10),
+    // so the engine's generator is seeded before every frame with a seed whose first draws fall in
+    // [lo, hi). With the wash and lift locked, [0.4, 0.6) picks the manual wash and [0.6, 1) the tyre
+    // pump; with them unlocked, [0, 0.6) the car wash, [0.6, 0.9) the lift for a wheel, [0.34, 0.4) paint.
+    static void FuelFor(Vehicle car, float lo, float hi)
+    {
+        int seed = 0;
+        for (bool fits = false; !fits;)
+        {
+            Random.InitState(++seed);
+            fits = true;
+            for (int i = 0; i < 4; i++)
+            {
+                float draw = Random.value;
+                fits &= draw >= lo && draw < hi;
+            }
+        }
+        Interact(car);
+        Assert.True(Host.RunUntil(() => { Random.InitState(seed); return car.goAway; }, 30));
+        Host.Step();
+    }
+
+    [Fact]
+    public void AnEmployeeWashesACarByHand()
+    {
+        ControllableCharacter[] staff = TwoEmployeesAt(402, 12, "False=False=True=False");
+        Vehicle car = ArriveCar();
+        FuelFor(car, 0.4f, 0.6f);
+        ManualWashArea area = ManualWashArea.instance;
+        Assert.Same(car, area.curVehicle);
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Manual Wash"), 15));
+        float cash = Game.cashAmount;
+        Assert.True(Host.RunUntil(() => !area.curVehicle, 30));
+        Assert.True(area.washed);
+        Host.Step();
+        Assert.Equal(cash + 10, Game.cashAmount, 3);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnEmployeePumpsACarsTyre()
+    {
+        ControllableCharacter[] staff = TwoEmployeesAt(392, 18, "False=False=False=False");
+        Vehicle car = ArriveCar();
+        FuelFor(car, 0.6f, 1f);
+        AirPump bay = Object.FindObjectOfType<AirPump>();
+        Assert.Same(car, bay.curVehicle);
+        Assert.True(Host.RunUntil(() => car.cloneWheel, 10));
+        float cash = Game.cashAmount;
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Pumping Wheel"), 10));
+        Assert.True(Host.RunUntil(() => car.partRepaired, 15));
+        Assert.True(Host.RunUntil(() => !bay.curVehicle, 10));
+        Host.Step();
+        Assert.True(Game.cashAmount > cash);
+        AssertNoExceptions();
+    }
+
+    // Staff with the given skills by the given service; the player buys the area first.
+    static ControllableCharacter[] StaffAtBoughtArea<T>(string skills, float x, float z) where T : Buy_Object
+    {
+        ControllableCharacter[] staff = TwoEmployeesAt(x, z, skills);
+        T area = Object.FindObjectOfType<T>();
+        Game.myCash = 10000;
+        Interact(area);
+        Assert.True(area.isBuyed);
+        return staff;
+    }
+
+    [Fact]
+    public void AnEmployeeRunsTheCarWash()
+    {
+        ControllableCharacter[] staff = StaffAtBoughtArea<Buy_WashArea>("False=False=True=False", 428, 12);
+        Vehicle car = ArriveCar();
+        FuelFor(car, 0, 0.6f);
+        CarWashMachine wash = CarWashMachine.instance;
+        Assert.Same(car, wash.curVehicle);
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Wash"), 15));
+        Assert.True(Host.RunUntil(() => wash.state, 10));
+        float cash = Game.cashAmount;
+        Assert.True(Host.RunUntil(() => !wash.curVehicle, 30));
+        Host.Step();
+        Assert.Equal(cash + 35, Game.cashAmount, 3);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnEmployeeChangesACarsWheelOnTheLift()
+    {
+        ControllableCharacter[] staff = StaffAtBoughtArea<Buy_LiftArea>("False=False=False=True", 377, 14);
+        Vehicle car = ArriveCar();
+        FuelFor(car, 0.6f, 0.9f);
+        VehicleLift lift = VehicleLift.instance;
+        Assert.Same(car, lift.curVehicle);
+        Assert.False(lift.taskIsPaint);
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Lift"), 15));
+        Assert.True(Host.RunUntil(() => car.cloneWheel, 10));
+        float cash = Game.cashAmount;
+        Assert.True(Host.RunUntil(() => car.partRepaired, 20));
+        Assert.True(Host.RunUntil(() => !lift.curVehicle, 100));
+        Host.Step();
+        Assert.True(Game.cashAmount > cash);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnEmployeePaintsACarOnTheLift()
+    {
+        ControllableCharacter[] staff = StaffAtBoughtArea<Buy_LiftArea>("False=False=False=True", 377, 14);
+        Vehicle car = ArriveCar();
+        FuelFor(car, 0.34f, 0.4f);
+        VehicleLift lift = VehicleLift.instance;
+        Assert.True(lift.taskIsPaint);
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Paint"), 15));
+        float cash = Game.cashAmount;
+        Assert.True(Host.RunUntil(() => !lift.curVehicle, 90));
+        Host.Step();
+        Assert.True(Game.cashAmount > cash);
+        Color painted = car.bodyMeshes[0].material.color;
+        Assert.Contains(Game.vehicleColors, c => Mathf.Abs(c.r - painted.r) + Mathf.Abs(c.g - painted.g) + Mathf.Abs(c.b - painted.b) < 0.15f);
+        AssertNoExceptions();
+    }
+
+    [Fact]
+    public void AnEmployeeBringsCoffeeToASeatedGuest()
+    {
+        ControllableCharacter[] staff = TwoEmployeesAt(710, 3, "False=False=False=False");
+        Buy_Chair chair = Object.FindObjectsOfType<Buy_Chair>().First(c => c.name == "CoffeeChair");
+        Game.myCash = 1000;
+        Interact(Object.FindObjectOfType<Buy_CoffeeMachine>());
+        Interact(chair);
+        // After the till or the toilet a customer is sent for coffee by a timer (Invoke "InvokeToCoffee").
+        Scenes.At(WalkerCustomerSpawner.instance.transform, 712, 0, -6);
+        GameObject guest = WalkerCustomerSpawner.instance.Spawn(false);
+        Host.Step(2);
+        guest.SendMessage("InvokeToCoffee");
+        Assert.True(Host.RunUntil(() => chair.wantCoffee, 10));
+        float cash = Game.cashAmount;
+
+        Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Brings coffee"), 5));
+        Assert.True(Host.RunUntil(() => Game.cashAmount == cash + 5, 10));
+        Assert.False(chair.wantCoffee);
+        guest.SendMessage("Throw");
+        Assert.True(Host.RunUntil(() => !chair.havePlayer, 3));
+        AssertNoExceptions();
+    }
+}
