@@ -39,6 +39,8 @@ public static partial class Scenes
         Dress(look, model.transform);
         player.myCamera = New<Camera>("Camera", playerPrefab.transform);
         player.myCamera.transform.localPosition = new Vector3(0, 1.6f, 0);
+        player.myCamera.tag = "MainCamera";
+        player.myCamera.gameObject.AddComponent<AudioListener>();
         player.myCamera.gameObject.SetActive(false);
         player.label = New<Text>("Label", playerPrefab.transform);
         player.myMapVisualObject = New("MapVisual", playerPrefab.transform);

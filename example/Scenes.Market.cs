@@ -49,8 +49,6 @@ public static partial class Scenes
         }
         if (!held[1].GetComponent<FireExtinguisher>())
             held[1].AddComponent<FireExtinguisher>().smokeParticle = New<ParticleSystem>("Smoke", held[1].transform);
-        Camera camera = playerPrefab.GetComponent<NetworkPlayer>().myCamera;
-        if (camera.CompareTag("Untagged")) camera.tag = "MainCamera";
 
         for (int i = 0; i < Goods.Length; i++) NetCarriable(NetPrefab(Goods[i]), Goods[i], goodsCost[i], true);
 

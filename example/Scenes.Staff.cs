@@ -16,9 +16,9 @@ public static partial class Scenes
     }
 
     // An employee: walks by its agent, shows its name on a label, wears a look chosen by a seed.
-    static GameObject Employee(string name, bool prefab, Transform parent = null)
+    static GameObject Employee(string name, bool prefab)
     {
-        GameObject go = New(name, parent);
+        GameObject go = New(name);
         if (prefab) Host.MakePrefab(go);
         go.AddComponent<NetworkIdentity>();
         go.AddComponent<NavMeshAgent>();

@@ -11,9 +11,6 @@ public static partial class Scenes
 
     static partial void MakeVehiclesPrefabs()
     {
-        // Entering a vehicle hands the audio listener from the player's camera to the vehicle's.
-        GameObject playerCamera = playerPrefab.GetComponent<NetworkPlayer>().myCamera.gameObject;
-        if (!playerCamera.GetComponent<AudioListener>()) playerCamera.AddComponent<AudioListener>();
         modificationRowPrefab = Host.MakePrefab(New("ModificationRow"));
         UIContent row = modificationRowPrefab.AddComponent<UIContent>();
         row.image = New<Image>("Icon", row.transform);

@@ -12,4 +12,9 @@ public class Billboard : MonoBehaviour
     {
         billboards.Add(this);
     }
+
+    private void OnDestroy()
+    {
+        billboards.Remove(this);
+    }
 }

@@ -51,6 +51,11 @@ public class Buy_RestaurantChair : Buy_Object
         _RestaurantChairs.Add(this);
     }
 
+    void OnDestroy()
+    {
+        _RestaurantChairs.Remove(this);
+    }
+
     void OnTriggerEnter(Collider other)
     {
         if (customer && other.GetComponent<MicrowaveFood>() && customer.canInteractable)

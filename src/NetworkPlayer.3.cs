@@ -205,7 +205,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     }
     [Command]
     void CmdSpawnDeliveryTruck(int sodaCount, int iceCreamCount, int snackCount, int sardineCount, int beerCount, int cigaretteCount) {
-        GameManager.instance.totelOrderAmount += (sodaCount + iceCreamCount + snackCount);
+        GameManager.instance.totelOrderAmount += (sodaCount + iceCreamCount + snackCount + sardineCount + beerCount + cigaretteCount);
         GameManager.instance.networkPlayer.SendMarketDataToEveryone();
         DeliveryTruckSpawner.instance.SpawnTruck(sodaCount, iceCreamCount, snackCount, sardineCount, beerCount, cigaretteCount);
     }

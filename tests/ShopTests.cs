@@ -103,7 +103,6 @@ public class ShopTests : GameTest
         Assert.Contains(Find<Buy_RestaurantChair>(), Buy_RestaurantChair._RestaurantChairs);
         Assert.Equal("Interact_Use", Find<Buy_Bed>().interactInfo);
 
-        Buy_RestaurantChair._RestaurantChairs.Clear();
         Restart();
         all = Object.FindObjectsOfType<Buy_Object>();
         foreach (Type type in ForSale)
