@@ -5,7 +5,6 @@ using Xunit;
 
 public class FuelTests : GameTest
 {
-    public FuelTests() => FuelTruck.ordered = false;
 
     // The customer cars that the spawner sent (ambient traffic drives TrafficCars too).
     static System.Collections.Generic.List<Vehicle> CustomerCars() => Vehicle.list.FindAll(v => v.gasPoint.gasPump);

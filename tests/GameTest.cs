@@ -1,7 +1,11 @@
-// Each test starts the program afresh: a new data folder, the scenes registered as the start does,
-// the engine's log kept so that a test fails on any exception the game's code throws.
+// Each test starts the program afresh: the game's static fields as a new process has them, a new data
+// folder, the scenes registered as the start does, the engine's log kept so that a test fails on any
+// exception the game's code throws.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -16,11 +20,41 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Host.Reset();
         Application.persistentDataPath = data;
         Host.log = log;
+        NewProcess();
+    }
+
+    // The game's static fields as they stand before its code first runs (lists copied).
+    static readonly List<(FieldInfo field, object value)> statics = Statics();
+
+    static List<(FieldInfo, object)> Statics()
+    {
+        var all = new List<(FieldInfo, object)>();
+        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+            if (!type.ContainsGenericParameters)
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) all.Add((f, Copy(f.GetValue(null))));
+        return all;
+    }
+
+    static object Copy(object value) => value is IList list && value.GetType().IsGenericType ? Activator.CreateInstance(value.GetType(), list) : value;
+
+    static void NewProcess()
+    {
+        Host.Reset();
+        foreach ((FieldInfo field, object value) in statics) field.SetValue(null, Copy(value));
         Scenes.Register();
     }
+
+    // The program quit and started again on the same saved data, and a game hosted.
+    protected static NetworkPlayer Restart()
+    {
+        NewProcess();
+        return HostGame();
+    }
+
+    protected static T Named<T>(string name) where T : Component => Array.Find(UnityEngine.Object.FindObjectsOfType<T>(), c => c.name == name);
 
     public virtual void Dispose()
     {

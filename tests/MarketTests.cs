@@ -7,26 +7,10 @@ using Xunit;
 
 public class MarketTests : GameTest
 {
-    public MarketTests()
-    {
-        MarketStall.marketStalls.Clear();
-        MarketStall.quitData = new List<string>();
-        ArionDigital.CrashCrate.crashCrates.Clear();
-        Truck.ordered = false;
-        DiscountManager.curDiscount = 0;
-    }
-
     public override void Dispose()
     {
         Host.frameTime = 0.02f;
         base.Dispose();
-    }
-
-    static NetworkPlayer Restart()
-    {
-        Host.Reset();
-        Scenes.Register();
-        return HostGame();
     }
 
     // A priced good as a delivery or a bag hands it on: spawned on the server, in front of the shelf.

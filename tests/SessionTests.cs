@@ -74,8 +74,6 @@ public class SessionTests : GameTest
         AssertNoExceptions();
     }
 
-    static T Named<T>(string name) where T : Component => Array.Find(Object.FindObjectsOfType<T>(), c => c.name == name);
-
     [Fact]
     public void PlayWithoutSteamShowsTheWarningAndReloadsTheMenu()
     {

@@ -13,16 +13,6 @@ using Object = UnityEngine.Object;
 
 public class ShopTests : GameTest
 {
-    public ShopTests()
-    {
-        Buy_GasArea.staticCost = 1000;
-        RestaurantManager.isUnlocked = false;
-        DiscountManager.curDiscount = 0;
-        Truck.ordered = FuelTruck.ordered = false;
-        Billboard.billboards.Clear();
-        Buy_RestaurantChair._RestaurantChairs.Clear();
-    }
-
     static GameManager Game => GameManager.instance;
 
     static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
@@ -48,12 +38,6 @@ public class ShopTests : GameTest
         SaveGame.Save(SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID()) + "_Cash", own);
     }
 
-    static NetworkPlayer Restart()
-    {
-        SteamNetworkManager.Instance.Disconnect();
-        Host.Step();
-        return HostGame();
-    }
 
     // Notices are shown only 5 s after the scene loads.
     static void WaitForNotices() => Host.RunUntil(() => Time.timeSinceLevelLoad > 5, 6);

@@ -9,16 +9,6 @@ using Object = UnityEngine.Object;
 
 public class StaffTests : GameTest
 {
-    public StaffTests()
-    {
-        MarketStall.marketStalls.Clear();
-        MarketStall.quitData = new List<string>();
-        ArionDigital.CrashCrate.crashCrates.Clear();
-        Truck.ordered = false;
-        FuelTruck.ordered = false;
-        DiscountManager.curDiscount = 0;
-    }
-
     static GameManager Game => GameManager.instance;
 
     static List<ControllableCharacter> Employees() => Game.controllableCharacters.Where(c => c && c.isBuyed && !c.isFired).ToList();
@@ -43,11 +33,10 @@ public class StaffTests : GameTest
         return player;
     }
 
-    static void Restart()
+    static new void Restart()
     {
-        Host.Reset();
-        Scenes.Register();
-        Start();
+        GameTest.Restart();
+        Host.Run(5);
     }
 
     // Employees as a saved game holds them: prefab=name=seed=fuel=market=wash=repair=wage.

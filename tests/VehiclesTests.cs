@@ -7,7 +7,6 @@ using Xunit;
 public class VehiclesTests : GameTest
 {
     // A shop left open by an earlier test would keep every driver in his seat.
-    public VehiclesTests() => Modification.isInsideModification = false;
 
     static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>().Single(c => c.name == name);
 
@@ -26,12 +25,6 @@ public class VehiclesTests : GameTest
         Host.Run(0.5f);
     }
 
-    static void Restart()
-    {
-        SteamNetworkManager.Instance.Disconnect();
-        Host.Run(1);
-        HostGame();
-    }
 
     static void Click(Transform rows, int row) => rows.GetChild(row).GetComponent<Button>().onClick.Invoke();
 
