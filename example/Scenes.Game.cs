@@ -129,7 +129,11 @@ public static partial class Scenes
         notifications.notificationObject.AddComponent<NotificationManager>();
         Fill(notifications);
         New<StationManager>("StationManager");
-        Fill(New<KickManager>("KickManager", canvas));
+        KickManager kick = New<KickManager>("KickManager", ui.escapeMenu.transform);
+        kick.kickUiObject = Host.MakePrefab(New("KickRow"));
+        New<Text>("Name", kick.kickUiObject.transform);
+        kick.kickUiObject.AddComponent<Button>().onClick.AddListener(kick.kickUiObject.AddComponent<KickUI>().OnClick);
+        Fill(kick);
         Fill(New<NetworkPingDisplay>("Ping", canvas));
         ChatManager chat = New<ChatManager>("Chat", canvas);
         chat.chatMessageObject = Host.MakePrefab(New("ChatMessage"));

@@ -54,6 +54,15 @@ public abstract class GameTest : IDisposable
         return HostGame();
     }
 
+    // A second player's replica on the host; its commands reach the host as that player sends them.
+    protected static NetworkPlayer SecondPlayer()
+    {
+        GameObject other = UnityEngine.Object.Instantiate(Scenes.playerPrefab);
+        UnityEngine.Networking.NetworkServer.Spawn(other);
+        Host.Step();
+        return other.GetComponent<NetworkPlayer>();
+    }
+
     protected static T Named<T>(string name) where T : Component => Array.Find(UnityEngine.Object.FindObjectsOfType<T>(), c => c.name == name);
 
     public virtual void Dispose()

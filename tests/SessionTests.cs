@@ -335,4 +335,26 @@ public class SessionTests : GameTest
         Assert.True(mock.cgAlpha.alpha > 0);
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void TheEscapeMenuListsTheOtherPlayersForTheHostToKick()
+    {
+        NetworkPlayer host = HostGame();
+        NetworkPlayer other = SecondPlayer();
+        other.characterName = "Guest";
+        other.GetComponent<ControllableCharacter>().isControlling = true;
+        Host.Run(2.5f);
+        Press(KeyCode.Escape);
+        Assert.True(UIManager.instance.escapeMenu.GetComponent<Michsky.UI.ModernUIPack.ModalWindowManager>().isOn);
+        KickUI row = KickManager.instance.kickUiSpawnParent.GetComponentInChildren<KickUI>();
+        Assert.Single(KickManager.instance.kickUiSpawnParent.GetComponentsInChildren<KickUI>());
+        Assert.Equal(other.netId, row.id);
+        Assert.Equal("Guest", row.GetComponentInChildren<Text>().text);
+
+        row.GetComponent<Button>().onClick.Invoke();
+        Host.Step(2);
+        Assert.True(row == null);
+        Assert.Same(host, GameManager.instance.networkPlayer);
+        AssertNoExceptions();
+    }
 }

@@ -231,15 +231,6 @@ public class WorldTests : GameTest
         AssertNoExceptions();
     }
 
-    // A second player's replica on the host; its commands reach the host as that player sends them.
-    static NetworkPlayer SecondPlayer()
-    {
-        GameObject other = Object.Instantiate(Scenes.playerPrefab);
-        NetworkServer.Spawn(other);
-        Host.Step();
-        return other.GetComponent<NetworkPlayer>();
-    }
-
     [Fact]
     public void PingPongWaitsForTwoPlayersServesAndLetsThePlayerLeave()
     {
