@@ -508,4 +508,25 @@ public class WorldTests : GameTest
         Assert.Equal(90, Game.myCash);
         AssertNoExceptions();
     }
+
+    [Fact]
+    public void PaidEffectsComeFromTheirPoolAndTheKindGrowsWhileAllAreShowing()
+    {
+        Start(100);
+        Casino_Girl casino = Object.FindObjectOfType<Casino_Girl>();
+        EffectData spend = System.Array.Find(EffectManager.instance.effectDatas, e => e.type == EffectType.SpendCash);
+        GameObject first = spend.spawnedObjects[0];
+        Assert.False(first.activeSelf);
+        Interact(casino);
+        Assert.True(first.activeSelf);
+        Assert.Equal(Game.networkPlayer.transform.position + Vector3.up * 0.5f, first.transform.position);
+        Interact(casino);
+        Assert.Equal(2, spend.spawnedObjects.Count);
+        first.SetActive(false);
+        Interact(casino);
+        Assert.True(first.activeSelf);
+        Assert.Equal(2, spend.spawnedObjects.Count);
+        Assert.Single(System.Array.Find(EffectManager.instance.effectDatas, e => e.type == EffectType.Ball_Hop).spawnedObjects);
+        AssertNoExceptions();
+    }
 }
