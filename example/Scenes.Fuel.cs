@@ -33,24 +33,13 @@ public static partial class Scenes
 
         // What the held wheel, spray gun, wiper and hose do (the player's equipment slots).
         GameObject[] held = playerPrefab.GetComponent<Equipment>().equipments;
-        Held<Equipment_Wheel>(held[4]);
-        if (!held[5].GetComponent<Painter>())
-        {
-            held[5].AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
-            New<ParticleSystem>("Paint", held[5].transform).gameObject.AddComponent<PaintCollision>().painter = held[5].AddComponent<Painter>();
-        }
-        Held<Animator>(held[6]);
-        Held<Cleanin_Object_Mop>(held[6]);
-        if (!held[8].GetComponent<Hose>())
-        {
-            held[8].AddComponent<Hose>();
-            New<ParticleSystem>("Water", held[8].transform).gameObject.AddComponent<HoseParticle>();
-        }
-    }
-
-    static void Held<T>(GameObject slot) where T : Component
-    {
-        if (!slot.GetComponent<T>()) slot.AddComponent<T>();
+        held[4].AddComponent<Equipment_Wheel>();
+        held[5].AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
+        New<ParticleSystem>("Paint", held[5].transform).gameObject.AddComponent<PaintCollision>().painter = held[5].AddComponent<Painter>();
+        held[6].AddComponent<Animator>();
+        held[6].AddComponent<Cleanin_Object_Mop>();
+        held[8].AddComponent<Hose>();
+        New<ParticleSystem>("Water", held[8].transform).gameObject.AddComponent<HoseParticle>();
     }
 
     // A customer car: its body on the interactable layer, wheels (front first), two windows on the

@@ -72,14 +72,8 @@ public static partial class Scenes
     }
 
     // A body's parts by index (hair, upper body, extra upper body, lower body, accessory), as the menu's characters have.
-    public static void Dress(CustomizableCharacter look, Transform body)
-    {
-        look.hairObjects = Parts("Hair", 3, body);
-        look.upperBodyObjects = Parts("UpperBody", 3, body);
-        look.extraUpperBodyObjects = Parts("ExtraUpperBody", 2, body);
-        look.lowerBodyObjects = Parts("LowerBody", 3, body);
-        look.accesoryObjects = Parts("Accessory", 2, body);
-    }
+    public static void Dress(CustomizableCharacter look, Transform body) =>
+        Body(body, out look.hairObjects, out look.upperBodyObjects, out look.extraUpperBodyObjects, out look.lowerBodyObjects, out look.accesoryObjects);
 
     static void BuildGame()
     {

@@ -41,14 +41,10 @@ public static partial class Scenes
     {
         // What the held broom and extinguisher do (the player's equipment slots 0 and 1); the extinguisher aims with the main camera.
         GameObject[] held = playerPrefab.GetComponent<Equipment>().equipments;
-        if (!held[0].GetComponent<Cleaning_Object>())
-        {
-            held[0].AddComponent<Animator>();
-            held[0].AddComponent<BoxCollider>().isTrigger = true;
-            held[0].AddComponent<Cleaning_Object>();
-        }
-        if (!held[1].GetComponent<FireExtinguisher>())
-            held[1].AddComponent<FireExtinguisher>().smokeParticle = New<ParticleSystem>("Smoke", held[1].transform);
+        held[0].AddComponent<Animator>();
+        held[0].AddComponent<BoxCollider>().isTrigger = true;
+        held[0].AddComponent<Cleaning_Object>();
+        held[1].AddComponent<FireExtinguisher>().smokeParticle = New<ParticleSystem>("Smoke", held[1].transform);
 
         for (int i = 0; i < Goods.Length; i++) NetCarriable(NetPrefab(Goods[i]), Goods[i], goodsCost[i], true);
 
@@ -128,7 +124,7 @@ public static partial class Scenes
         walkers.spawnDelay = 5;
         walkers.endPositionTransform = At(New("WalkersEnd").transform, 300, 0, 14);
 
-        // Dirt: the floor's soil spots (the broom's "Soil" triggers) and a toilet that customers use.
+        // Dirt: the floor's soil spots (the broom's "Soil" triggers) and the station's toilet, which customers use.
         GameObject[] soil = new GameObject[3];
         for (int i = 0; i < soil.Length; i++)
         {
@@ -142,10 +138,10 @@ public static partial class Scenes
         At(toilet.transform, 312, 0.5f, 6);
         toilet.gameObject.AddComponent<MeshRenderer>();
         New<ParticleSystem>("Flies", toilet.transform);
+        toilet.pumpObject.SetActive(false);
         toilet.dirtyColor = new Color(0.4f, 0.3f, 0.1f, 1);
         toilet.cleanColor = Color.white;
-        toilet.index = game.toilets.Length;
-        game.toilets = [.. game.toilets, toilet];
+        game.toilets = new[] { toilet };
         At(game.toiletPositionTransform, 312, 0, 4);
 
         // Fires the extinguisher's ray finds by name on the fire layer.
@@ -172,14 +168,7 @@ public static partial class Scenes
         At(depo.bagPositionTransform, 320, 1, 2);
         string[] depoGoods = { "Soda", "Snack", "Ice Cream", "Sardine" };
         for (int i = 0; i < depoGoods.Length; i++)
-        {
-            GameObject shelf = New("DepoShelf_" + depoGoods[i]);
-            At(shelf.transform, 324, 1, 3 * i);
-            shelf.layer = Interactable;
-            shelf.AddComponent<BoxCollider>();
-            shelf.AddComponent<Outline>();
-            shelf.AddComponent<ItemToRegister_Depo>().index = i;
-        }
+            At(Local<ItemToRegister_Depo>("DepoShelf_" + depoGoods[i]).transform, 324, 1, 3 * i).GetComponent<ItemToRegister_Depo>().index = i;
 
         // Deliveries: the truck drives from the spawner to the unloading place.
         DeliveryTruckSpawner delivery = Object.FindObjectOfType<DeliveryTruckSpawner>();

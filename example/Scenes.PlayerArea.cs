@@ -1,6 +1,6 @@
 // The player's area (x = 100): held-item slots on the player, the escape menu's settings, map, taxi
 // panel, quests, the start prompt, and the objects the player uses: needs, items, carriables, taxi
-// stands, a shopping cart, a toilet and a shower.
+// stands, a shopping cart and a shower (the toilet is the market's).
 using System;
 using TMPro;
 using UnityEngine;
@@ -23,11 +23,9 @@ public static partial class Scenes
         equipment.networkedVisualEquipments = Array.ConvertAll(EquipmentSlots, n => Hidden(n, model));
         equipment.fireExtinguisherParticle = New<ParticleSystem>("Smoke", equipment.networkedVisualEquipments[1].transform);
 
-        taxiRowPrefab = Host.MakePrefab(New("TaxiRow"));
-        UIContent row = taxiRowPrefab.AddComponent<UIContent>();
-        row.nameText = New<TextMeshProUGUI>("Name", row.transform);
-        row.descriptionText = New<TextMeshProUGUI>("Price", row.transform);
-        taxiRowPrefab.AddComponent<Button>().onClick.AddListener(row.OnClick);
+        UIContent row = MenuRow("TaxiRow");
+        row.gameObject.AddComponent<Button>().onClick.AddListener(row.OnClick);
+        taxiRowPrefab = row.gameObject;
     }
 
     static partial void BuildPlayerArea()
@@ -67,15 +65,6 @@ public static partial class Scenes
         At(Net<Buy_WaterDispenser>("WaterDispenser").transform, 100, 1, -12).GetComponent<Buy_WaterDispenser>().cost = 15;
         At(Local<HotDogTruck>("HotDogTruck").transform, 100, 1, -9);
         At(Local<Shower>("Shower").transform, 100, 1, -6);
-        Toilet toilet = Net<Toilet>("Toilet");
-        At(toilet.transform, 100, 1, -3);
-        toilet.gameObject.AddComponent<MeshRenderer>();
-        New<ParticleSystem>("Dirt", toilet.transform);
-        toilet.pumpObject.SetActive(false);
-        toilet.cleanColor = Color.white;
-        toilet.dirtyColor = new Color(0.4f, 0.3f, 0.1f, 1);
-        toilet.index = game.toilets.Length;
-        game.toilets = [.. game.toilets, toilet];
 
         At(Net<Taxi>("TaxiCity").transform, 100, 1, 3).GetComponent<Taxi>().destinationName = "City";
         At(Net<Taxi>("TaxiStation").transform, 100, 1, 6);

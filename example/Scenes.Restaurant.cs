@@ -38,22 +38,14 @@ public static partial class Scenes
     // A dish the chef serves or the microwave heats: carried, eaten, served on a guest's chair.
     static GameObject Dish(string name, string item, bool cooked)
     {
-        GameObject food = Host.MakePrefab(New(name));
-        food.layer = Interactable;
-        food.AddComponent<NetworkIdentity>();
-        food.AddComponent<BoxCollider>();
-        food.AddComponent<Rigidbody>();
-        food.AddComponent<Outline>();
-        Carriable carriable = food.AddComponent<Carriable>();
-        carriable.itemName = item;
-        carriable.hungry = 10;
-        carriable.thirsty = 0;
-        food.AddComponent<MicrowaveFood>().cooked = cooked;
-        spawnPrefabs.Add(food);
-        return food;
+        Carriable food = NetCarriable(NetPrefab(name), item, 5, true);
+        food.hungry = 10;
+        food.thirsty = 0;
+        food.gameObject.AddComponent<MicrowaveFood>().cooked = cooked;
+        return food.gameObject;
     }
 
-    // A row of the restaurant's board: name, description and icon.
+    // A row of a list (the restaurant's board, the taxi stands, the tuning shop): name, description and icon.
     static UIContent MenuRow(string name)
     {
         UIContent row = Host.MakePrefab(New(name)).AddComponent<UIContent>();
@@ -80,12 +72,10 @@ public static partial class Scenes
         restaurant.closedTexture = new Texture2D(4, 4);
 
         // The menu board: recipes to switch on, ingredients to buy and sell, auto-order, staff.
-        OpenCloseSignForRestaurant sign = New<OpenCloseSignForRestaurant>("OpenClosedSign");
-        PlaceInteractive(sign, 704, 1, 10);
-        sign.gameObject.AddComponent<MeshRenderer>().material = restaurant.openedClosedMaterial;
-        Interactable_Panel panel = New<Interactable_Panel>("RestaurantPanel");
-        panel.gameObject.AddComponent<GraphicRaycaster>().enabled = false;
-        PlaceInteractive(panel, 700, 1, 10);
+        OpenCloseSignForRestaurant sign = Local<OpenCloseSignForRestaurant>("OpenClosedSign");
+        At(sign.transform, 704, 1, 10).gameObject.AddComponent<MeshRenderer>().material = restaurant.openedClosedMaterial;
+        Interactable_Panel panel = Local<Interactable_Panel>("RestaurantPanel");
+        At(panel.transform, 700, 1, 10).gameObject.AddComponent<GraphicRaycaster>().enabled = false;
         restaurant.recipesContent = New("Recipes", panel.transform).transform;
         restaurant.ingredientsContent = New("Ingredients", panel.transform).transform;
         restaurant.recipesUIObject = recipeRowPrefab;
@@ -144,12 +134,4 @@ public static partial class Scenes
     }
 
     static Ingredient OneOf(Ingredient i) => new Ingredient { name = i.name, amount = 1 };
-
-    static void PlaceInteractive(Component c, float x, float y, float z)
-    {
-        c.gameObject.layer = Interactable;
-        c.gameObject.AddComponent<BoxCollider>();
-        c.gameObject.AddComponent<Outline>();
-        At(c.transform, x, y, z);
-    }
 }

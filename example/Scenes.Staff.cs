@@ -36,11 +36,7 @@ public static partial class Scenes
         // The colours an employee paints a car on the lift with.
         game.vehicleColors = new[] { Color.red, Color.blue, Color.black };
 
-        Interactable_Newspaper newspaper = New<Interactable_Newspaper>("Newspaper");
-        newspaper.gameObject.layer = Interactable;
-        newspaper.gameObject.AddComponent<BoxCollider>();
-        newspaper.gameObject.AddComponent<Outline>();
-        At(newspaper.transform, 600, 1, 0);
+        At(Local<Interactable_Newspaper>("Newspaper").transform, 600, 1, 0);
         GameObject paper = Hidden("NewspaperPanel", canvas);
         paper.AddComponent<Animator>();
         Newspaper_Panel panel = paper.AddComponent<Newspaper_Panel>();

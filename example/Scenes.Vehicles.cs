@@ -1,5 +1,4 @@
 // Own vehicles, the tuning shop, the tow truck, ambient traffic and the police (region x = 500).
-using TMPro;
 using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.Networking;
@@ -11,11 +10,9 @@ public static partial class Scenes
 
     static partial void MakeVehiclesPrefabs()
     {
-        modificationRowPrefab = Host.MakePrefab(New("ModificationRow"));
-        UIContent row = modificationRowPrefab.AddComponent<UIContent>();
-        row.image = New<Image>("Icon", row.transform);
-        row.nameText = New<TextMeshProUGUI>("Name", row.transform);
-        modificationRowPrefab.AddComponent<Button>().onClick.AddListener(row.OnClick);
+        UIContent row = MenuRow("ModificationRow");
+        row.gameObject.AddComponent<Button>().onClick.AddListener(row.OnClick);
+        modificationRowPrefab = row.gameObject;
     }
 
     static partial void BuildVehicles()
@@ -55,9 +52,6 @@ public static partial class Scenes
         bike.canInteractable = true;
         bike.gameObject.AddComponent<BikeControl>().enabled = false;
         bike.gameObject.AddComponent<bicycle_code>().enabled = false;
-        bike.gameObject.AddComponent<bike_sound>().enabled = false;
-        bike.gameObject.AddComponent<skidMarks>().enabled = false;
-        bike.gameObject.AddComponent<keyboardControls>().enabled = false;
         BikeSwitch bikes = New<BikeSwitch>("BikeSwitch");
         bikes.Bikes = new[] { bike.transform };
         bikes.MyCamera = bike.vehicleCamObject.transform;
@@ -87,16 +81,16 @@ public static partial class Scenes
         ambientCar.AddComponent<NavMeshAgent>().enabled = false;
         NonInteractableVehicle ambient = ambientCar.AddComponent<NonInteractableVehicle>();
         ambient.mesh = New<MeshRenderer>("Body", ambient.transform);
-        ambient.waypointTransforms = Waypoints("AmbientRoad", 560, 2).GetComponentsInChildren<Transform>()[1..];
+        ambient.waypointTransforms = Path("AmbientRoad", 560, 20, 562, 20, 562, 22, 560, 22).GetComponentsInChildren<Transform>()[1..];
         Animator walker = New<Animator>("Walker");
         walker.SetBool("Move", true); // its controller starts walking
-        walker.gameObject.AddComponent<NonInteractablePeople>().waypointTransforms = Waypoints("Sidewalk", 570, 1.5f).GetComponentsInChildren<Transform>()[1..];
+        walker.gameObject.AddComponent<NonInteractablePeople>().waypointTransforms = Path("Sidewalk", 570, 20, 571.5f, 20, 571.5f, 21.5f, 570, 21.5f).GetComponentsInChildren<Transform>()[1..];
         Net<Police>("Police").transform.position = new Vector3(580, 0, 0);
         Vehicle traffic = Net<Vehicle>("TrafficCar");
         traffic.canColor = false;
         At(traffic.transform, 590, 0, 0).gameObject.AddComponent<Rigidbody>();
         traffic.gameObject.AddComponent<TrafficCar>().mRayC = traffic.transform;
-        Waypoints("TrafficRoad", 590, 10);
+        Path("TrafficRoad", 590, 20, 600, 20, 600, 30, 590, 30);
     }
 
     // A vehicle for sale: its BuyVehicle first, then the seat that buying unlocks.
@@ -147,14 +141,5 @@ public static partial class Scenes
             part.parts[i] = new ModificationPartItem { name = name + i, obj = new[] { o } };
         }
         return part;
-    }
-
-    // A loop of four waypoints, a square with the given side, as the children of a waypoint container.
-    static FCGWaypointsContainer Waypoints(string name, float x, float side)
-    {
-        FCGWaypointsContainer path = New<FCGWaypointsContainer>(name);
-        for (int i = 0; i < 4; i++)
-            At(New("Waypoint" + i, path.transform).transform, x + (i == 1 || i == 2 ? side : 0), 0, 20 + (i >= 2 ? side : 0));
-        return path;
     }
 }

@@ -35,12 +35,7 @@ public static partial class Scenes
         game.girlSleepPosition = At(New("GirlSleepPosition").transform, 810, 0, 10).gameObject;
 
         // Slot machine and its panel: bets, spin and close buttons wired to GameManager.
-        GameObject slot = At(New("SlotMachine").transform, 830, 1, 0).gameObject;
-        slot.layer = Interactable;
-        slot.AddComponent<BoxCollider>();
-        slot.AddComponent<Outline>();
-        slot.AddComponent<SlotMachine>().enabled = false;
-        slot.AddComponent<SlotMachine_Interactable>();
+        At(Local<SlotMachine_Interactable>("SlotMachine").transform, 830, 1, 0).gameObject.AddComponent<SlotMachine>().enabled = false;
         ui.slotPanel = Hidden("SlotPanel", canvas);
         foreach (int bet in new[] { 10, 50, 100 })
             New<Button>("Bet" + bet, ui.slotPanel.transform).onClick.AddListener(() => game.Bet(bet));

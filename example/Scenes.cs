@@ -116,12 +116,18 @@ public static partial class Scenes
     static CustomizableCharacterMenu Character(string name)
     {
         CustomizableCharacterMenu c = New<CustomizableCharacterMenu>(name);
-        c.hairObjects = Parts("Hair", 3, c.transform);
-        c.upperBodyObjects = Parts("UpperBody", 3, c.transform);
-        c.extraUpperBodyObjects = Parts("ExtraUpperBody", 2, c.transform);
-        c.lowerBodyObjects = Parts("LowerBody", 3, c.transform);
-        c.accesoryObjects = Parts("Accessory", 2, c.transform);
+        Body(c.transform, out c.hairObjects, out c.upperBodyObjects, out c.extraUpperBodyObjects, out c.lowerBodyObjects, out c.accesoryObjects);
         return c;
+    }
+
+    // A body's parts by index: hair, upper body, extra upper body, lower body, accessory.
+    static void Body(Transform body, out GameObject[] hair, out GameObject[] upper, out GameObject[] extra, out GameObject[] lower, out GameObject[] accessory)
+    {
+        hair = Parts("Hair", 3, body);
+        upper = Parts("UpperBody", 3, body);
+        extra = Parts("ExtraUpperBody", 2, body);
+        lower = Parts("LowerBody", 3, body);
+        accessory = Parts("Accessory", 2, body);
     }
 
     // What the menu shows.
@@ -135,7 +141,7 @@ public static partial class Scenes
         foreach (CustomizableCharacterMenu c in m.customizableCharacters)
             if (c.gameObject.activeSelf) o.WriteLine("Character " + c.name + " hair " + System.Array.FindIndex(c.hairObjects, h => h.activeSelf));
         MockScene mock = Object.FindObjectOfType<MockScene>();
-        o.WriteLine("Splash " + Object.FindObjectOfType<EZSplashScreen>().alpha.ToString("F2") + "  scene behind it " + (mock ? "alpha " + mock.cgAlpha.alpha.ToString("F2") : "hidden"));
+        o.WriteLine("Scene behind the splash " + (mock ? "alpha " + mock.cgAlpha.alpha.ToString("F2") : "hidden"));
         o.WriteLine("Play panel " + (m.playPanelObject.activeSelf ? "open" : "closed") + (m.steamIsNotInitializedPanel.activeSelf ? "  Steam is not initialized" : ""));
     }
 }

@@ -52,7 +52,6 @@ namespace ArionDigital
 
         public void Crash()
         {
-            crashed = true;
             crashCrates.Remove(this);
             foreach (Carriable item in GetComponentsInChildren<Carriable>())
             {

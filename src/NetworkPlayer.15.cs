@@ -7,7 +7,7 @@ public partial class NetworkPlayer
     {
         NetworkWriter writer = new NetworkWriter();
         writer.Write((short)0);
-        writer.Write((short)2);
+        writer.Write(MsgType.Rpc);
         writer.WritePackedUInt32((uint)rpcHash);
         writer.Write(GetComponent<NetworkIdentity>().netId);
         return writer;

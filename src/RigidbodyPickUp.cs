@@ -72,7 +72,6 @@ public class RigidbodyPickUp : NetworkBehaviour
         Carriable carriable = objectHeld.GetComponent<Carriable>();
         Rigidbody rb = objectHeld.GetComponent<Rigidbody>();
         rb.isKinematic = false;
-        rb.useGravity = true;
         if (stopMotion)
         {
             rb.velocity = Vector3.zero;

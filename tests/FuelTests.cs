@@ -1,54 +1,13 @@
 using BayatGames.SaveGameFree;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class FuelTests : GameTest
 {
-
-    // The customer cars that the spawner sent (ambient traffic drives TrafficCars too).
-    static System.Collections.Generic.List<Vehicle> CustomerCars() => Vehicle.list.FindAll(v => v.gasPoint.gasPump);
-
-    // Runs until the spawner's car waits at the station entrance, lets it in as the engine's trigger
-    // message would, and runs until it stands at its gas point ready for the pump.
-    static Vehicle ArriveCar(int count = 1)
-    {
-        Transform road = VehicleSpawner.instance.path.transform;
-        Vector3 entrance = road.GetChild(road.childCount - 1).position;
-        Vehicle car = null;
-        Assert.True(Host.RunUntil(() => CustomerCars().Count == count && Vector3.Distance((car = CustomerCars()[count - 1]).transform.position, entrance) < 1.5f, 20));
-        VehicleToStationTrigger.instance.gameObject.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
-        Assert.True(Host.RunUntil(() => car.setted && car.canInteractable && !car.GetComponent<TrafficCar>().enabled, 20));
-        return car;
-    }
-
-    // Connects the pump and runs until the car is full and drives on. The service it then picks is
-    // drawn with Random.Range(0, 10); to fix it, the engine's generator is seeded before every frame
-    // with a seed whose first draws all fall in [lo, hi). With the wash and the lift locked, [0.4, 0.6)
-    // sends the car to the manual wash and [0.6, 1) to the tyre pump; [0, 0.6) sends it to an unlocked
-    // wash; [0.6, 0.9) to an unlocked lift for a wheel, [0.34, 0.4) for paint.
-    static void Fuel(Vehicle car, float lo, float hi)
-    {
-        int seed = 0;
-        for (bool fits = false; !fits;)
-        {
-            Random.InitState(++seed);
-            fits = true;
-            for (int i = 0; i < 4; i++)
-            {
-                float draw = Random.value;
-                fits &= draw >= lo && draw < hi;
-            }
-        }
-        Interact(car);
-        Assert.True(Host.RunUntil(() => { Random.InitState(seed); return car.goAway; }, 30));
-        Host.Step();
-    }
-
     // Looks at the target from the given side (for objects whose forward is not the way to them) and presses Interact.
     static void InteractFrom(Component target, Vector3 side)
     {
-        Camera camera = GameManager.instance.networkPlayer.myCamera;
+        Camera camera = Game.networkPlayer.myCamera;
         Vector3 point = target.GetComponent<Collider>().bounds.center;
         camera.transform.position = point + side.normalized * 1.2f;
         camera.transform.LookAt(point);
@@ -56,14 +15,12 @@ public class FuelTests : GameTest
         Host.Run(0.5f);
     }
 
-    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
-
     // Runs until the car leaves its service and checks the station was paid for it.
     void AssertServicePaid(Vehicle car, float cash, System.Func<bool> done, float pay)
     {
         Assert.True(Host.RunUntil(done, 20));
         Host.Step();
-        Assert.Equal(cash + pay, GameManager.instance.cashAmount, 3);
+        Assert.Equal(cash + pay, Game.cashAmount, 3);
         Vector3 at = car.transform.position;
         Host.Run(1);
         Assert.True(Vector3.Distance(at, car.transform.position) > 2);
@@ -74,7 +31,7 @@ public class FuelTests : GameTest
     public void AFuelledCarPaysTheStationFromThePumpAndDrivesOff()
     {
         HostGame();
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         Vehicle car = ArriveCar();
         GasPoint point = VehicleSpawner.instance.gasPoints[0];
         Assert.True(point.isInUse);
@@ -88,13 +45,13 @@ public class FuelTests : GameTest
         Host.Run(2);
         Assert.EndsWith(" gal", car.gasPump.literTextMesh.text);
         Assert.NotEqual("0.0 gal", car.gasPump.literTextMesh.text);
-        Assert.True(GameManager.instance.totalFuel < 100);
-        Assert.Equal(cash, GameManager.instance.cashAmount);
+        Assert.True(Game.totalFuel < 100);
+        Assert.Equal(cash, Game.cashAmount);
 
         Assert.True(Host.RunUntil(() => car.goAway, 30));
         Host.Step();
         Assert.True(car.payout > 20);
-        Assert.Equal(cash + car.payout, GameManager.instance.cashAmount, 3);
+        Assert.Equal(cash + car.payout, Game.cashAmount, 3);
         Assert.False(car.pumpObject.activeSelf);
         Assert.Equal("0.0 gal", car.gasPump.literTextMesh.text);
         Assert.False(point.isInUse);
@@ -110,21 +67,20 @@ public class FuelTests : GameTest
         SaveGame.Save("Cash", 1000f);
         SaveGame.Save("Fuel", 20f);
         SaveGame.Save("AutoFuelOrder", true);
-        FuelTruck.ordered = false;
         HostGame();
         FuelDepo depo = FuelDepo.instance;
         Interact(depo);
-        Assert.Equal(20, GameManager.instance.totalFuel);
+        Assert.Equal(20, Game.totalFuel);
 
-        Assert.True(Host.RunUntil(() => GameManager.instance.cashAmount < 1000, 105));
+        Assert.True(Host.RunUntil(() => Game.cashAmount < 1000, 105));
         Host.Step();
-        Assert.Equal(1000 - 80 * 4.5f, GameManager.instance.cashAmount, 3);
+        Assert.Equal(1000 - 80 * 4.5f, Game.cashAmount, 3);
         Assert.Equal(80, depo.fuelAmount);
         Assert.True(Host.RunUntil(() => Find<FuelTruck>(), 31));
         Assert.True(Host.RunUntil(() => depo.canInteractable && depo.GetComponent<Outline>().enabled, 10));
 
         Interact(depo);
-        Assert.Equal(100, GameManager.instance.totalFuel);
+        Assert.Equal(100, Game.totalFuel);
         Assert.Equal(100, SaveGame.Load<float>("Fuel"));
         Assert.True(Host.RunUntil(() => !Find<FuelTruck>(), 15));
         Assert.Null(depo.fuelTruck);
@@ -144,7 +100,7 @@ public class FuelTests : GameTest
         Host.Run(2);
         Assert.Equal(wash.enterPositionTransform.position, car.transform.position);
 
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         Interact(wash);
         Assert.True(wash.state);
         Assert.True(wash.particleSystems[0].isPlaying);
@@ -173,7 +129,7 @@ public class FuelTests : GameTest
         }
         Assert.Equal(50, UIManager.instance.hoseProgressBar.currentPercent);
         Assert.Same(car, area.curVehicle);
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         for (int i = 0; i < 50; i++)
         {
             water.gameObject.SendMessage("OnParticleCollision", car.gameObject);
@@ -196,7 +152,7 @@ public class FuelTests : GameTest
         Host.Run(2);
         Assert.Null(car.cloneWheel);
 
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         Interact(lift);
         Assert.True(lift.state);
         Assert.True(Host.RunUntil(() => car.cloneWheel, 5));
@@ -229,7 +185,7 @@ public class FuelTests : GameTest
         Assert.True(Host.RunUntil(() => car.cloneWheel, 10));
         Assert.Equal(bay.vehiclePositionTransform.position, car.transform.position);
 
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         PumpableWheel pump = car.cloneWheel.GetComponent<PumpableWheel>();
         Assert.Same(car, pump.vehicle);
         InteractFrom(pump, Vector3.up + pump.transform.position - car.transform.position);
@@ -250,7 +206,7 @@ public class FuelTests : GameTest
         Assert.True(lift.taskIsPaint);
         Assert.True(Host.RunUntil(() => car.reachedToCarLift, 10));
         Host.Step();
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         Interact(lift);
         Assert.True(Host.RunUntil(() => car.paintable, 5));
 
@@ -275,7 +231,7 @@ public class FuelTests : GameTest
         Assert.All(car.windowMeshes, w => Assert.Equal(234f / 255f, w.material.color.a, 3));
         Interact(Find<Item_WindshieldWiper>());
         Assert.NotNull(player.GetComponentInChildren<Cleanin_Object_Mop>());
-        float purse = GameManager.instance.myCash;
+        float purse = Game.myCash;
 
         Transform window = car.windowMeshes[0].transform;
         player.myCamera.transform.position = window.position + car.transform.forward * 1.5f;
@@ -284,7 +240,7 @@ public class FuelTests : GameTest
         Assert.True(Host.RunUntil(() => car.cleaned, 10));
         Input.SetKey(KeyCode.Mouse0, false);
         Assert.True(car.windowMeshes[0].material.color.a <= 0.35f);
-        Assert.InRange(GameManager.instance.myCash - purse, 1, 5);
+        Assert.InRange(Game.myCash - purse, 1, 5);
         AssertNoExceptions();
     }
 
@@ -292,7 +248,6 @@ public class FuelTests : GameTest
     public void CarsTakeOnlyGasPointsOfBoughtAreasAndOnlyAStandingCarTakesThePump()
     {
         SaveGame.Save("Cash", 1500f);
-        Buy_GasArea.staticCost = 1000;
         HostGame();
         Vehicle first = null;
         Assert.True(Host.RunUntil(() => first = CustomerCars().Find(v => true), 10));
@@ -305,7 +260,7 @@ public class FuelTests : GameTest
         Host.Run(2 * VehicleSpawner.instance.spawnInterval);
         Assert.Single(CustomerCars());
         Interact(Find<Buy_GasArea>());
-        Assert.Equal(500, GameManager.instance.cashAmount);
+        Assert.Equal(500, Game.cashAmount);
         Assert.False(VehicleToStationTrigger.instance.stationPaths[1].exists);
         Vehicle second = ArriveCar(2);
         Assert.Same(VehicleSpawner.instance.gasPoints[1], second.gasPoint);
@@ -326,26 +281,24 @@ public class FuelTests : GameTest
         Host.Run(3);
         Assert.Equal(payout, car.payout);
         Assert.False(car.goAway);
-        Assert.True(GameManager.instance.totalFuel <= 0.1f);
+        Assert.True(Game.totalFuel <= 0.1f);
         Assert.Contains("Notification: No Fuel", log.ToString());
 
-        Interact(Find<Computer>());
-        ComputerPanel pc = UIManager.instance.computerPanelComponent;
+        ComputerPanel pc = OpenComputer("Fuel");
         pc.fuelSlider.value = 100;
-        Button order = pc.transform.Find("Fuel/Order").GetComponent<Button>();
-        order.onClick.Invoke();
-        Assert.Equal(50, GameManager.instance.cashAmount, 3);
+        Click(pc, "Fuel/Order");
+        Assert.Equal(50, Game.cashAmount, 3);
         Host.Run(1);
-        order.onClick.Invoke();
-        Assert.Equal(50, GameManager.instance.cashAmount, 3);
+        Click(pc, "Fuel/Order");
+        Assert.Equal(50, Game.cashAmount, 3);
         Assert.True(Host.RunUntil(() => Find<FuelTruck>(), 31));
         Assert.True(Host.RunUntil(() => FuelDepo.instance.canInteractable, 10));
         Interact(FuelDepo.instance);
-        Assert.True(GameManager.instance.totalFuel > 99);
+        Assert.True(Game.totalFuel > 99);
         Assert.True(Host.RunUntil(() => car.goAway, 30));
         Host.Step();
-        Assert.Equal(50 + car.payout, GameManager.instance.cashAmount, 3);
-        Assert.True(GameManager.instance.totalFuel < 99);
+        Assert.Equal(50 + car.payout, Game.cashAmount, 3);
+        Assert.True(Game.totalFuel < 99);
         AssertNoExceptions();
     }
 }

@@ -1,18 +1,11 @@
 using System.Collections.Generic;
 using BayatGames.SaveGameFree;
-using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
 
 public class MarketTests : GameTest
 {
-    public override void Dispose()
-    {
-        Host.frameTime = 0.02f;
-        base.Dispose();
-    }
-
     // A priced good as a delivery or a bag hands it on: spawned on the server, in front of the shelf.
     static Carriable Good(string name)
     {
@@ -22,12 +15,11 @@ public class MarketTests : GameTest
         return go.GetComponent<Carriable>();
     }
 
-    static RigidbodyPickUp Hands => GameManager.instance.networkPlayer.GetComponent<RigidbodyPickUp>();
+    static RigidbodyPickUp Hands => Game.networkPlayer.GetComponent<RigidbodyPickUp>();
 
     static void PickUp(Component item)
     {
-        LookAt(item);
-        Press(KeyCode.Mouse0);
+        ClickOn(item);
         Assert.Same(item.gameObject, Hands.objectHeld);
     }
 
@@ -40,19 +32,12 @@ public class MarketTests : GameTest
         Host.Step(3);
     }
 
-    static MarketStall Stall => Object.FindObjectOfType<MarketStall>();
-    static float Cash => GameManager.instance.cashAmount;
-    static int Reputation => GameManager.instance.reputation;
+    static MarketStall Stall => Find<MarketStall>();
+    static float Cash => Game.cashAmount;
+    static int Reputation => Game.reputation;
 
     // Seeds the engine's random numbers so that the next fourteen draws all fall in the top 30% of their range.
     static void HighRolls() => Random.InitState(8824515);
-
-    // The text of the newest notification shown.
-    static string Notice()
-    {
-        NotificationManager[] all = Object.FindObjectsOfType<NotificationManager>();
-        return all.Length > 0 ? all[all.Length - 1].description : null;
-    }
 
     // Runs until a walker stands at the till with goods from the shelf.
     static Customer WalkerAtTill()
@@ -62,33 +47,12 @@ public class MarketTests : GameTest
         return register.curCustomer;
     }
 
-    // Runs until the fuel road's next customer car waits at the station entrance, lets it in as the
-    // engine's trigger message would, and runs until it stands at its gas point with its driver.
-    static Vehicle ArriveCar()
-    {
-        Transform road = VehicleSpawner.instance.path.transform;
-        Vector3 entrance = road.GetChild(road.childCount - 1).position;
-        Vehicle car = null;
-        Assert.True(Host.RunUntil(() => (car = Vehicle.list.Find(v => System.Array.IndexOf(VehicleSpawner.instance.gasPoints, v.gasPoint) >= 0)) && Vector3.Distance(car.transform.position, entrance) < 1.5f, 20));
-        VehicleToStationTrigger.instance.gameObject.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
-        Assert.True(Host.RunUntil(() => car.setted && car.customer, 20));
-        return car;
-    }
-
     // Runs until the driver has got out (the car's call) and sends the end of his exit animation.
     static void GetOut(Customer driver)
     {
         Assert.True(Host.RunUntil(() => driver.animator.GetBool("OnExit"), 3));
         Assert.Null(driver.transform.parent);
         driver.gameObject.SendMessage("OnExitAnimationComplete");
-    }
-
-    // Holds the left mouse button for a frame, as a swing or a spray starts.
-    static void Click()
-    {
-        Input.SetMouseButton(0, true);
-        Host.Step();
-        Input.SetMouseButton(0, false);
     }
 
     [Fact]
@@ -100,7 +64,7 @@ public class MarketTests : GameTest
         DropOnShelf(stall, soda);
 
         Assert.Null(Hands.objectHeld);
-        Assert.Equal(1, GameManager.instance.inMarketSodaCount);
+        Assert.Equal(1, Game.inMarketSodaCount);
         Assert.Equal("Full", stall.positions[0].name);
         Assert.Equal(stall.positions[0].position, soda.transform.position);
         Assert.Equal(0, soda.cost);
@@ -110,7 +74,7 @@ public class MarketTests : GameTest
         Restart();
         stall = Stall;
         Assert.True(Host.RunUntil(() => stall.marketObjects.Count == 1, 2));
-        Assert.Equal(1, GameManager.instance.inMarketSodaCount);
+        Assert.Equal(1, Game.inMarketSodaCount);
         Assert.Equal("Full", stall.positions[0].name);
         AssertNoExceptions();
     }
@@ -125,7 +89,7 @@ public class MarketTests : GameTest
         MarketStall stall = Stall;
         Carriable soda = Good("Soda");
         DropOnShelf(stall, soda);
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
 
         CashRegister register = CashRegister.instance;
         Assert.True(Host.RunUntil(() => register.curCustomer && register.curCustomer.buyObjects.Count == 1, 30));
@@ -133,14 +97,14 @@ public class MarketTests : GameTest
         Assert.True(customer.vehiclessCustomer);
         Assert.Equal("2.4$", register.text.text);
         Assert.Equal(CustomerManager.instance.buyObjectsPositionTransform.position, soda.transform.position);
-        Assert.Equal(0, GameManager.instance.inMarketSodaCount);
+        Assert.Equal(0, Game.inMarketSodaCount);
         Assert.NotEqual("Full", stall.positions[0].name);
         Assert.Empty(SaveGame.Load<List<string>>("MarketStall_308-0-0"));
 
         Interact(register);
-        Assert.Equal(cash + 2.4f, GameManager.instance.cashAmount, 3);
-        Assert.Equal(2.4f, GameManager.instance.totalEarnAmount, 3);
-        Assert.Equal(1, GameManager.instance.totalSellAmount);
+        Assert.Equal(cash + 2.4f, Game.cashAmount, 3);
+        Assert.Equal(2.4f, Game.totalEarnAmount, 3);
+        Assert.Equal(1, Game.totalSellAmount);
         Assert.False(soda);
         Assert.Null(register.curCustomer);
         Assert.Equal("", register.text.text);
@@ -167,16 +131,15 @@ public class MarketTests : GameTest
         Assert.False(beer);
         Assert.Null(CashRegister.instance.curCustomer);
         Assert.Equal("", CashRegister.instance.text.text);
-        Assert.Equal("A customer ran off without paying! Catch the thief.", Notice());
+        Assert.Equal(1, Noticed("A customer ran off without paying! Catch the thief."));
         Vector3 at = thief.transform.position;
         Host.Run(0.5f);
         Assert.NotEqual(at, thief.transform.position);
 
-        Scenes.canvas.Find("BatButton").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Click(Scenes.canvas, "BatButton");
         GameObject bat = player.GetComponentInChildren<BaseballBat>(true).gameObject;
         Assert.True(bat.activeSelf);
-        LookAt(thief);
-        Click();
+        ClickOn(thief);
         int reputation = Reputation;
         bat.SendMessage("OnTriggerEnter", thief.GetComponent<Collider>());
         Host.Step(2);
@@ -184,7 +147,7 @@ public class MarketTests : GameTest
         Assert.False(thief.agent.enabled);
         Assert.Equal(100, Cash);
         Assert.Equal(reputation + 5, Reputation);
-        Assert.Equal("You caught the thief and got the stolen money back!", Notice());
+        Assert.Equal(1, Noticed("You caught the thief and got the stolen money back!"));
         AssertNoExceptions();
     }
 
@@ -196,7 +159,7 @@ public class MarketTests : GameTest
         SaveGame.Save("Upgrade_5", true);
         HostGame();
         // The cleaner keeps the floor clean, so reputation moves with the fire alone.
-        Assert.True(GameManager.instance.marketCleanerObject.activeSelf);
+        Assert.True(Game.marketCleanerObject.activeSelf);
         // Customers start fires only after the station has run for 400 s.
         Host.RunUntil(() => Time.timeSinceLevelLoad > 392, 400);
         DropOnShelf(Stall, Good("Snack"));
@@ -207,13 +170,13 @@ public class MarketTests : GameTest
         FireManager fire = FireManager.instance;
         Assert.True(Host.RunUntil(() => fire.IsFireActive(), 1));
         Assert.True(fire.fireParticles[0].isPlaying && fire.fireParticles[1].isPlaying);
-        Assert.Equal("A fire has broken out! Grab a fire extinguisher.", Notice());
+        Assert.Equal(2, Noticed("A fire has broken out! Grab a fire extinguisher.")); // one per fire
         int reputation = Reputation;
         Host.Run(8.5f);
         Assert.Equal(reputation - 2, Reputation);
 
-        Interact(Object.FindObjectOfType<Item_FireExtinguisher>());
-        Assert.Equal(1, GameManager.instance.networkPlayer.GetComponent<Equipment>().activeItemIndex);
+        Interact(Find<Item_FireExtinguisher>());
+        Assert.Equal(1, Game.networkPlayer.GetComponent<Equipment>().activeItemIndex);
         foreach (ParticleSystem flames in fire.fireParticles)
         {
             LookAt(flames);
@@ -240,9 +203,9 @@ public class MarketTests : GameTest
         Assert.True(counter.canInteractable);
 
         Interact(counter);
-        Assert.Equal(90, GameManager.instance.myCash);
+        Assert.Equal(90, Game.myCash);
         Assert.Equal("Thank You", counter.costText.text);
-        Bag bag = Object.FindObjectOfType<Bag>();
+        Bag bag = Find<Bag>();
         Assert.Equal(counter.bagPositionTransform.position, bag.transform.position);
         Carriable[] goods = System.Array.FindAll(bag.GetComponentsInChildren<Carriable>(), c => c.gameObject != bag.gameObject);
         Assert.Equal(new[] { "Soda", "Soda", "Sardine" }, System.Array.ConvertAll(goods, c => c.itemName));
@@ -253,31 +216,31 @@ public class MarketTests : GameTest
         PickUp(bag);
         foreach (Carriable good in goods) stall.gameObject.SendMessage("OnTriggerEnter", good.GetComponent<Collider>());
         Host.Step(5);
-        Assert.Equal(2, GameManager.instance.inMarketSodaCount);
-        Assert.Equal(1, GameManager.instance.inMarketSardineCount);
+        Assert.Equal(2, Game.inMarketSodaCount);
+        Assert.Equal(1, Game.inMarketSardineCount);
         Assert.All(goods, c => Assert.True(c.GetComponent<MeshRenderer>().enabled));
         Assert.False(bag);
         AssertNoExceptions();
     }
 
-    static ItemToRegister_Depo Depot(string good) => System.Array.Find(Object.FindObjectsOfType<ItemToRegister_Depo>(), i => i.name == "DepoShelf_" + good);
+    static ItemToRegister_Depo Depot(string good) => Find<ItemToRegister_Depo>("DepoShelf_" + good);
 
     [Fact]
     public void TheDepotCounterHoldsTenGoodsAndRefusesAShortPurse()
     {
-        SaveGame.Save(Steamworks.SteamFriends.GetFriendPersonaName(Steamworks.SteamUser.GetSteamID()) + "_Cash", 50f);
+        SavePurse(50);
         HostGame();
         CashRegister_Depo counter = CashRegister_Depo.instance;
         ItemToRegister_Depo sardine = Depot("Sardine");
         for (int i = 0; i < 11; i++) Interact(sardine);
-        Assert.Equal("Reached Maximum Limit", Notice());
+        Assert.Equal(1, Noticed("Reached Maximum Limit"));
         Assert.Equal("80$", counter.costText.text);
 
         Interact(counter);
-        Assert.Equal("You need 80$ to do this.", Notice());
-        Assert.Equal(50, GameManager.instance.myCash);
+        Assert.Equal(1, Noticed("You need 80$ to do this."));
+        Assert.Equal(50, Game.myCash);
         Assert.Equal("Thank You", counter.costText.text);
-        Assert.Null(Object.FindObjectOfType<Bag>());
+        Assert.Null(Find<Bag>());
         AssertNoExceptions();
     }
 
@@ -287,10 +250,10 @@ public class MarketTests : GameTest
         NetworkPlayer player = HostGame();
         player.SpawnDeliveryTruck(2, 0, 1, 0, 0, 0);
         Truck truck = null;
-        Assert.True(Host.RunUntil(() => (truck = Object.FindObjectOfType<Truck>()) && ArionDigital.CrashCrate.crashCrates.Count == 2, 35));
+        Assert.True(Host.RunUntil(() => (truck = Find<Truck>()) && ArionDigital.CrashCrate.crashCrates.Count == 2, 35));
         Assert.True(Host.RunUntil(() => Vector3.Distance(truck.transform.position, DeliveryTruckSpawner.instance.targetPositionTransform.position) < 0.5f, 5));
-        Assert.Equal(3, GameManager.instance.totelOrderAmount);
-        Assert.Equal("The delivery truck has arrived. Unload the boxes.", Notice());
+        Assert.Equal(3, Game.totelOrderAmount);
+        Assert.Equal(1, Noticed("The delivery truck has arrived. Unload the boxes."));
 
         var goods = new List<Carriable>();
         foreach (ArionDigital.CrashCrate crate in ArionDigital.CrashCrate.crashCrates.ToArray())
@@ -320,11 +283,11 @@ public class MarketTests : GameTest
         Assert.True(Host.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType<Customer>(), c => Vector3.Distance(c.transform.position, till) < 1.5f), 30));
         HighRolls();
         WalkerAtTill();
-        GameObject soil = GameManager.instance.soilObjects[0];
+        GameObject soil = Game.soilObjects[0];
         Assert.True(soil.activeSelf);
 
-        Interact(Object.FindObjectOfType<Item_Broom>());
-        GameObject broom = GameManager.instance.networkPlayer.GetComponent<Equipment>().equipments[0];
+        Interact(Find<Item_Broom>());
+        GameObject broom = Game.networkPlayer.GetComponent<Equipment>().equipments[0];
         Assert.True(broom.activeSelf);
         Assert.True(Host.RunUntil(() => { broom.SendMessage("OnTriggerStay", soil.GetComponent<Collider>()); return !soil.activeSelf; }, 2));
         Host.Step();
@@ -360,7 +323,7 @@ public class MarketTests : GameTest
     {
         SaveGame.Save("Reputation", 70);
         HostGame();
-        Interact(Object.FindObjectOfType<Buy_Market>());
+        Interact(Find<Buy_Market>());
         Assert.True(CashRegister.instance.isUnlocked);
         DropOnShelf(Stall, Good("Ice Cream"));
         float cash = Cash;
@@ -388,18 +351,18 @@ public class MarketTests : GameTest
         SaveGame.Save("Reputation", 70);
         SaveGame.Save("Upgrade_3", true);
         HostGame();
-        Interact(Object.FindObjectOfType<Buy_Market>());
+        Interact(Find<Buy_Market>());
         DropOnShelf(Stall, Good("Soda"));
         Customer walker = WalkerAtTill();
         Customer driver = ArriveCar().customer;
         Assert.False(driver.goToMarket);
         GetOut(driver);
-        Vector3 toilet = GameManager.instance.toiletPositionTransform.position;
+        Vector3 toilet = Game.toiletPositionTransform.position;
         Assert.True(Host.RunUntil(() => Vector3.Distance(driver.transform.position, toilet) < 1.5f, 45));
         HighRolls();
         Toilet dirty = null;
-        Assert.True(Host.RunUntil(() => dirty = GameManager.instance.IsAnyToiletDirty(), 2));
-        Assert.True(System.Array.Exists(GameManager.instance.soilObjects, s => s.activeSelf));
+        Assert.True(Host.RunUntil(() => dirty = Game.IsAnyToiletDirty(), 2));
+        Assert.True(System.Array.Exists(Game.soilObjects, s => s.activeSelf));
         Host.Step();
         Assert.True(dirty.canInteractable);
         Assert.True(dirty.GetComponentInChildren<ParticleSystem>().isPlaying);
@@ -420,11 +383,11 @@ public class MarketTests : GameTest
         SaveGame.Save("Upgrade_3", true);
         SaveGame.Save("Upgrade_4", true);
         HostGame();
-        GameObject bodyguard = GameManager.instance.marketBodyguardObject;
+        GameObject bodyguard = Game.marketBodyguardObject;
         Assert.True(bodyguard.activeSelf);
         DropOnShelf(Stall, Good("Cigarette"));
         float cash = Cash;
-        Assert.True(Host.RunUntil(() => GameManager.instance.totalEarnAmount > 0, 30));
+        Assert.True(Host.RunUntil(() => Game.totalEarnAmount > 0, 30));
         Host.Step();
         Assert.Equal(cash + 5, Cash);
         Assert.Null(CashRegister.instance.curCustomer);
@@ -451,7 +414,7 @@ public class MarketTests : GameTest
         Assert.Same(extra.gameObject, Hands.objectHeld);
         Assert.Equal(3, extra.cost);
         Assert.Equal(4, stall.marketObjects.Count);
-        Assert.Equal(4, GameManager.instance.inMarketSnackCount);
+        Assert.Equal(4, Game.inMarketSnackCount);
         AssertNoExceptions();
     }
 }

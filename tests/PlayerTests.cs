@@ -1,34 +1,17 @@
 // The player's jobs (P1-P11) in a hosted game, driven as the player drives them: looks, keys, buttons.
-using System;
 using System.Linq;
 using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class PlayerTests : GameTest
 {
-    static T Get<T>(string name) where T : Component => Array.Find(Object.FindObjectsOfType<T>(), c => c.name == name);
-
-    static string[] Notices() => Array.ConvertAll(Object.FindObjectsOfType<NotificationManager>(), n => n.title + ": " + n.description);
-
-    static Button MenuButton(string name) => UIManager.instance.escapeMenu.transform.Find(name).GetComponent<Button>();
-
-    static GameManager Game => GameManager.instance;
-
-    // Left click as the player makes it, looking at the target first when one is given.
-    static void Click(Component target = null, int button = 0)
-    {
-        if (target) LookAt(target);
-        Press(KeyCode.Mouse0 + button);
-    }
-
     [Fact]
     public void HoverShowsThePromptAndInteractBuysTheObject()
     {
         NetworkPlayer player = HostGame();
-        Buy_WaterDispenser dispenser = Object.FindObjectOfType<Buy_WaterDispenser>();
+        Buy_WaterDispenser dispenser = Find<Buy_WaterDispenser>();
         CanvasGroup hover = UIManager.instance.interactInfoText.GetComponentInParent<CanvasGroup>();
 
         LookAt(dispenser);
@@ -57,7 +40,7 @@ public class PlayerTests : GameTest
     public void InteractionsNeedHalfASecondBetweenThemAndALocalObjectAnswersWithoutTheNetwork()
     {
         HostGame();
-        Shower shower = Object.FindObjectOfType<Shower>();
+        Shower shower = Find<Shower>();
         LookAt(shower);
         Press(KeyCode.E);
         Assert.True(shower.state);
@@ -77,14 +60,14 @@ public class PlayerTests : GameTest
         InputManager input = InputManager.instance;
         Assert.Equal(KeyCode.F, input.GetKey("Interact"));
         Assert.Equal("F", input.gameKeys[0].text.text);
-        Shower shower = Object.FindObjectOfType<Shower>();
+        Shower shower = Find<Shower>();
         LookAt(shower);
         Press(KeyCode.E);
         Assert.False(shower.state);
         Press(KeyCode.F);
         Assert.True(shower.state);
 
-        MenuButton("RebindMap").onClick.Invoke();
+        Click(UIManager.instance.escapeMenu.transform, "RebindMap");
         Assert.Equal("...", input.gameKeys[1].text.text);
         Press(KeyCode.N);
         Assert.Equal(KeyCode.N, input.GetKey("Map"));
@@ -105,8 +88,8 @@ public class PlayerTests : GameTest
     {
         NetworkPlayer player = HostGame();
         RigidbodyPickUp hands = player.GetComponent<RigidbodyPickUp>();
-        Carriable soda = Get<Carriable>("Soda");
-        Click(soda);
+        Carriable soda = Find<Carriable>("Soda");
+        ClickOn(soda);
         Assert.Same(soda.gameObject, hands.objectHeld);
         Assert.True(soda.isCarrying);
 
@@ -115,7 +98,7 @@ public class PlayerTests : GameTest
         Transform camera = player.myCamera.transform;
         Assert.Equal(camera.position + camera.forward * 1.5f, soda.transform.position);
 
-        Click();
+        Press(KeyCode.Mouse0);
         Assert.Null(hands.objectHeld);
         Vector3 dropped = soda.transform.position;
         player.transform.position += new Vector3(0, 0, -2);
@@ -123,7 +106,7 @@ public class PlayerTests : GameTest
         Assert.Equal(dropped, soda.transform.position);
         Assert.False(soda.isCarrying);
 
-        Click(soda);
+        ClickOn(soda);
         Assert.Same(soda.gameObject, hands.objectHeld);
         Game.thirsty = 50;
         Interact(soda);
@@ -138,15 +121,15 @@ public class PlayerTests : GameTest
     {
         NetworkPlayer player = HostGame();
         RigidbodyPickUp hands = player.GetComponent<RigidbodyPickUp>();
-        Carriable snack = Get<Carriable>("Snack"), box = Get<Carriable>("Box");
-        Click(snack);
+        Carriable snack = Find<Carriable>("Snack"), box = Find<Carriable>("Box");
+        ClickOn(snack);
         LookAt(box);
         Host.Step();
         snack.SendMessage("OnTriggerEnter", box.transform.Find("Inside").GetComponent<Collider>());
         Assert.Null(hands.objectHeld);
         Assert.Same(box.transform.Find("Inside"), snack.transform.parent);
 
-        Click(box);
+        ClickOn(box);
         Assert.Same(box.gameObject, hands.objectHeld);
         Vector3 offset = snack.transform.position - box.transform.position;
         player.transform.position += new Vector3(-3, 0, 0);
@@ -161,16 +144,16 @@ public class PlayerTests : GameTest
     {
         NetworkPlayer player = HostGame();
         RigidbodyPickUp hands = player.GetComponent<RigidbodyPickUp>();
-        Carriable snack = Get<Carriable>("Snack"), box = Get<Carriable>("Box");
-        Click(snack);
-        Click();
-        Click(snack);
+        Carriable snack = Find<Carriable>("Snack"), box = Find<Carriable>("Box");
+        ClickOn(snack);
+        Press(KeyCode.Mouse0);
+        ClickOn(snack);
         Assert.Null(hands.objectHeld);
         Host.Run(1);
-        Click(snack);
+        ClickOn(snack);
         Assert.Same(snack.gameObject, hands.objectHeld);
 
-        Click(null, 1);
+        Press(KeyCode.Mouse1);
         Assert.Null(hands.objectHeld);
         Assert.Equal(player.myCamera.transform.forward * 10, snack.GetComponent<Rigidbody>().velocity);
         Vector3 thrown = snack.transform.position;
@@ -195,10 +178,10 @@ public class PlayerTests : GameTest
         Equipment equipment = player.GetComponent<Equipment>();
         (Interactable_NonNetwork item, int slot)[] items =
         {
-            (Object.FindObjectOfType<Item_Broom>(), 0), (Object.FindObjectOfType<Item_FireExtinguisher>(), 1),
-            (Object.FindObjectOfType<Item_Wheel>(), 4), (Object.FindObjectOfType<Item_Spray>(), 5),
-            (Object.FindObjectOfType<Item_WindshieldWiper>(), 6), (Object.FindObjectOfType<Item_AirPump>(), 7),
-            (Object.FindObjectOfType<Item_Hose>(), 8),
+            (Find<Item_Broom>(), 0), (Find<Item_FireExtinguisher>(), 1),
+            (Find<Item_Wheel>(), 4), (Find<Item_Spray>(), 5),
+            (Find<Item_WindshieldWiper>(), 6), (Find<Item_AirPump>(), 7),
+            (Find<Item_Hose>(), 8),
         };
         foreach (var (item, slot) in items)
         {
@@ -208,7 +191,7 @@ public class PlayerTests : GameTest
                 Assert.Equal(i == slot, equipment.equipments[i].activeSelf);
             Assert.True(equipment.networkedVisualEquipments[slot].activeSelf);
         }
-        Assert.Equal(Object.FindObjectOfType<Item_Hose>().transform.position, Hose.basePosition);
+        Assert.Equal(Find<Item_Hose>().transform.position, Hose.basePosition);
 
         Interact(items[6].item);
         Assert.Equal(-1, equipment.activeItemIndex);
@@ -226,14 +209,14 @@ public class PlayerTests : GameTest
         Assert.Equal(50 - 1 / 25f, Game.hunger, 3);
         Assert.Equal(50 - 1 / 10f, Game.thirsty, 3);
 
-        Buy_WaterDispenser dispenser = Object.FindObjectOfType<Buy_WaterDispenser>();
+        Buy_WaterDispenser dispenser = Find<Buy_WaterDispenser>();
         Interact(dispenser);
         Assert.True(dispenser.isBuyed);
         Assert.InRange(Game.thirsty, 49.8f, 49.9f);
         Interact(dispenser);
         Assert.InRange(Game.thirsty, 69.7f, 69.9f);
 
-        HotDogTruck truck = Object.FindObjectOfType<HotDogTruck>();
+        HotDogTruck truck = Find<HotDogTruck>();
         truck.hungry = 30;
         truck.thirsty = 5;
         float hunger = Game.hunger;
@@ -247,7 +230,7 @@ public class PlayerTests : GameTest
     public void NeedsNoticeOnceSendToHospitalAtZeroReloadAndTheTruckRefusesWithoutCash()
     {
         NetworkPlayer player = HostGame();
-        Host.Run(3);
+        WaitForNotices();
         Game.hunger = 30.01f;
         Host.Run(0.5f);
         Host.Run(0.5f);
@@ -265,7 +248,7 @@ public class PlayerTests : GameTest
         Assert.InRange(Game.hunger, 79.9f, 80f);
 
         Game.myCash = 0.2f;
-        Interact(Object.FindObjectOfType<HotDogTruck>());
+        Interact(Find<HotDogTruck>());
         Assert.InRange(Game.hunger, 79.9f, 80f);
         Assert.Equal(0.2f, Game.myCash);
 
@@ -302,9 +285,9 @@ public class PlayerTests : GameTest
 
         Press(KeyCode.Escape);
         player.transform.position = new Vector3(100, 0, 30);
-        MenuButton("ResetPosition").onClick.Invoke();
+        Click(UIManager.instance.escapeMenu.transform, "ResetPosition");
         Assert.Equal(Game.hospitalSpawnPositionTransform.position, player.transform.position);
-        MenuButton("Close").onClick.Invoke();
+        Click(UIManager.instance.escapeMenu.transform, "Close");
         Assert.False(menu.isOn);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         AssertNoExceptions();
@@ -313,10 +296,9 @@ public class PlayerTests : GameTest
     [Fact]
     public void TaxiListsTheOtherStandsAndPayingTeleports()
     {
-        Taxi.taxis.Clear();
         NetworkPlayer player = HostGame();
-        Taxi city = Get<Taxi>("TaxiCity"), station = Get<Taxi>("TaxiStation");
-        Host.Run(3);
+        Taxi city = Find<Taxi>("TaxiCity"), station = Find<Taxi>("TaxiStation");
+        WaitForNotices();
         Game.myCash = 10;
         Interact(city);
         Assert.True(UIManager.instance.taxiPanel.activeSelf);
@@ -325,18 +307,18 @@ public class PlayerTests : GameTest
         UIContent row = Assert.Single(rows);
         Assert.Equal("Fuel station", row.nameText.text);
         Assert.Equal("$15", row.descriptionText.text);
-        row.GetComponent<Button>().onClick.Invoke();
+        Click(row);
         Host.Run(1.5f);
         Assert.Equal(10f, Game.myCash);
         Assert.NotEqual(station.destinationTransform.position, player.transform.position);
         Assert.Contains("Not enough money: You need 15$ to do this.", Notices());
-        UIManager.instance.taxiPanel.transform.Find("Close").GetComponent<Button>().onClick.Invoke();
+        Click(UIManager.instance.taxiPanel.transform, "Close");
         Assert.False(UIManager.instance.taxiPanel.activeSelf);
 
         Game.myCash = 20;
         Interact(city);
         row = Assert.Single(UIManager.instance.taxiContent.GetComponentsInChildren<UIContent>());
-        row.GetComponent<Button>().onClick.Invoke();
+        Click(row);
         Assert.Equal(5f, Game.myCash);
         Assert.False(UIManager.instance.taxiPanel.activeSelf);
         Host.Run(1.1f);
@@ -349,7 +331,7 @@ public class PlayerTests : GameTest
     public void ShoppingCartIsGrabbedCarriedAndDropped()
     {
         NetworkPlayer player = HostGame();
-        ShoppingCart cart = Object.FindObjectOfType<ShoppingCart>();
+        ShoppingCart cart = Find<ShoppingCart>();
         Interact(cart);
         Assert.True(cart.hasOwner);
         Assert.False(cart.GetComponent<Collider>().enabled);
@@ -381,10 +363,9 @@ public class PlayerTests : GameTest
         string[] Rows() => phone.content.GetComponentsInChildren<Text>().Where(t => t.enabled).Select(t => t.text).ToArray();
         Assert.Equal(new[] { "Eat Food from HotDog Truck 0/1" }, Rows());
         Host.Run(3);
-        float hours = 24 * DayAndNightControl.instance.currentTime;
-        Assert.Equal($"{(int)hours:00}:{(int)(60 * (hours - (int)hours)):00}", phone.dateText.text);
+        Assert.Equal(ClockText(), phone.dateText.text);
 
-        Interact(Object.FindObjectOfType<HotDogTruck>());
+        Interact(Find<HotDogTruck>());
         Assert.Equal(100 - 0.25f + 10, Game.myCash);
         Assert.Contains("Game: Quest Completed, Check phone for quests", Notices());
         Assert.Equal(new[] { "Earn Money 0/1000" }, Rows());
@@ -396,7 +377,7 @@ public class PlayerTests : GameTest
         Host.Step();
         player = HostGame();
         Assert.Equal(new[] { "Earn Money 3/1000" }, player.smartphone.content.GetComponentsInChildren<Text>().Where(t => t.enabled).Select(t => t.text));
-        Interact(Object.FindObjectOfType<HotDogTruck>());
+        Interact(Find<HotDogTruck>());
         Assert.Equal(112.5f, Game.myCash);
         AssertNoExceptions();
     }
@@ -405,14 +386,14 @@ public class PlayerTests : GameTest
     public void TheStartPromptClosesOnAnyKeyWithTheWelcomeNotice()
     {
         HostGame();
-        PressAnyToClose prompt = Object.FindObjectOfType<PressAnyToClose>();
+        PressAnyToClose prompt = Find<PressAnyToClose>();
         Assert.True(prompt.text.enabled);
         NotificationController.instance.SendNotification("Early", "refused");
         Assert.Empty(Notices());
         Press(KeyCode.Space);
         Assert.True(Host.RunUntil(() => !prompt.gameObject.activeSelf, 2));
         Assert.Equal(new[] { "Welcome: " + LocalizationManager.instance.GetLocalizedTextWithKey("Info_Start") }, Notices());
-        Assert.Equal(10, Object.FindObjectOfType<NotificationManager>().timer);
+        Assert.Equal(10, Find<NotificationManager>().timer);
         Host.Run(5);
         NotificationController.instance.SendNotification("Later", "shown");
         Host.Step();
@@ -424,7 +405,7 @@ public class PlayerTests : GameTest
     public void ADirtyToiletIsFlushedCleanAndTheShowerRunsWhileOn()
     {
         NetworkPlayer player = HostGame();
-        Toilet toilet = Object.FindObjectOfType<Toilet>();
+        Toilet toilet = Find<Toilet>();
         Interact(toilet);
         Assert.False(toilet.pumpObject.activeSelf);
 
@@ -440,7 +421,7 @@ public class PlayerTests : GameTest
         Assert.False(toilet.GetComponentInChildren<ParticleSystem>().isPlaying);
         Assert.False(toilet.canInteractable);
 
-        Shower shower = Object.FindObjectOfType<Shower>();
+        Shower shower = Find<Shower>();
         Interact(shower);
         Assert.True(shower.particle.isPlaying);
         Interact(shower);

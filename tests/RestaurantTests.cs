@@ -1,6 +1,5 @@
 using System.Linq;
 using BayatGames.SaveGameFree;
-using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -8,14 +7,11 @@ using Xunit;
 public class RestaurantTests : GameTest
 {
     static RestaurantManager Restaurant => RestaurantManager.instance;
-    static GameManager Game => GameManager.instance;
 
     // Hosts a game with the given station cash and waits for the restaurant to load its state.
     static NetworkPlayer Start(float cash, bool unlocked = false)
     {
         RestaurantManager.isUnlocked = unlocked;
-        Buy_RestaurantChair._RestaurantChairs.Clear();
-        Customer_WantFood.customer_WantFoods.Clear();
         SaveGame.Save("Cash", cash);
         NetworkPlayer player = HostGame();
         Host.Run(1.5f);
@@ -24,41 +20,25 @@ public class RestaurantTests : GameTest
         return player;
     }
 
-    static T Find<T>(string name = null) where T : Component =>
-        Object.FindObjectsOfType<T>().First(c => name == null || c.name == name);
-
     // The live row of a board list whose name reads the given text.
     static UIContent Row(Transform content, string name) =>
         content.GetComponentsInChildren<UIContent>().Last(r => r.nameText.text == name);
 
-    static void Click(UIContent row, string button)
+    // Clicks a board button and waits for the command and its RPC.
+    static void Board(Component button, string path = null)
     {
-        row.transform.Find(button).GetComponent<Button>().onClick.Invoke();
-        Host.Step(2);
-    }
-
-    static void Click(Button button)
-    {
-        button.onClick.Invoke();
-        Host.Step(2);
+        Click(button, path);
+        Host.Step();
     }
 
     static void Ingredients(string button, params string[] names)
     {
-        foreach (string name in names) Click(Row(Restaurant.ingredientsContent, name), button);
+        foreach (string name in names) Board(Row(Restaurant.ingredientsContent, name), button);
     }
 
-    static void Recipe(string name) => Click(Row(Restaurant.recipesContent, name), "Switch");
+    static void Recipe(string name) => Board(Row(Restaurant.recipesContent, name), "Switch");
 
     static Ingredient Ingredient(string name) => Restaurant.ingredients.First(i => i.name == name);
-
-    static bool Noticed(string description) => Object.FindObjectsOfType<NotificationManager>().Any(n => n.description == description);
-
-    static void Clock(float time)
-    {
-        DayAndNightControl.instance.currentTime = time;
-        Game.networkPlayer.SyncTime();
-    }
 
     static bool Open => Restaurant.openedClosedMaterial.mainTexture == Restaurant.openedTexture;
 
@@ -72,7 +52,7 @@ public class RestaurantTests : GameTest
 
     static void BuyChairs()
     {
-        foreach (Buy_RestaurantChair chair in Object.FindObjectsOfType<Buy_RestaurantChair>()) Interact(chair);
+        foreach (Buy_RestaurantChair chair in UnityEngine.Object.FindObjectsOfType<Buy_RestaurantChair>()) Interact(chair);
     }
 
     static Customer_WantFood NextGuest(float seconds)
@@ -113,7 +93,7 @@ public class RestaurantTests : GameTest
         Interact(sign);
         Assert.True(Restaurant.recipes[0].active && Open);
 
-        Click(Restaurant.autoOrderImage.GetComponent<Button>());
+        Board(Restaurant.autoOrderImage);
         Assert.True(Restaurant.autoOrder);
         Assert.Equal(Color.green, Restaurant.autoOrderImage.color);
         Assert.Equal(1, SaveGame.Load<int>("Ingredient_Bread"));
@@ -126,7 +106,7 @@ public class RestaurantTests : GameTest
     public void TheBoardRefusesWhatTheStationCannotPayCookOrStore()
     {
         Start(50);
-        Host.RunUntil(() => Time.timeSinceLevelLoad > 5, 6);
+        WaitForNotices();
         Interact(Find<Interactable_Panel>());
         Ingredients("Sell", "Bread");
         Ingredients("BuyMax", "Bread");
@@ -137,11 +117,11 @@ public class RestaurantTests : GameTest
         Ingredients("BuyMax", "Meat");
         Assert.Equal(0, Ingredient("Meat").amount);
         Assert.Equal(30, Game.cashAmount);
-        Assert.True(Noticed("You need 60$ to do this."));
+        Assert.Equal(1, Noticed("You need 60$ to do this."));
 
         Recipe("Pizza");
         Assert.False(Restaurant.recipes[1].active || Open);
-        Assert.True(Noticed("Not enough ingredients. Order more from the computer."));
+        Assert.Equal(1, Noticed("Not enough ingredients. Order more from the computer."));
         Ingredients("Buy", "Cheese");
         Recipe("Pizza");
         Assert.True(Restaurant.recipes[1].active && Open);
@@ -154,8 +134,8 @@ public class RestaurantTests : GameTest
         Start(100);
         OpenWith("Burger", "Bread", "Meat");
         Ingredients("BuyMax", "Cheese");
-        Click(Restaurant.autoOrderImage.GetComponent<Button>());
-        Click(Restaurant.hireChefButton);
+        Board(Restaurant.autoOrderImage);
+        Board(Restaurant.hireChefButton);
 
         SteamNetworkManager.Instance.Disconnect();
         Host.Run(1);
@@ -180,8 +160,8 @@ public class RestaurantTests : GameTest
         Start(100, unlocked: true);
         BuyChairs();
         OpenWith("Burger", "Bread", "Meat");
-        Click(Restaurant.hireChefButton);
-        Click(Restaurant.hireWaiterButton);
+        Board(Restaurant.hireChefButton);
+        Board(Restaurant.hireWaiterButton);
         float cash = Game.cashAmount;
 
         Customer_WantFood guest = NextGuest(30);
@@ -246,13 +226,13 @@ public class RestaurantTests : GameTest
         Start(100, unlocked: true);
         Clock(0.8f);
         Host.RunUntil(() => Time.time > 22, 30);
-        Assert.False(Noticed("You need to active recipes from computer"));
+        Assert.Equal(0, Noticed("You need to active recipes from computer"));
         Clock(0.3f);
         Host.Step(2);
-        Assert.True(Noticed("You need to active recipes from computer"));
+        Assert.Equal(1, Noticed("You need to active recipes from computer"));
 
         OpenWith("Burger", "Bread", "Meat");
-        Assert.True(Host.RunUntil(() => Noticed("Restaurant Need Chairs"), 21));
+        Assert.True(Host.RunUntil(() => Noticed("Restaurant Need Chairs") > 0, 21));
         Assert.Empty(Customer_WantFood.customer_WantFoods);
 
         BuyChairs();
@@ -273,14 +253,14 @@ public class RestaurantTests : GameTest
         SaveGame.Save("Reputation", 100);
         Start(100, unlocked: true);
         BuyChairs();
-        Click(Restaurant.hireChefButton);
+        Board(Restaurant.hireChefButton);
         OpenWith("Burger", "Bread", "Meat");
         Ingredients("Sell", "Meat");
 
         Customer_WantFood first = NextGuest(30);
         Assert.Null(first.microwaveFood);
-        Assert.True(Noticed("Not enough ingredients. Order more from the computer."));
-        Click(Restaurant.autoOrderImage.GetComponent<Button>());
+        Assert.Equal(1, Noticed("Not enough ingredients. Order more from the computer."));
+        Board(Restaurant.autoOrderImage);
         float cash = Game.cashAmount;
 
         Customer_WantFood second = NextGuest(12);
@@ -299,32 +279,21 @@ public class RestaurantTests : GameTest
         Assert.False(chef.activeSelf || waiter.activeSelf);
         Assert.True(Restaurant.hireChefButton.interactable && !Restaurant.fireChefButton.interactable);
 
-        Click(Restaurant.hireChefButton);
-        Click(Restaurant.hireWaiterButton);
+        Board(Restaurant.hireChefButton);
+        Board(Restaurant.hireWaiterButton);
         Assert.True(chef.activeSelf && waiter.activeSelf);
         Assert.True(!Restaurant.hireChefButton.interactable && Restaurant.fireChefButton.interactable);
         Assert.True(!Restaurant.hireWaiterButton.interactable && Restaurant.fireWaiterButton.interactable);
         Assert.True(SaveGame.Load<bool>("RestaurantWorker_" + (int)RestaurantWorkerType.Waiter));
 
-        Click(Restaurant.fireWaiterButton);
+        Board(Restaurant.fireWaiterButton);
         Assert.False(waiter.activeSelf);
         Assert.True(chef.activeSelf);
         Assert.True(Restaurant.hireWaiterButton.interactable && !Restaurant.fireWaiterButton.interactable);
         Assert.False(SaveGame.Load<bool>("RestaurantWorker_" + (int)RestaurantWorkerType.Waiter));
-        Click(Restaurant.fireChefButton);
+        Board(Restaurant.fireChefButton);
         Assert.False(chef.activeSelf);
         AssertNoExceptions();
-    }
-
-    // After the till or the toilet a customer is sent for coffee by a timer (Invoke "InvokeToCoffee").
-    static Customer_WantCoffee CoffeeGuest(Buy_Chair chair)
-    {
-        Scenes.At(WalkerCustomerSpawner.instance.transform, 712, 0, -6);
-        GameObject guest = WalkerCustomerSpawner.instance.Spawn(false);
-        Host.Step(2);
-        guest.SendMessage("InvokeToCoffee");
-        Assert.True(Host.RunUntil(() => chair.wantCoffee, 10));
-        return guest.GetComponent<Customer_WantCoffee>();
     }
 
     [Fact]

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class SessionTests : GameTest
 {
@@ -32,7 +31,7 @@ public class SessionTests : GameTest
         Assert.False(menu.customizableCharacters[0].gameObject.activeSelf);
         Assert.True(woman.hairObjects[2].activeSelf);
 
-        MockScene mock = Object.FindObjectOfType<CallFromScript>().mockScene.GetComponent<MockScene>();
+        MockScene mock = Find<CallFromScript>().mockScene.GetComponent<MockScene>();
         Assert.False(mock.gameObject.activeSelf);
         Host.Run(4);
         Assert.True(mock.gameObject.activeSelf);
@@ -48,9 +47,9 @@ public class SessionTests : GameTest
 
         NetworkPlayer player = HostGame();
         Assert.True(player.isLocalPlayer);
-        Assert.Same(player, GameManager.instance.networkPlayer);
-        Assert.Equal(250f, GameManager.instance.cashAmount);
-        Assert.Equal(40f, GameManager.instance.totalFuel);
+        Assert.Same(player, Game.networkPlayer);
+        Assert.Equal(250f, Game.cashAmount);
+        Assert.Equal(40f, Game.totalFuel);
         Assert.Equal("250.0", UIManager.instance.totalCashText.text);
         float time = DayAndNightControl.instance.currentTime;
         Host.Run(1);
@@ -62,10 +61,10 @@ public class SessionTests : GameTest
     public void ACommandRunsOnTheHostAndItsRpcAtTheNextNetworkStep()
     {
         NetworkPlayer player = HostGame();
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
 
         player.OnAddCash(12.5f);
-        Assert.Equal(cash + 12.5f, GameManager.instance.cashAmount);
+        Assert.Equal(cash + 12.5f, Game.cashAmount);
         Assert.NotEqual("12.5", UIManager.instance.cashAdditionText.text);
 
         Host.Step();
@@ -79,8 +78,7 @@ public class SessionTests : GameTest
     {
         LoadMenu();
         MenuManager menu = MenuManager.instance;
-        Named<Button>("Play").onClick.Invoke();
-        Host.Step();
+        Click(Find<Button>("Play"));
         Assert.True(menu.steamIsNotInitializedPanel.activeSelf);
         Assert.False(menu.loadingObject.activeSelf);
         Assert.False(menu.playPanelObject.activeSelf);
@@ -89,7 +87,7 @@ public class SessionTests : GameTest
         Assert.NotSame(menu, MenuManager.instance);
         Assert.Equal(Scenes.Menu, SceneManager.GetActiveScene().buildIndex);
         Assert.False(MenuManager.instance.playPanelObject.activeSelf);
-        Assert.True(GameManager.instance == null);
+        Assert.True(Game == null);
         AssertNoExceptions();
     }
 
@@ -101,7 +99,7 @@ public class SessionTests : GameTest
         menu.mainSoundVolumeSlider.value = 0.3f;
         menu.musicVolumeSlider.value = 0.5f;
         menu.soundEffectsVolumeSlider.value = 0.7f;
-        Named<Slider>("Sensitivity").value = 4;
+        Find<Slider>("Sensitivity").value = 4;
         menu.languageDropdown.value = Array.IndexOf(Scenes.Languages, "Russian");
         Host.Run(0.5f);
         menu.invertYToggle.isOn = true;
@@ -114,7 +112,7 @@ public class SessionTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("InvertY"));
 
         HostGame();
-        Assert.True(GameManager.instance.networkPlayer.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_MouseLook.invert);
+        Assert.True(Game.networkPlayer.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_MouseLook.invert);
         Assert.True(UIManager.instance.invertYToggle.isOn);
         Assert.Equal("Russian", LocalizationManager.instance.language);
         Assert.Equal(0.7f, SoundManager.instance.soundEffectVolumeMultiplier);
@@ -160,55 +158,48 @@ public class SessionTests : GameTest
     public void TheStationIsSavedAndLoadedBackAndDeleteSaveEmptiesIt()
     {
         NetworkPlayer player = HostGame();
-        float cash = GameManager.instance.cashAmount;
+        float cash = Game.cashAmount;
         player.OnAddCash(50);
         player.OnReputationAdd(5);
         player.OnFuelAdd(-10);
         Host.Step();
 
-        Named<Button>("Disconnect").onClick.Invoke();
+        Click(Find<Button>("Disconnect"));
         Host.Step(2);
         Assert.Equal(Scenes.Menu, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(SteamNetworkManager.SessionConnectionState.DISCONNECTED, SteamNetworkManager.Instance.lobbyConnectionState);
 
         HostGame();
-        Assert.Equal(cash + 50, GameManager.instance.cashAmount);
-        Assert.Equal(55, GameManager.instance.reputation);
-        Assert.Equal(90, GameManager.instance.totalFuel);
+        Assert.Equal(cash + 50, Game.cashAmount);
+        Assert.Equal(55, Game.reputation);
+        Assert.Equal(90, Game.totalFuel);
         Assert.Equal(55, UIManager.instance.totalReputationProgressBar.currentPercent);
 
         SteamNetworkManager.Instance.Disconnect();
         Host.Step(2);
-        Named<Button>("DeleteSave").onClick.Invoke();
+        Click(Find<Button>("DeleteSave"));
         HostGame();
-        Assert.Equal(cash, GameManager.instance.cashAmount);
-        Assert.True(GameManager.instance.reputation <= 50);
+        Assert.Equal(cash, Game.cashAmount);
+        Assert.True(Game.reputation <= 50);
         AssertNoExceptions();
     }
 
     [Fact]
-    public void CreateMatchButtonWaitsForTheLobbyAndAJoinedLobbyFails()
+    public void QuitQuitsAndCreateMatchWaitsForTheLobbyAndAJoinedLobbyFails()
     {
         LoadMenu();
+        Click(Find<Button>("Quit"));
+        Assert.True(Application.quitRequested);
         Button create = MenuManager.instance.playPanelObject.GetComponentInChildren<CreateMatchButton>(true).GetComponent<Button>();
         MenuManager.instance.playPanelObject.SetActive(true);
         Host.Step();
         Assert.True(create.interactable);
-        create.onClick.Invoke();
-        Host.Step();
+        Click(create);
         Assert.False(create.interactable);
 
         SteamNetworkManager.Instance.JoinLobby(new Steamworks.CSteamID(12345));
         Host.Run(0.1f);
         Assert.Equal(SteamNetworkManager.SessionConnectionState.FAILED, SteamNetworkManager.Instance.lobbyConnectionState);
-    }
-
-    [Fact]
-    public void QuitAsksTheApplicationToQuit()
-    {
-        LoadMenu();
-        Named<Button>("Quit").onClick.Invoke();
-        Assert.True(Application.quitRequested);
     }
 
     [Fact]
@@ -239,10 +230,9 @@ public class SessionTests : GameTest
         Assert.True(Host.RunUntil(() => day.currentTime > 0.5f, 5));
         day.timeMultiplier = 0;
         Host.Step(2);
-        float hours = 24 * day.currentTime;
-        Assert.Equal($"{(int)hours:00}:{(int)(60 * (hours - (int)hours)):00}", UIManager.instance.timeTextOnPc.text);
+        Assert.Equal(ClockText(), UIManager.instance.timeTextOnPc.text);
         Assert.False(day.nightLights[0].enabled);
-        Assert.Equal(24 * day.currentTime * 30f % 360f, Object.FindObjectOfType<VisualClockController>().hourHand.localEulerAngles.z, 1);
+        Assert.Equal(24 * day.currentTime * 30f % 360f, Find<VisualClockController>().hourHand.localEulerAngles.z, 1);
 
         day.timeMultiplier = 50;
         Assert.True(Host.RunUntil(() => day.currentTime > 0.8f, 5));
@@ -264,7 +254,7 @@ public class SessionTests : GameTest
         SoundManager sound = SoundManager.instance;
         Sound eat = Array.Find(sound.sounds, x => x.soundType == SoundType.Eat);
         Sound swing = Array.Find(sound.sounds, x => x.soundType == SoundType.Swing);
-        Vector3 here = GameManager.instance.networkPlayer.transform.position;
+        Vector3 here = Game.networkPlayer.transform.position;
         sound.PlaySound(SoundType.Eat, here);
         Assert.True(eat.audioSource.isPlaying);
 
@@ -286,18 +276,18 @@ public class SessionTests : GameTest
         Font chinese = new Font();
         Resources.Register("ChineseFont", chinese);
         LoadMenu();
-        Text welcome = Object.FindObjectOfType<LocalizedTextWithSteamLanguage>().GetComponent<Text>();
+        Text welcome = Find<LocalizedTextWithSteamLanguage>().GetComponent<Text>();
         Assert.Equal("Hoş geldin", welcome.text);
 
         Steamworks.SteamUtils.uiLanguage = "schinese";
         LoadMenu();
-        welcome = Object.FindObjectOfType<LocalizedTextWithSteamLanguage>().GetComponent<Text>();
+        welcome = Find<LocalizedTextWithSteamLanguage>().GetComponent<Text>();
         Assert.Equal("Welcome", welcome.text);
         Assert.Same(chinese, welcome.font);
         Steamworks.SteamUtils.uiLanguage = "english";
 
         HostGame();
-        Text label = Named<Text>("ReputationLabel");
+        Text label = Find<Text>("ReputationLabel");
         Assert.Equal("Reputation", label.text);
         LocalizationManager.instance.languageDropdown.value = Array.IndexOf(Scenes.Languages, "Turkish");
         Assert.Equal("İtibar", label.text);
@@ -324,10 +314,10 @@ public class SessionTests : GameTest
     {
         LoadMenu();
         Host.Run(5);
-        MockScene mock = Object.FindObjectOfType<MockScene>();
+        MockScene mock = Find<MockScene>();
         mock.gameObject.SetActive(false);
         mock.cgAlpha.alpha = 0;
-        Object.FindObjectOfType<DoubleSplash>().StartSecondSplash();
+        Find<DoubleSplash>().StartSecondSplash();
         Host.Run(1.1f);
         Assert.True(mock.gameObject.activeSelf);
         Assert.Equal(0, mock.cgAlpha.alpha);
@@ -351,10 +341,10 @@ public class SessionTests : GameTest
         Assert.Equal(other.netId, row.id);
         Assert.Equal("Guest", row.GetComponentInChildren<Text>().text);
 
-        row.GetComponent<Button>().onClick.Invoke();
+        Click(row);
         Host.Step(2);
         Assert.True(row == null);
-        Assert.Same(host, GameManager.instance.networkPlayer);
+        Assert.Same(host, Game.networkPlayer);
         AssertNoExceptions();
     }
 }

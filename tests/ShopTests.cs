@@ -1,11 +1,9 @@
 // Money and buying (E1-E13) in a hosted game, driven as the player drives them: looks, Interact, the
-// panels' buttons, sliders and input fields. A restart is a disconnect and a new game on the same save.
+// panels' buttons, sliders and input fields. A restart is the program started again on the same save.
 using System;
 using System.Collections.Generic;
 using BayatGames.SaveGameFree;
-using Michsky.UI.ModernUIPack;
 using Steamworks;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,44 +11,11 @@ using Object = UnityEngine.Object;
 
 public class ShopTests : GameTest
 {
-    static GameManager Game => GameManager.instance;
-
-    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
-
-    static void Click(Component root, string path)
-    {
-        root.transform.Find(path).GetComponent<Button>().onClick.Invoke();
-        Host.Step();
-    }
-
-    static void Type(GameObject panel, string field, string text)
-    {
-        TMP_InputField input = panel.transform.Find(field).GetComponent<TMP_InputField>();
-        input.text = text;
-        input.onEndEdit.Invoke(text);
-        Host.Step();
-    }
-
     // The station's till and the player's own purse, as a saved game holds them.
     static void Save(float station, float own)
     {
         SaveGame.Save("Cash", station);
-        SaveGame.Save(SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID()) + "_Cash", own);
-    }
-
-
-    // Notices are shown only 5 s after the scene loads.
-    static void WaitForNotices() => Host.RunUntil(() => Time.timeSinceLevelLoad > 5, 6);
-
-    static bool Noticed(string description) => Array.Exists(Object.FindObjectsOfType<NotificationManager>(), n => n.description == description);
-
-    static ComputerPanel OpenComputer(string tab)
-    {
-        Interact(Find<Computer>());
-        ComputerPanel pc = UIManager.instance.computerPanelComponent;
-        Assert.True(pc.gameObject.activeSelf);
-        Click(pc, "Tab" + tab);
-        return pc;
+        SavePurse(own);
     }
 
     static List<T> Rows<T>(Transform content, GameObject template = null) where T : Component
@@ -111,7 +76,9 @@ public class ShopTests : GameTest
         Assert.False(atm.isBuyed || bed.isBuyed);
         Assert.Equal(100, Game.cashAmount);
         Assert.Equal(30, Game.myCash);
-        Assert.True(Noticed("You need 150$ to do this.") && Noticed("You need 200$ to do this."));
+        List<string> notices = Notices();
+        Assert.Contains(notices, n => n.EndsWith(": You need 150$ to do this."));
+        Assert.Contains(notices, n => n.EndsWith(": You need 200$ to do this."));
 
         player.OnAddCash(50);
         Host.Step();
@@ -147,8 +114,6 @@ public class ShopTests : GameTest
         Assert.False(gas.disableObject.activeSelf);
         Assert.True(CashRegister.instance.isUnlocked && CarWashMachine.instance.isUnlocked && VehicleLift.instance.isUnlocked && RestaurantManager.isUnlocked);
 
-        Buy_GasArea.staticCost = 1000;
-        RestaurantManager.isUnlocked = false;
         Restart();
         foreach (Type type in new[] { typeof(Buy_GasArea), typeof(Buy_Home), typeof(Buy_Market), typeof(Buy_WashArea), typeof(Buy_LiftArea), typeof(Buy_Restaurant) })
             Assert.True(Array.Find(Object.FindObjectsOfType<Buy_Object>(), o => o.GetType() == type).isBuyed, type.Name);
@@ -240,13 +205,12 @@ public class ShopTests : GameTest
         Assert.Equal("Discount \n <size=70>%20</size>", sign.textMesh.text);
         Assert.False(panel.activeSelf);
         Assert.Equal(20, SaveGame.Load<int>("Discount"));
-        Assert.True(Noticed("The discount is now 20%."));
+        Assert.Equal(1, Noticed("The discount is now 20%."));
 
         Interact(sign);
-        Assert.Throws<FormatException>(() => panel.transform.Find("Discount").GetComponent<TMP_InputField>().onEndEdit.Invoke("half"));
+        Assert.Throws<FormatException>(() => Type(panel, "Discount", "half"));
         Assert.Equal(20, DiscountManager.curDiscount);
 
-        DiscountManager.curDiscount = 0;
         Restart();
         Host.Run(1.5f);
         Assert.Equal(20, DiscountManager.curDiscount);
@@ -336,14 +300,14 @@ public class ShopTests : GameTest
         Assert.Equal(new[] { "300<color=green>$</color>", "+15 Reputation" }, new[] { rows[1].priceText.text, rows[1].reputationText.text });
 
         Click(rows[0], "Buy");
-        Assert.True(Noticed("Text can't be empty"));
+        Assert.Equal(1, Noticed("Text can't be empty"));
         Host.Run(0.5f);
         ads.advertisementTextField.text = "Cheap fuel";
         for (int i = 0; i < rows.Count; i++)
         {
             float cash = Game.cashAmount;
             int reputation = Game.reputation;
-            rows[i].transform.Find("Buy").GetComponent<Button>().onClick.Invoke();
+            Click(rows[i], "Buy");
             Assert.Equal(cash - ads.advertisements[i].cost, Game.cashAmount);
             Assert.Equal(reputation + ads.advertisements[i].reputation, Game.reputation);
             Host.Run(0.5f);
@@ -355,11 +319,11 @@ public class ShopTests : GameTest
         Assert.Equal(ads.workerSpawnPosition.position, Find<BillboardWorker>().transform.position);
 
         Click(rows[2], "Buy");
-        Assert.True(Noticed("Not enough money"));
+        Assert.Equal(1, Noticed("Not enough money"));
         Game.cashAmount = 1000;
         Host.Run(0.5f);
         Click(rows[1], "Buy");
-        Assert.True(Noticed("You already have a Billboard Plane"));
+        Assert.Equal(1, Noticed("You already have a Billboard Plane"));
         Assert.Single(Object.FindObjectsOfType<BillboardPlane>());
         Assert.Equal(1000, Game.cashAmount);
         AssertNoExceptions();
@@ -412,7 +376,7 @@ public class ShopTests : GameTest
         Assert.Equal(40, pc.fuelSlider.value);
         pc.fuelSlider.value = 90;
         Assert.Equal("Total 225.00$", pc.totalCostTextOnFuelPanel.text);
-        Click(pc.transform.Find("Fuel"), "Order");
+        Click(pc, "Fuel/Order");
         Assert.False(FuelTruck.ordered);
         Assert.Equal(200, Game.cashAmount);
 
@@ -436,7 +400,7 @@ public class ShopTests : GameTest
         Host.Run(0.5f);
         Click(pc, "TabFuel");
         pc.fuelSlider.value = 70;
-        Click(pc.transform.Find("Fuel"), "Order");
+        Click(pc, "Fuel/Order");
         Assert.Equal(31, Game.cashAmount);
         Assert.True(FuelTruck.ordered);
         Assert.Equal(30, FuelDepo.instance.fuelAmount);
@@ -448,7 +412,7 @@ public class ShopTests : GameTest
     {
         HostGame();
         ComputerPanel pc = OpenComputer("Colour");
-        pc.transform.Find("Colour").GetChild(1).GetComponent<Button>().onClick.Invoke();
+        Click(pc.transform.Find("Colour").GetChild(1));
         Assert.Equal(Color.green, Game.stationColorMat.color);
         Assert.Equal(Color.green, UIManager.instance.curStationColorImage.color);
         Click(pc, "TabFuel");
@@ -461,8 +425,6 @@ public class ShopTests : GameTest
         Assert.True(Game.autoFuelOrder);
         AssertNoExceptions();
     }
-
-    static void Press(Component row, string button) => row.transform.Find(button).GetComponent<Button>().onClick.Invoke();
 
     [Fact]
     public void CryptoPricesMoveAndCoinsAreBoughtAndSoldWithTheTillsCash()
@@ -479,14 +441,15 @@ public class ShopTests : GameTest
         Assert.Equal("$" + moon.lastAmount, rows[1].descriptionText.text);
 
         float price = puppy.amount;
-        Press(rows[0], "Buy10");
-        Press(rows[0], "Sell");
+        void Trade(int coin, string button) => Click(Rows<UIContent>(pc.cryptosContent)[coin], button);
+        Trade(0, "Buy10");
+        Trade(0, "Sell");
         Assert.Equal(9, puppy.haveAmount);
         Assert.Equal(100 - 9 * price, Game.cashAmount, 3);
-        Press(rows[1], "Buy10");
+        Trade(1, "Buy10");
         Assert.Equal(0, moon.haveAmount);
-        Press(rows[0], "SellAll");
-        Press(rows[0], "Buy");
+        Trade(0, "SellAll");
+        Trade(0, "Buy");
         Assert.Equal(1, puppy.haveAmount);
         Assert.Equal(100 - price, Game.cashAmount, 3);
 
@@ -543,9 +506,8 @@ public class ShopTests : GameTest
         HostGame();
         ComputerPanel pc = OpenComputer("Crypto");
         Assert.True(Host.RunUntil(() => pc.cryptosContent.childCount > 0, 4));
-        List<UIContent> rows = Rows<UIContent>(pc.cryptosContent);
-        Press(rows[0], "Buy");
-        Press(rows[0], "Buy10");
+        Click(Rows<UIContent>(pc.cryptosContent)[0], "Buy");
+        Click(Rows<UIContent>(pc.cryptosContent)[0], "Buy10");
         Assert.True(SteamUserStats.GetStat("stat_coin", out int coins));
         Assert.Equal(11, coins);
 
@@ -568,14 +530,12 @@ public class ShopTests : GameTest
         Assert.True(skins.buttons[0].button.gameObject.activeSelf && skins.buttons[1].button.gameObject.activeSelf);
         Assert.False(skins.buttons[2].button.gameObject.activeSelf);
 
-        skins.buttons[1].button.onClick.Invoke();
-        Host.Step();
+        Click(skins.buttons[1].button);
         Assert.Equal(1, skin.selectedIndex);
         Assert.True(skin.skins[1].activeTransform.gameObject.activeSelf);
         Assert.False(skin.skins[0].activeTransform.gameObject.activeSelf);
 
-        skins.buttons[2].button.onClick.Invoke();
-        Host.Step();
+        Click(skins.buttons[2].button);
         Assert.Equal(1, skin.selectedIndex);
         Assert.False(skin.skins[2].activeTransform.gameObject.activeSelf);
         AssertNoExceptions();

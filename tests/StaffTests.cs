@@ -1,29 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
 using BayatGames.SaveGameFree;
-using Michsky.UI.ModernUIPack;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class StaffTests : GameTest
 {
-    static GameManager Game => GameManager.instance;
-
     static List<ControllableCharacter> Employees() => Game.controllableCharacters.Where(c => c && c.isBuyed && !c.isFired).ToList();
 
-    // The notifications shown since the last call (the player reads and dismisses them).
-    static List<string> Notices()
-    {
-        NotificationManager[] all = Object.FindObjectsOfType<NotificationManager>();
-        foreach (NotificationManager n in all) Object.Destroy(n.gameObject);
-        return all.Select(n => n.title + ": " + n.description).ToList();
-    }
-
-    static Button Child(Component parent, string name) => parent.transform.Find(name).GetComponent<Button>();
-
-    static Newspaper_Panel Newspaper() => UIManager.instance.newsPaperObject.GetComponent<Newspaper_Panel>();
+    // The newspaper's hire button.
+    static void Hire() => Click(UIManager.instance.newsPaperObject.transform, "Hire");
 
     // Hosts a game and waits out the first seconds in which notifications are not shown.
     static NetworkPlayer Start()
@@ -42,14 +29,6 @@ public class StaffTests : GameTest
     // Employees as a saved game holds them: prefab=name=seed=fuel=market=wash=repair=wage.
     static void SaveEmployees(params string[] rows) => SaveGame.Save("NpcData", rows.ToList());
 
-    // The host's clock reaches midnight (the time goes to every player as the clock sends it).
-    static void EndTheDay()
-    {
-        DayAndNightControl.instance.currentTime = 0.9999f;
-        Game.networkPlayer.SyncTime();
-        Host.Step(2);
-    }
-
     // Walks the player out of sight of the station's staff area.
     static void WalkAway()
     {
@@ -63,14 +42,14 @@ public class StaffTests : GameTest
     {
         Start();
         Game.cashAmount = 500;
-        Interact(Object.FindObjectOfType<Interactable_Newspaper>());
+        Interact(Find<Interactable_Newspaper>());
         Assert.True(UIManager.instance.newsPaperObject.activeSelf);
         int cost = Game.payoutForEmployee, wage = Game.payoutPerDay;
         Assert.Contains(cost + "$ to hire", UIManager.instance.newspaperJobText.text);
         Assert.Contains(wage + "$ per day", UIManager.instance.newspaperJobText.text);
         bool canWash = Game.currentNewspaperEmployeeCanWash;
 
-        Child(Newspaper(), "Hire").onClick.Invoke();
+        Hire();
         Host.Step();
         Assert.Equal(500 - cost, Game.cashAmount);
         Assert.Contains("New employee: Your new employee starts work now.", Notices());
@@ -97,18 +76,17 @@ public class StaffTests : GameTest
     public void HiringRefusesAShortfallASecondHireAtOnceAndPastTheLimit()
     {
         Start();
-        Interact(Object.FindObjectOfType<Interactable_Newspaper>());
-        Button hire = Child(Newspaper(), "Hire");
+        Interact(Find<Interactable_Newspaper>());
         Game.cashAmount = Game.payoutForEmployee - 1;
-        hire.onClick.Invoke();
+        Hire();
         Host.Step();
         Assert.Contains("Not enough money: You need " + Game.payoutForEmployee + "$ to do this.", Notices());
         Assert.False(Game.hired);
 
         Game.cashAmount = 1000;
-        hire.onClick.Invoke();
+        Hire();
         float cash = Game.cashAmount;
-        hire.onClick.Invoke();
+        Hire();
         Host.Step();
         Assert.Contains("Newspaper: Employee hired already", Notices());
         Assert.Equal(cash, Game.cashAmount);
@@ -117,7 +95,7 @@ public class StaffTests : GameTest
         Host.Run(30);
         Assert.True(Game.IsAllBuyed());
         cash = Game.cashAmount;
-        hire.onClick.Invoke();
+        Hire();
         Host.Step();
         Assert.Contains("Newspaper: Employee limit reached", Notices());
         Assert.Equal(cash, Game.cashAmount);
@@ -130,8 +108,8 @@ public class StaffTests : GameTest
     {
         Start();
         Game.cashAmount = 500;
-        Interact(Object.FindObjectOfType<Interactable_Newspaper>());
-        Child(Newspaper(), "Hire").onClick.Invoke();
+        Interact(Find<Interactable_Newspaper>());
+        Hire();
         Host.Run(1);
         Assert.True(SaveGame.Load<bool>("HireState"));
 
@@ -147,7 +125,7 @@ public class StaffTests : GameTest
     public void TheHelperForSaleJoinsForSeventyFiveOnce()
     {
         Start();
-        ControllableCharacter helper = Object.FindObjectOfType<NpcBuyer>().GetComponent<ControllableCharacter>();
+        ControllableCharacter helper = Find<NpcBuyer>().GetComponent<ControllableCharacter>();
         Game.cashAmount = 74;
         Interact(helper);
         Assert.Contains("Not enough money: You need 75$ to do this.", Notices());
@@ -172,29 +150,27 @@ public class StaffTests : GameTest
         SaveEmployees("NPC_0=Max=42=True=True=False=False=9");
         Start();
         ControllableCharacter max = Assert.Single(Employees());
-        Interact(Object.FindObjectOfType<ManagerBoard_Toggle>());
+        Interact(Find<ManagerBoard_Toggle>());
         ManagerBoard board = ManagerBoard.instance;
         Assert.True(board.gameObject.activeSelf);
-        Employee_UI row = Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
-        Assert.Equal("Max", row.nameText.text);
-        Assert.Equal("Can refuel vehicles\nCan work at the market\n\n", row.skillsText.text);
+        Employee_UI Row() => Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
+        Assert.Equal("Max", Row().nameText.text);
+        Assert.Equal("Can refuel vehicles\nCan work at the market\n\n", Row().skillsText.text);
 
-        Child(row, "Fuel").onClick.Invoke();
-        Host.Step(2);
+        Click(Row(), "Fuel");
+        Host.Step();
         Assert.False(max.doFuel);
-        row = Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
-        Child(row, "Fuel").onClick.Invoke();
-        Child(row, "Wash").onClick.Invoke();
-        Host.Step(2);
+        Click(Row(), "Fuel");
+        Click(Row(), "Wash");
+        Host.Step();
         Assert.True(max.doFuel);
         Assert.False(max.doWash);
 
         Game.myCash = 100;
-        row = Assert.Single(board.content.GetComponentsInChildren<Employee_UI>());
-        Child(row, "Bounty").onClick.Invoke();
+        Click(Row(), "Bounty");
         Assert.Equal(90, Game.myCash);
-        Child(row, "Fire").onClick.Invoke();
-        Host.Step(2);
+        Click(Row(), "Fire");
+        Host.Step();
         Assert.False(max);
         Assert.Empty(board.content.GetComponentsInChildren<Employee_UI>());
         Assert.Empty(SaveGame.Load<List<string>>("NpcData"));
@@ -212,13 +188,15 @@ public class StaffTests : GameTest
         Assert.Equal(2, Employees().Count);
 
         Game.cashAmount = 100;
-        EndTheDay();
+        Clock(0.9999f);
+        Host.Step(2);
         Assert.Equal(100 - 9 - 12 - 20, Game.cashAmount);
         Assert.Equal(2, Employees().Count);
 
         Game.cashAmount = 10;
         Notices();
-        EndTheDay();
+        Clock(0.9999f);
+        Host.Step(2);
         Assert.Equal(1, Game.cashAmount);
         Assert.Equal("Max", Assert.Single(Employees()).myName);
         Assert.False(chef.activeSelf);
@@ -232,7 +210,7 @@ public class StaffTests : GameTest
     public void ABoughtRepairBringsTheRepairmanWhoRepairsAndLeaves()
     {
         Start();
-        Repairable repair = Object.FindObjectOfType<Repairable>();
+        Repairable repair = Find<Repairable>();
         RepairMan man = repair.repairMan;
         MeshRenderer damage = repair.GetComponentInParent<MeshRenderer>();
         Game.myCash = 100;
@@ -257,7 +235,7 @@ public class StaffTests : GameTest
     public void ARepairIsRefusedWithoutCashAndABoughtOneStaysBoughtAfterARestart()
     {
         Start();
-        Repairable repair = Object.FindObjectOfType<Repairable>();
+        Repairable repair = Find<Repairable>();
         Game.myCash = 49;
         Interact(repair);
         Assert.Contains("Not enough money: You need 50$ to do this.", Notices());
@@ -269,7 +247,7 @@ public class StaffTests : GameTest
         int reputation = Game.reputation;
 
         Restart();
-        repair = Object.FindObjectOfType<Repairable>();
+        repair = Find<Repairable>();
         Assert.True(repair.isBuyed);
         // Reloaded, the repair brings the repairman again but gains no reputation a second time.
         Assert.True(Game.reputation <= reputation);
@@ -291,7 +269,7 @@ public class StaffTests : GameTest
         Assert.True(Host.RunUntil(() => JobsManager.instance.currentJob != null, 15));
         Host.Step();
         Assert.Equal(new[] { "Can you get me 10gal fuel?" }, PhoneJobs());
-        Job_Npc npc = Object.FindObjectOfType<Job_Npc>();
+        Job_Npc npc = Find<Job_Npc>();
         Transform job = npc.transform.parent;
         Assert.NotNull(job.Find("MinimapObject"));
 
@@ -353,19 +331,6 @@ public class StaffTests : GameTest
         AssertNoExceptions();
     }
 
-    // Runs until the spawner's car waits at the station entrance, lets it in as the engine's trigger
-    // message would, and runs until it stands at its gas point.
-    static Vehicle ArriveCar()
-    {
-        Transform road = VehicleSpawner.instance.path.transform;
-        Vector3 entrance = road.GetChild(road.childCount - 1).position;
-        Vehicle car = null;
-        Assert.True(Host.RunUntil(() => (car = Vehicle.list.Find(v => v.gasPoint.gasPump)) && Vector3.Distance(car.transform.position, entrance) < 1.5f, 20));
-        VehicleToStationTrigger.instance.gameObject.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
-        Assert.True(Host.RunUntil(() => car.setted && car.canInteractable, 20));
-        return car;
-    }
-
     [Fact]
     public void AnEmployeeFuelsAWaitingCarAndUnloadsTheTanker()
     {
@@ -375,7 +340,7 @@ public class StaffTests : GameTest
         Game.networkPlayer.SpawnTankerTruck(50);
         Assert.True(Host.RunUntil(() => FuelDepo.instance.fuelTruck, 31));
         Vehicle car = ArriveCar();
-        ControllableCharacter helper = Object.FindObjectOfType<NpcBuyer>().GetComponent<ControllableCharacter>();
+        ControllableCharacter helper = Find<NpcBuyer>().GetComponent<ControllableCharacter>();
         Interact(helper);
         float cash = Game.cashAmount;
         helper.transform.position = new Vector3(405, 0, 0);
@@ -397,13 +362,13 @@ public class StaffTests : GameTest
     public void AnEmployeeLeavesWaitingCarsAloneWhileHisFuelRoleIsOff()
     {
         ControllableCharacter max = EmployeeAt("True=False=False=False", 342, 5);
-        Interact(Object.FindObjectOfType<ManagerBoard_Toggle>());
-        Child(Assert.Single(ManagerBoard.instance.content.GetComponentsInChildren<Employee_UI>()), "Fuel").onClick.Invoke();
+        Interact(Find<ManagerBoard_Toggle>());
+        Click(Assert.Single(ManagerBoard.instance.content.GetComponentsInChildren<Employee_UI>()), "Fuel");
         Vehicle car = ArriveCar();
         Assert.False(Host.RunUntil(() => max.doingWhat == "Fuel", 10));
         Assert.False(car.gasFilling);
 
-        Child(Assert.Single(ManagerBoard.instance.content.GetComponentsInChildren<Employee_UI>()), "Fuel").onClick.Invoke();
+        Click(Assert.Single(ManagerBoard.instance.content.GetComponentsInChildren<Employee_UI>()), "Fuel");
         Assert.True(Host.RunUntil(() => max.doingWhat == "Fuel", 10));
         Assert.Same(max, car.attachedCharacter);
         AssertNoExceptions();
@@ -439,7 +404,7 @@ public class StaffTests : GameTest
     {
         SaveGame.Save("Upgrade_3", true);
         ControllableCharacter[] staff = TwoEmployeesAt(300, 3);
-        MarketStall stall = Object.FindObjectOfType<MarketStall>();
+        MarketStall stall = Find<MarketStall>();
         GameObject soda = Object.Instantiate(Scenes.GoodPrefab("Soda"), stall.transform.position + Vector3.up, Quaternion.identity);
         UnityEngine.Networking.NetworkServer.Spawn(soda);
         Host.Step();
@@ -457,34 +422,12 @@ public class StaffTests : GameTest
         AssertNoExceptions();
     }
 
-    // The player fuels the car; the service it then drives on to is drawn with Random.Range(0, 10),
-    // so the engine's generator is seeded before every frame with a seed whose first draws fall in
-    // [lo, hi). With the wash and lift locked, [0.4, 0.6) picks the manual wash and [0.6, 1) the tyre
-    // pump; with them unlocked, [0, 0.6) the car wash, [0.6, 0.9) the lift for a wheel, [0.34, 0.4) paint.
-    static void FuelFor(Vehicle car, float lo, float hi)
-    {
-        int seed = 0;
-        for (bool fits = false; !fits;)
-        {
-            Random.InitState(++seed);
-            fits = true;
-            for (int i = 0; i < 4; i++)
-            {
-                float draw = Random.value;
-                fits &= draw >= lo && draw < hi;
-            }
-        }
-        Interact(car);
-        Assert.True(Host.RunUntil(() => { Random.InitState(seed); return car.goAway; }, 30));
-        Host.Step();
-    }
-
     [Fact]
     public void AnEmployeeWashesACarByHand()
     {
         ControllableCharacter[] staff = TwoEmployeesAt(402, 12, "False=False=True=False");
         Vehicle car = ArriveCar();
-        FuelFor(car, 0.4f, 0.6f);
+        Fuel(car, 0.4f, 0.6f);
         ManualWashArea area = ManualWashArea.instance;
         Assert.Same(car, area.curVehicle);
         Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Manual Wash"), 15));
@@ -501,8 +444,8 @@ public class StaffTests : GameTest
     {
         ControllableCharacter[] staff = TwoEmployeesAt(392, 18, "False=False=False=False");
         Vehicle car = ArriveCar();
-        FuelFor(car, 0.6f, 1f);
-        AirPump bay = Object.FindObjectOfType<AirPump>();
+        Fuel(car, 0.6f, 1f);
+        AirPump bay = Find<AirPump>();
         Assert.Same(car, bay.curVehicle);
         Assert.True(Host.RunUntil(() => car.cloneWheel, 10));
         float cash = Game.cashAmount;
@@ -518,7 +461,7 @@ public class StaffTests : GameTest
     static ControllableCharacter[] StaffAtBoughtArea<T>(string skills, float x, float z) where T : Buy_Object
     {
         ControllableCharacter[] staff = TwoEmployeesAt(x, z, skills);
-        T area = Object.FindObjectOfType<T>();
+        T area = Find<T>();
         Game.myCash = 10000;
         Interact(area);
         Assert.True(area.isBuyed);
@@ -530,7 +473,7 @@ public class StaffTests : GameTest
     {
         ControllableCharacter[] staff = StaffAtBoughtArea<Buy_WashArea>("False=False=True=False", 428, 12);
         Vehicle car = ArriveCar();
-        FuelFor(car, 0, 0.6f);
+        Fuel(car, 0, 0.6f);
         CarWashMachine wash = CarWashMachine.instance;
         Assert.Same(car, wash.curVehicle);
         Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Wash"), 15));
@@ -547,7 +490,7 @@ public class StaffTests : GameTest
     {
         ControllableCharacter[] staff = StaffAtBoughtArea<Buy_LiftArea>("False=False=False=True", 377, 14);
         Vehicle car = ArriveCar();
-        FuelFor(car, 0.6f, 0.9f);
+        Fuel(car, 0.6f, 0.9f);
         VehicleLift lift = VehicleLift.instance;
         Assert.Same(car, lift.curVehicle);
         Assert.False(lift.taskIsPaint);
@@ -566,7 +509,7 @@ public class StaffTests : GameTest
     {
         ControllableCharacter[] staff = StaffAtBoughtArea<Buy_LiftArea>("False=False=False=True", 377, 14);
         Vehicle car = ArriveCar();
-        FuelFor(car, 0.34f, 0.4f);
+        Fuel(car, 0.34f, 0.4f);
         VehicleLift lift = VehicleLift.instance;
         Assert.True(lift.taskIsPaint);
         Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Paint"), 15));
@@ -583,16 +526,11 @@ public class StaffTests : GameTest
     public void AnEmployeeBringsCoffeeToASeatedGuest()
     {
         ControllableCharacter[] staff = TwoEmployeesAt(710, 3, "False=False=False=False");
-        Buy_Chair chair = Object.FindObjectsOfType<Buy_Chair>().First(c => c.name == "CoffeeChair");
+        Buy_Chair chair = Find<Buy_Chair>("CoffeeChair");
         Game.myCash = 1000;
-        Interact(Object.FindObjectOfType<Buy_CoffeeMachine>());
+        Interact(Find<Buy_CoffeeMachine>());
         Interact(chair);
-        // After the till or the toilet a customer is sent for coffee by a timer (Invoke "InvokeToCoffee").
-        Scenes.At(WalkerCustomerSpawner.instance.transform, 712, 0, -6);
-        GameObject guest = WalkerCustomerSpawner.instance.Spawn(false);
-        Host.Step(2);
-        guest.SendMessage("InvokeToCoffee");
-        Assert.True(Host.RunUntil(() => chair.wantCoffee, 10));
+        Customer_WantCoffee guest = CoffeeGuest(chair);
         float cash = Game.cashAmount;
 
         Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Brings coffee"), 5));

@@ -6,10 +6,6 @@ using Xunit;
 
 public class VehiclesTests : GameTest
 {
-    // A shop left open by an earlier test would keep every driver in his seat.
-
-    static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>().Single(c => c.name == name);
-
     // Holds the throttle (the "Vertical" axis) for the given time.
     static void Drive(float throttle, float seconds)
     {
@@ -25,11 +21,6 @@ public class VehiclesTests : GameTest
         Host.Run(0.5f);
     }
 
-
-    static void Click(Transform rows, int row) => rows.GetChild(row).GetComponent<Button>().onClick.Invoke();
-
-    static bool Noticed(string description) => Object.FindObjectsOfType<Michsky.UI.ModernUIPack.NotificationManager>().Any(n => n.description == description);
-
     [Fact]
     public void ABoughtCarIsEnteredDrivenAndLeftWithTheDriverDressedLikeThePlayer()
     {
@@ -40,10 +31,10 @@ public class VehiclesTests : GameTest
         VehicleEnter seat = car.GetComponent<VehicleEnter>();
         NewCarController controller = car.GetComponent<NewCarController>();
         CustomizableCharacter[] drivers = car.GetComponent<VehiclePlayer>().driverModels;
-        float cash = GameManager.instance.myCash;
+        float cash = Game.myCash;
 
         Interact(car);
-        Assert.Equal(cash - 80, GameManager.instance.myCash);
+        Assert.Equal(cash - 80, Game.myCash);
         Assert.True(SaveGame.Load<bool>("Vehicle_" + GameManager.Vector3ToString(car.transform.position)));
         Assert.True(controller.enabled);
 
@@ -77,37 +68,37 @@ public class VehiclesTests : GameTest
     [Fact]
     public void AVehicleIsRefusedWithoutTheCashIsReenteredOnlyAfterAPauseAndComesBackBoughtAfterARestart()
     {
-        SaveGame.Save("Player_Cash", 70f);
+        SavePurse(70);
         HostGame();
-        Host.Run(3);
+        WaitForNotices();
         BuyVehicle car = Find<BuyVehicle>("Car");
         VehicleEnter seat = car.GetComponent<VehicleEnter>();
 
         Interact(car);
         Interact(car);
-        Assert.Equal(70, GameManager.instance.myCash);
+        Assert.Equal(70, Game.myCash);
         Assert.True(car.canInteractable);
         Assert.False(seat.haveDriver);
-        Assert.True(Noticed("You need 80$ to do this."));
+        Assert.Equal(2, Noticed("You need 80$ to do this."));
 
-        GameManager.instance.networkPlayer.OnAddCashToMe(30); // earned elsewhere
+        Game.networkPlayer.OnAddCashToMe(30); // earned elsewhere
         Interact(car);
-        Assert.Equal(20, GameManager.instance.myCash);
+        Assert.Equal(20, Game.myCash);
         Interact(car);
         Drive(1, 0.5f);
         Leave();
         Interact(car);
         Assert.False(seat.haveDriver);
-        Assert.True(Noticed("Wait a moment before using the vehicle again."));
+        Assert.Equal(1, Noticed("Wait a moment before using the vehicle again."));
 
         Restart();
         car = Find<BuyVehicle>("Car");
-        Assert.Equal(20, GameManager.instance.myCash);
+        Assert.Equal(20, Game.myCash);
         Assert.False(car.canInteractable);
         Assert.Equal(new Vector3(500, 0, -10), car.transform.position);
         Interact(car);
         Assert.True(car.GetComponent<VehicleEnter>().haveDriver);
-        Assert.Equal(20, GameManager.instance.myCash);
+        Assert.Equal(20, Game.myCash);
         AssertNoExceptions();
     }
 
@@ -116,7 +107,7 @@ public class VehiclesTests : GameTest
     {
         NetworkPlayer player = HostGame();
         BuyVehicle car = Find<BuyVehicle>("Car");
-        DeathArea water = Object.FindObjectOfType<DeathArea>();
+        DeathArea water = Find<DeathArea>();
         Vector3 start = car.transform.position;
         Interact(car);
         Interact(car);
@@ -136,7 +127,7 @@ public class VehiclesTests : GameTest
     [Fact]
     public void TheForkliftDrivesTheBusDriverSwitchesTheDoorsAndTheBikeTakesTheBikeCamera()
     {
-        SaveGame.Save("Player_Cash", 200f);
+        SavePurse(200);
         HostGame();
         BuyVehicle fork = Find<BuyVehicle>("Forklift");
         Interact(fork);
@@ -162,7 +153,7 @@ public class VehiclesTests : GameTest
         Interact(bike);
         Assert.True(bike.GetComponent<BikeControl>().enabled);
         Assert.True(bike.GetComponent<bicycle_code>().enabled);
-        bike.vehicleCanvasObject.GetComponentInChildren<Button>().onClick.Invoke();
+        Click(bike.vehicleCanvasObject.GetComponentInChildren<Button>());
         Assert.Same(bike.transform, camera.target);
         Assert.True(bike.GetComponent<BikeControl>().activeControl);
         Leave();
@@ -179,7 +170,7 @@ public class VehiclesTests : GameTest
         Interact(car);
         Interact(car);
         Drive(1, 2.5f);
-        Object.FindObjectOfType<ModificationArea>().SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+        Find<ModificationArea>().SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
 
         ModificationUI shop = ModificationUI.instance;
         Assert.True(shop.gameObject.activeSelf);
@@ -187,14 +178,13 @@ public class VehiclesTests : GameTest
         Assert.Equal(Color.red, shop.paintContent.GetChild(1).GetComponent<UIContent>().image.color);
         Assert.Equal(3, shop.spoilerContent.childCount);
         Assert.Equal("Spoiler1", shop.spoilerContent.GetChild(2).GetComponent<UIContent>().nameText.text);
-        Click(shop.paintContent, 1);
-        Click(shop.spoilerContent, 2);
-        Click(shop.roofScoopContent, 1);
-        Click(shop.exhaustContent, 2);
-        Click(shop.rimContent, 1);
-        Host.Step();
+        Click(shop.paintContent.GetChild(1));
+        Click(shop.spoilerContent.GetChild(2));
+        Click(shop.roofScoopContent.GetChild(1));
+        Click(shop.exhaustContent.GetChild(2));
+        Click(shop.rimContent.GetChild(1));
         AssertTuned(car.GetComponent<Modification>());
-        shop.transform.Find("Close").GetComponent<Button>().onClick.Invoke();
+        Click(shop, "Close");
         Assert.False(shop.gameObject.activeSelf);
         Assert.False(Modification.isInsideModification);
         Leave();
@@ -219,7 +209,7 @@ public class VehiclesTests : GameTest
     {
         HostGame();
         BuyVehicle car = Find<BuyVehicle>("Car");
-        ModificationArea area = Object.FindObjectOfType<ModificationArea>();
+        ModificationArea area = Find<ModificationArea>();
         ModificationUI shop = ModificationUI.instance;
         Interact(car);
         area.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
@@ -231,13 +221,11 @@ public class VehiclesTests : GameTest
         Assert.True(area.cameraObject.activeSelf);
         Leave();
         Assert.True(car.GetComponent<VehicleEnter>().haveDriver);
-        Click(shop.spoilerContent, 1);
-        Host.Step();
-        Click(shop.spoilerContent, 0);
-        Host.Step();
+        Click(shop.spoilerContent.GetChild(1));
+        Click(shop.spoilerContent.GetChild(0));
         Assert.All(car.GetComponent<Modification>().spoilers.parts, p => Assert.False(p.obj[0].activeSelf));
 
-        shop.transform.Find("Close").GetComponent<Button>().onClick.Invoke();
+        Click(shop, "Close");
         area.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
         Assert.False(shop.gameObject.activeSelf);
         Drive(1, 1);
@@ -248,9 +236,9 @@ public class VehiclesTests : GameTest
     }
 
     [Fact]
-    public void TheTowTrucksHookAttachesTheCarBehindItAndReleasesIt()
+    public void TheTowTrucksHookAttachesOnlyACarWithinReachReleasesItAndNotAgainWithinTwoAndAHalfSeconds()
     {
-        SaveGame.Save("Player_Cash", 200f);
+        SavePurse(200);
         HostGame();
         BuyVehicle truck = Find<BuyVehicle>("TowTruck");
         TowTruckController tow = truck.GetComponent<TowTruckController>();
@@ -262,24 +250,12 @@ public class VehiclesTests : GameTest
         Assert.True(tow.state);
         Assert.Same(van, tow.joint.connectedBody);
         Assert.True(Quaternion.Angle(Quaternion.Euler(110, 0, 0), tow.truckHand.localRotation) < 0.1f);
-
         Press(KeyCode.Mouse0);
         Assert.False(tow.state);
         Assert.Null(tow.joint.connectedBody);
         Assert.Equal(Quaternion.identity, tow.truckHand.localRotation);
-        AssertNoExceptions();
-    }
 
-    [Fact]
-    public void TheHookGrabsOnlyAnotherCarWithinReachAndNotAgainWithinTwoAndAHalfSeconds()
-    {
-        SaveGame.Save("Player_Cash", 200f);
-        HostGame();
-        BuyVehicle truck = Find<BuyVehicle>("TowTruck");
-        TowTruckController tow = truck.GetComponent<TowTruckController>();
-        Rigidbody van = Find<VehicleFree>("Van").rb;
-        Interact(truck);
-        Interact(truck);
+        Host.Run(2.5f);
         Drive(1, 0.5f);
 
         Press(KeyCode.Mouse0);
@@ -309,8 +285,8 @@ public class VehiclesTests : GameTest
     public void AmbientTrafficAndPeopleLoopTheirWaypoints()
     {
         HostGame();
-        NonInteractableVehicle car = Object.FindObjectOfType<NonInteractableVehicle>();
-        NonInteractablePeople walker = Object.FindObjectOfType<NonInteractablePeople>();
+        NonInteractableVehicle car = Find<NonInteractableVehicle>();
+        NonInteractablePeople walker = Find<NonInteractablePeople>();
         var carVisits = new System.Collections.Generic.List<int> { car.index };
         var walkerVisits = new System.Collections.Generic.List<int> { walker.index };
         bool paused = false;
@@ -334,8 +310,8 @@ public class VehiclesTests : GameTest
     {
         HostGame();
         TrafficCar traffic = Find<TrafficCar>("TrafficCar");
-        Police police = Object.FindObjectOfType<Police>();
-        Transform road = Object.FindObjectsOfType<FCGWaypointsContainer>().Single(p => p.name == "TrafficRoad").transform;
+        Police police = Find<Police>();
+        Transform road = Find<FCGWaypointsContainer>("TrafficRoad").transform;
         Host.RunUntil(() => Time.time > 10);
         traffic.Init(road.gameObject); // the spawner's part: the car is sent along its road
         Host.Run(0.5f);

@@ -1,41 +1,29 @@
 using System.Linq;
 using BayatGames.SaveGameFree;
-using Michsky.UI.ModernUIPack;
-using Steamworks;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.UI;
 using Xunit;
 
 public class WorldTests : GameTest
 {
-    static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>().First(c => c.name == name);
-    static GameManager Game => GameManager.instance;
-
     // Hosts a game with the player's saved cash; with notices, runs past the first seconds in which
     // the game shows none.
     static NetworkPlayer Start(float cash, bool notices = false)
     {
-        SaveGame.Save(SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID()) + "_Cash", cash);
+        SavePurse(cash);
         NetworkPlayer player = HostGame();
-        Host.Run(notices ? 3 : 0.1f);
+        if (notices) WaitForNotices(); else Host.Run(0.1f);
         Assert.Equal(cash, Game.myCash);
         return player;
     }
-
-    // How many notices with this text the player has been shown.
-    static int Noticed(string text) => NotificationController.instance.spawnParentTransform.GetComponentsInChildren<NotificationManager>().Count(n => n.description == text);
-
-    static void Click(string name, Transform panel) => panel.GetComponentsInChildren<Button>(true).First(b => b.name == name).onClick.Invoke();
 
     [Fact]
     public void MusicAreasSwitchTheMusicAndTheDiscoLights()
     {
         NetworkPlayer player = Start(100);
         MusicChangeArea club = Find<MusicChangeArea>("ClubMusic"), street = Find<MusicChangeArea>("StreetMusic");
-        ScrollUV_Spotlight spot = Object.FindObjectOfType<ScrollUV_Spotlight>();
-        DanceFloor_RandomColours floor = Object.FindObjectOfType<DanceFloor_RandomColours>();
+        ScrollUV_Spotlight spot = Find<ScrollUV_Spotlight>();
+        DanceFloor_RandomColours floor = Find<DanceFloor_RandomColours>();
         Material floorMaterial = floor.GetComponent<Renderer>().materials[1];
         AudioSource music = SoundManager.instance.musicSource;
         Assert.False(spot.enabled || floor.enabled);
@@ -64,7 +52,7 @@ public class WorldTests : GameTest
     public void NightClubGirlTakesThreePaymentsThenThePlayerHomeToBed()
     {
         NetworkPlayer player = Start(100);
-        NightClub_Girl girl = Object.FindObjectOfType<NightClub_Girl>();
+        NightClub_Girl girl = Find<NightClub_Girl>();
         Game.playerHasBed = true; // a bed bought at home (E1)
         Game.hunger = Game.thirsty = 40;
 
@@ -86,7 +74,7 @@ public class WorldTests : GameTest
     public void AttendantsChargeOnlyAPlayerWhoCanPayAndTheGirlNeedsABed()
     {
         Start(25);
-        NightClub_Girl girl = Object.FindObjectOfType<NightClub_Girl>();
+        NightClub_Girl girl = Find<NightClub_Girl>();
         Game.playerHasBed = false;
         for (int i = 0; i < 3; i++) Interact(girl);
         Assert.Equal(5, Game.myCash);
@@ -100,7 +88,7 @@ public class WorldTests : GameTest
         Assert.Equal("", girl.textMesh.text);
         Assert.True(girl.canInteractable);
 
-        Casino_Girl casino = Object.FindObjectOfType<Casino_Girl>();
+        Casino_Girl casino = Find<Casino_Girl>();
         Interact(casino);
         Assert.Equal(30, Game.myCash);
         Assert.Contains("Casino Game Started", log.ToString());
@@ -111,63 +99,46 @@ public class WorldTests : GameTest
     }
 
     [Fact]
-    public void SlotMachineTakesTheBetSpinsAndPays()
+    public void SlotMachineTakesTheBetPaysByTheReelsAndRefusesABetAboveTheCash()
     {
-        Start(100);
-        SlotMachine slot = Object.FindObjectOfType<SlotMachine>();
+        Start(500);
         UIManager ui = UIManager.instance;
-        Interact(slot);
+        Interact(Find<SlotMachine>());
         Assert.True(ui.slotPanel.activeSelf);
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
-        Assert.Equal("Bet: 10$\nCash: 100.0$", ui.statsText.text);
+        Assert.Equal("Bet: 10$\nCash: 500.0$", ui.statsText.text);
 
-        Click("Bet50", ui.slotPanel.transform);
-        Click("Spin", ui.slotPanel.transform);
-        Host.Step();
-        Assert.Equal(50, Game.myCash);
-        Assert.Equal("Bet: 50$\nCash: 50.0$", ui.statsText.text);
-        Host.Run(2.1f);
-        string[] reels = ui.spinResultText.text.Split(' ');
-        Assert.Equal(3, reels.Length);
-        int win = reels.Distinct().Count() switch { 1 => 500, 2 => 50, _ => 0 };
-        Assert.Equal(win + "$", ui.winAmountText.text);
-        Assert.Equal(50 + win, Game.myCash);
-
-        Click("Close", ui.slotPanel.transform);
-        Host.Step();
-        Assert.False(ui.slotPanel.activeSelf);
-        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
-        AssertNoExceptions();
-    }
-
-    [Fact]
-    public void SlotMachinePaysByTheReelsAndRefusesABetAboveTheCash()
-    {
-        Start(250);
-        UIManager ui = UIManager.instance;
-        Interact(Object.FindObjectOfType<SlotMachine>());
+        Click(ui.slotPanel.transform, "Bet50");
         var seen = new System.Collections.Generic.HashSet<int>();
         for (int i = 0; i < 20 && seen.Count < 2; i++)
         {
             float cash = Game.myCash;
-            Click("Spin", ui.slotPanel.transform);
+            Click(ui.slotPanel.transform, "Spin");
+            Assert.Equal(cash - 50, Game.myCash);
+            Assert.Equal("Bet: 50$\nCash: " + (cash - 50).ToString("F1") + "$", ui.statsText.text);
             Host.Run(2.1f);
-            int kinds = ui.spinResultText.text.Split(' ').Distinct().Count();
-            int win = kinds == 1 ? 100 : kinds == 2 ? 10 : 0;
-            Assert.Equal(cash - 10 + win, Game.myCash);
+            string[] reels = ui.spinResultText.text.Split(' ');
+            Assert.Equal(3, reels.Length);
+            int win = reels.Distinct().Count() switch { 1 => 500, 2 => 50, _ => 0 };
+            Assert.Equal(win + "$", ui.winAmountText.text);
+            Assert.Equal(cash - 50 + win, Game.myCash);
             seen.Add(win);
         }
         Assert.Contains(0, seen);
-        Assert.Contains(10, seen);
+        Assert.Contains(50, seen);
 
         Game.myCash = 60;
-        Click("Bet100", ui.slotPanel.transform);
+        Click(ui.slotPanel.transform, "Bet100");
         ui.spinResultText.text = "";
-        Click("Spin", ui.slotPanel.transform);
+        Click(ui.slotPanel.transform, "Spin");
         Host.Run(2.1f);
         Assert.Equal(60, Game.myCash);
         Assert.Equal("", ui.spinResultText.text);
         Assert.Equal(1, Noticed("You need 100$ to do this."));
+
+        Click(ui.slotPanel.transform, "Close");
+        Assert.False(ui.slotPanel.activeSelf);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
         AssertNoExceptions();
     }
 
@@ -175,7 +146,7 @@ public class WorldTests : GameTest
     public void DartsChargeTheGameThrowStickAndChargeEachRound()
     {
         NetworkPlayer player = Start(100);
-        Darts darts = Object.FindObjectOfType<Darts>();
+        Darts darts = Find<Darts>();
         Interact(darts);
         Assert.Equal(90, Game.myCash);
         Assert.True(darts.playing && darts.cameraObject.activeSelf);
@@ -183,7 +154,7 @@ public class WorldTests : GameTest
         Transform camera = darts.cameraObject.transform;
         Assert.Equal(camera.position + camera.forward, darts.darts[0].rb.position);
 
-        Collider board = Object.FindObjectsOfType<BoxCollider>().First(c => c.CompareTag("DartBoard"));
+        Collider board = Find<BoxCollider>("DartBoard");
         for (int i = 0; i < 3; i++)
         {
             Rigidbody dart = darts.darts[i].rb;
@@ -213,7 +184,7 @@ public class WorldTests : GameTest
     public void DartsRefuseAPlayerShortOfTheFeeAndEndWhenARoundCannotBePaid()
     {
         NetworkPlayer player = Start(15, notices: true);
-        Darts darts = Object.FindObjectOfType<Darts>();
+        Darts darts = Find<Darts>();
         Interact(darts);
         Assert.Equal(5, Game.myCash);
         for (int i = 0; i < 3; i++) Press(KeyCode.Mouse0);
@@ -227,7 +198,7 @@ public class WorldTests : GameTest
         Interact(darts);
         Assert.Empty(darts.players);
         Assert.False(darts.playing);
-        Assert.Equal(2, Noticed("You need 10$ to do this."));
+        Assert.Equal(1, Noticed("You need 10$ to do this."));
         AssertNoExceptions();
     }
 
@@ -235,7 +206,7 @@ public class WorldTests : GameTest
     public void PingPongWaitsForTwoPlayersServesAndLetsThePlayerLeave()
     {
         NetworkPlayer player = Start(100);
-        PingPong table = Object.FindObjectOfType<PingPong>();
+        PingPong table = Find<PingPong>();
         Rigidbody ball = table.ball.GetComponent<Rigidbody>();
         Interact(table);
         Assert.True(table.playing && table.pingPongPanel.activeSelf);
@@ -280,9 +251,8 @@ public class WorldTests : GameTest
     {
         NetworkPlayer player = Start(100);
         Carriable ball = Find<Carriable>("Basketball");
-        Ball_Hoop hoop = Object.FindObjectOfType<Ball_Hoop>();
-        LookAt(ball);
-        Press(KeyCode.Mouse0);
+        Ball_Hoop hoop = Find<Ball_Hoop>();
+        ClickOn(ball);
         Assert.Same(ball.gameObject, player.GetComponent<RigidbodyPickUp>().objectHeld);
         Transform camera = player.myCamera.transform;
         Assert.Equal(camera.position + camera.forward * 1.5f, ball.transform.position);
@@ -303,7 +273,7 @@ public class WorldTests : GameTest
     {
         SaveGame.Save("Basketball_Count", 5);
         NetworkPlayer player = Start(100);
-        Ball_Hoop hoop = Object.FindObjectOfType<Ball_Hoop>();
+        Ball_Hoop hoop = Find<Ball_Hoop>();
         Assert.Equal("5", hoop.scoreText.text);
         Collider ball = Find<Collider>("Basketball");
         Vector3 start = ball.transform.position;
@@ -334,7 +304,7 @@ public class WorldTests : GameTest
     public void WalkingIntoTheSoccerBallKicksItAwayOnceASecond()
     {
         NetworkPlayer player = Start(100);
-        SoccerBall ball = Object.FindObjectOfType<SoccerBall>();
+        SoccerBall ball = Find<SoccerBall>();
         Rigidbody body = ball.GetComponent<Rigidbody>();
         Vector3 start = ball.transform.position;
         player.transform.position = start + Vector3.back;
@@ -417,7 +387,7 @@ public class WorldTests : GameTest
         Assert.True(punk.GetComponent<Animator>().GetBool("Attack"));
         Assert.Equal(150, Game.myCash);
 
-        Click("BatButton", Scenes.canvas);
+        Click(Scenes.canvas, "BatButton");
         BaseballBat bat = player.GetComponentInChildren<BaseballBat>();
         Assert.True(bat.gameObject.activeSelf);
         bat.gameObject.SendMessage("OnTriggerEnter", punk.GetComponent<Collider>()); // not swinging
@@ -439,7 +409,7 @@ public class WorldTests : GameTest
     public void BoughtTvPlaysTheUrlEnteredAndAShortOneStopsIt()
     {
         Start(500);
-        Buy_TV tv = Object.FindObjectOfType<Buy_TV>();
+        Buy_TV tv = Find<Buy_TV>();
         UIManager ui = UIManager.instance;
         Interact(tv); // buys it
         Assert.Equal(200, Game.myCash);
@@ -448,21 +418,18 @@ public class WorldTests : GameTest
         Assert.True(ui.tvPanel.activeSelf);
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
 
-        TMP_InputField url = ui.tvPanel.GetComponentInChildren<TMP_InputField>();
-        url.text = "https://videos.example/watch?v=1";
-        url.onEndEdit.Invoke(url.text);
+        const string url = "https://videos.example/watch?v=1";
+        Type(ui.tvPanel, "Url", url);
         Assert.False(ui.tvPanel.activeSelf);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
-        Host.Step();
         var video = tv.GetComponentInChildren<UnityEngine.Video.VideoPlayer>();
         Assert.True(video.isPlaying);
-        Assert.Equal(url.text, video.url);
+        Assert.Equal(url, video.url);
         Assert.True(video.GetComponent<MeshRenderer>().enabled && video.GetComponent<AudioSource>().enabled);
 
         Interact(tv);
         Assert.True(ui.tvPanel.activeSelf);
-        url.onEndEdit.Invoke("stop");
-        Host.Step();
+        Type(ui.tvPanel, "Url", "stop");
         Assert.False(video.isPlaying);
         Assert.False(ui.tvPanel.activeSelf);
         AssertNoExceptions();
@@ -472,7 +439,7 @@ public class WorldTests : GameTest
     public void BoughtChairSeatsThePlayerUnlessACustomerSitsThere()
     {
         NetworkPlayer player = Start(100);
-        Buy_Chair chair = Object.FindObjectsOfType<Buy_Chair>().First(c => c.name == "Chair");
+        Buy_Chair chair = Find<Buy_Chair>("Chair");
         Interact(chair); // buys it
         Assert.Equal(50, Game.myCash);
         Assert.Equal("Sit", chair.interactInfo);
@@ -491,7 +458,7 @@ public class WorldTests : GameTest
     public void PingPongRefusesAPlayerShortOfTheFeeAndAThirdPlayer()
     {
         NetworkPlayer player = Start(5, notices: true);
-        PingPong table = Object.FindObjectOfType<PingPong>();
+        PingPong table = Find<PingPong>();
         Interact(table);
         Assert.Empty(table.players);
         Assert.False(table.pingPongPanel.activeSelf);
@@ -513,7 +480,7 @@ public class WorldTests : GameTest
     public void PaidEffectsComeFromTheirPoolAndTheKindGrowsWhileAllAreShowing()
     {
         Start(100);
-        Casino_Girl casino = Object.FindObjectOfType<Casino_Girl>();
+        Casino_Girl casino = Find<Casino_Girl>();
         EffectData spend = System.Array.Find(EffectManager.instance.effectDatas, e => e.type == EffectType.SpendCash);
         GameObject first = spend.spawnedObjects[0];
         Assert.False(first.activeSelf);

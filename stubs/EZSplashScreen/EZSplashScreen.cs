@@ -1,6 +1,5 @@
-// Stands in for the EZ Splash Screen component: StartSplashScreen fades in, holds and fades out on
-// the loop's clock (fadeInTime, holdTime, fadeOutTime) and raises onFadedIn and onComplete.
-// Nothing is drawn; alpha is the splash's current opacity.
+// Stands in for the EZ Splash Screen component: StartSplashScreen fades in for 1 s, holds and fades out
+// for 2 s on the loop's clock, raising onFadedIn and then onComplete. Nothing is drawn.
 using System.Collections;
 using UnityEngine;
 
@@ -8,8 +7,6 @@ namespace EdgeWay.Unity.EZSplashScreen
 {
     public class EZSplashScreen : MonoBehaviour
     {
-        public float fadeInTime = 1f, holdTime = 1f, fadeOutTime = 1f;
-        public float alpha;
         public event System.Action onFadedIn;
         public event System.Action onComplete;
 
@@ -17,12 +14,9 @@ namespace EdgeWay.Unity.EZSplashScreen
 
         IEnumerator Splash()
         {
-            for (float t = 0f; t < fadeInTime; t += Time.deltaTime) { alpha = t / fadeInTime; yield return null; }
-            alpha = 1f;
+            yield return new WaitForSeconds(1f);
             onFadedIn?.Invoke();
-            yield return new WaitForSeconds(holdTime);
-            for (float t = 0f; t < fadeOutTime; t += Time.deltaTime) { alpha = 1f - t / fadeOutTime; yield return null; }
-            alpha = 0f;
+            yield return new WaitForSeconds(2f);
             onComplete?.Invoke();
         }
     }

@@ -9,7 +9,6 @@ namespace UnityStandardAssets.Characters.FirstPerson
     public class MouseLook
     {
         public float XSensitivity = 2f;
-        public float YSensitivity = 2f;
         public bool invert;
     }
 
@@ -33,7 +32,7 @@ namespace UnityStandardAssets.Characters.FirstPerson
 
         public void SensitivityChange()
         {
-            m_MouseLook.XSensitivity = m_MouseLook.YSensitivity = PlayerPrefs.GetFloat("Sensitivity", 2f);
+            m_MouseLook.XSensitivity = PlayerPrefs.GetFloat("Sensitivity", 2f);
         }
     }
 }

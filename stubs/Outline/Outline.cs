@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Outline : MonoBehaviour
 {
-    public enum Mode { OutlineAll, OutlineVisible }
+    public enum Mode { OutlineVisible }
 
     public Mode OutlineMode;
     public Color OutlineColor = Color.white;

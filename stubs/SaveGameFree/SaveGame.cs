@@ -15,7 +15,7 @@ namespace BayatGames.SaveGameFree.Encoders { public interface ISaveGameEncoder {
 
 namespace BayatGames.SaveGameFree
 {
-    public enum SaveGamePath { PersistentDataPath, DataPath }
+    public enum SaveGamePath { PersistentDataPath }
 
     public delegate void SaveHandler(object obj, string identifier, bool encode, string password,
         Serializers.ISaveGameSerializer serializer, Encoders.ISaveGameEncoder encoder, Encoding encoding, SaveGamePath path);

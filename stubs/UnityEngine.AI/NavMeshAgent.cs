@@ -33,8 +33,6 @@ namespace UnityEngine.AI
 
         public Vector3 destination { get { return dest; } set { SetDestination(value); } }
 
-        public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, dest) : 0f; } }
-
         public bool SetDestination(Vector3 target)
         {
             dest = target;

@@ -17,7 +17,6 @@ namespace UnityEngine.Events
     [System.Serializable]
     public class UnityEvent : UnityEventBase
     {
-        public UnityEvent() { }
         public void AddListener(UnityAction call) { calls.Add(call); }
         public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
@@ -26,7 +25,6 @@ namespace UnityEngine.Events
     [System.Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public UnityEvent() { }
         public void AddListener(UnityAction<T0> call) { calls.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in calls.ToArray()) a(arg0); }

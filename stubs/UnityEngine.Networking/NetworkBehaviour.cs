@@ -1,7 +1,7 @@
 // Stands in for UNET's NetworkBehaviour: state read from the object's NetworkIdentity (on the
 // object or a parent), the OnStart*/OnNetworkDestroy calls, the weaver's helpers and the
 // command/RPC delegate tables; SendCommandInternal/SendRPCInternal hand the finished message to the
-// host's loopback (NetworkServer). Does not do: state serialization, send intervals, channels.
+// host's loopback (NetworkServer). Does not do: state serialization or dirty bits, send intervals, channels.
 using System.Collections.Generic;
 
 namespace UnityEngine.Networking
@@ -25,7 +25,6 @@ namespace UnityEngine.Networking
         }
 
         public bool isServer => identity != null && identity.isServer;
-        public bool isClient => identity != null && identity.isClient;
         public bool isLocalPlayer => identity != null && identity.isLocalPlayer;
         public bool hasAuthority => identity != null && identity.hasAuthority;
         public NetworkInstanceId netId => identity != null ? identity.netId : default;
@@ -41,17 +40,9 @@ namespace UnityEngine.Networking
         public virtual void OnDeserialize(NetworkReader reader, bool initialState) { }
         public virtual float GetNetworkSendInterval() => 0.1f;
 
-        [field: System.NonSerialized] public uint syncVarDirtyBits { get; private set; }
         [field: System.NonSerialized] protected bool syncVarHookGuard { get; set; }
 
-        public void SetDirtyBit(uint dirtyBit) => syncVarDirtyBits |= dirtyBit;
-
-        protected void SetSyncVar<T>(T value, ref T fieldValue, uint dirtyBit)
-        {
-            if (EqualityComparer<T>.Default.Equals(value, fieldValue)) return;
-            SetDirtyBit(dirtyBit);
-            fieldValue = value;
-        }
+        protected void SetSyncVar<T>(T value, ref T fieldValue, uint dirtyBit) { fieldValue = value; }
 
         public static void RegisterCommandDelegate(System.Type invokeClass, int cmdHash, CmdDelegate func) => commands[cmdHash] = (invokeClass, func);
         public static void RegisterRpcDelegate(System.Type invokeClass, int cmdHash, CmdDelegate func) => rpcs[cmdHash] = (invokeClass, func);

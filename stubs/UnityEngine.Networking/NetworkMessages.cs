@@ -7,7 +7,6 @@ namespace UnityEngine.Networking
 {
     public readonly record struct NetworkInstanceId(uint Value)
     {
-        public bool IsEmpty() => Value == 0;
         public override string ToString() => Value.ToString();
     }
 
@@ -35,18 +34,10 @@ namespace UnityEngine.Networking
         public NetworkWriter() { w = new BinaryWriter(m_Stream); }
 
         public void Write(short value) => w.Write(value);
-        public void Write(ushort value) => w.Write(value);
         public void Write(int value) => w.Write(value);
-        public void Write(uint value) => w.Write(value);
-        public void Write(long value) => w.Write(value);
-        public void Write(ulong value) => w.Write(value);
         public void Write(float value) => w.Write(value);
-        public void Write(double value) => w.Write(value);
         public void Write(bool value) => w.Write(value);
-        public void Write(byte value) => w.Write(value);
-        public void Write(byte[] buffer, int count) => w.Write(buffer, 0, count);
         public void Write(string value) => w.Write(value ?? "");
-        public void Write(Vector2 value) { Write(value.x); Write(value.y); }
         public void Write(Vector3 value) { Write(value.x); Write(value.y); Write(value.z); }
         public void Write(Quaternion value) { Write(value.x); Write(value.y); Write(value.z); Write(value.w); }
         public void Write(Color value) { Write(value.r); Write(value.g); Write(value.b); Write(value.a); }
@@ -55,7 +46,6 @@ namespace UnityEngine.Networking
         public void WritePackedUInt64(ulong value) => w.Write7BitEncodedInt64((long)value);
 
         public byte[] ToArray() => m_Stream.ToArray();
-        public byte[] AsArray() => m_Stream.GetBuffer();
     }
 
     public class NetworkReader
@@ -65,18 +55,10 @@ namespace UnityEngine.Networking
         public NetworkReader(byte[] buffer) { r = new BinaryReader(new MemoryStream(buffer)); }
 
         public short ReadInt16() => r.ReadInt16();
-        public ushort ReadUInt16() => r.ReadUInt16();
         public int ReadInt32() => r.ReadInt32();
-        public uint ReadUInt32() => r.ReadUInt32();
-        public long ReadInt64() => r.ReadInt64();
-        public ulong ReadUInt64() => r.ReadUInt64();
         public float ReadSingle() => r.ReadSingle();
-        public double ReadDouble() => r.ReadDouble();
         public bool ReadBoolean() => r.ReadBoolean();
-        public byte ReadByte() => r.ReadByte();
-        public byte[] ReadBytes(int count) => r.ReadBytes(count);
         public string ReadString() => r.ReadString();
-        public Vector2 ReadVector2() => new Vector2(ReadSingle(), ReadSingle());
         public Vector3 ReadVector3() => new Vector3(ReadSingle(), ReadSingle(), ReadSingle());
         public Quaternion ReadQuaternion() => new Quaternion(ReadSingle(), ReadSingle(), ReadSingle(), ReadSingle());
         public Color ReadColor() => new Color(ReadSingle(), ReadSingle(), ReadSingle(), ReadSingle());

@@ -8,7 +8,6 @@ namespace UnityEngine.Networking
 {
     public class NetworkConnection
     {
-        public int connectionId;
         public bool isConnected { get; internal set; } = true;
     }
 
@@ -39,7 +38,7 @@ namespace UnityEngine.Networking
         static NetworkServer()
         {
             Host.networkStep += Deliver;
-            Host.onReset += () => { Shutdown(); NetworkManager.singleton = null; };
+            Host.onReset += Shutdown;
         }
 
         internal static void StartHost()
@@ -92,14 +91,13 @@ namespace UnityEngine.Networking
             if (id.isLocalPlayer) foreach (NetworkBehaviour b in bs) b.OnStartLocalPlayer();
         }
 
-        public static bool AddPlayerForConnection(NetworkConnection conn, GameObject player, short playerControllerId)
+        internal static void AddPlayerForConnection(GameObject player)
         {
             NetworkIdentity id = player.GetComponent<NetworkIdentity>();
-            if (id == null) return false;
+            if (id == null) return;
             id.isLocalPlayer = id.hasAuthority = true;
-            id.connectionToClient = conn;
+            id.connectionToClient = localConnection;
             Spawn(player);
-            return true;
         }
 
         public static void Destroy(GameObject obj)

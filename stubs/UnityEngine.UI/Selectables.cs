@@ -1,6 +1,6 @@
 // Stands in for UnityEngine.UI controls: Selectable, Button, Slider, Toggle, Scrollbar, ScrollRect,
-// Dropdown. Values are kept and clamped, and setting one to a new value fires onValueChanged as
-// Unity does; no input is read (the host invokes onClick or sets values), nothing is drawn.
+// Dropdown. Values are kept and clamped, and setting a slider, toggle or dropdown to a new value fires
+// onValueChanged as Unity does; no input is read (the host invokes onClick or sets values), nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -13,14 +13,12 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        [System.Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public UnityEvent onClick;
     }
 
     public class Slider : Selectable
     {
-        [System.Serializable] public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged = new SliderEvent();
+        public UnityEvent<float> onValueChanged;
         float min, max = 1f, val;
 
         public float minValue { get { return min; } set { min = value; Set(val); } }
@@ -38,8 +36,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        [System.Serializable] public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
+        public UnityEvent<bool> onValueChanged;
         bool on;
 
         public bool isOn
@@ -51,15 +48,9 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
-        [System.Serializable] public class ScrollEvent : UnityEvent<float> { }
-        public ScrollEvent onValueChanged = new ScrollEvent();
         float val;
 
-        public float value
-        {
-            get { return val; }
-            set { float v = Mathf.Clamp01(value); if (v == val) return; val = v; onValueChanged.Invoke(v); }
-        }
+        public float value { get { return val; } set { val = Mathf.Clamp01(value); } }
     }
 
     public class ScrollRect : MonoBehaviour
@@ -73,13 +64,11 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
         }
 
-        [System.Serializable] public class DropdownEvent : UnityEvent<int> { }
         public List<OptionData> options = new List<OptionData>();
-        public DropdownEvent onValueChanged = new DropdownEvent();
+        public UnityEvent<int> onValueChanged;
         int val;
 
         public int value

@@ -1,5 +1,5 @@
-// Stands in for UnityEngine.Application, Debug, PlayerPrefs, Resources and TextAsset. OpenURL and Quit are
-// only recorded (openedURLs, quitRequested). Debug lines go to Host.log. PlayerPrefs live in one file under
+// Stands in for UnityEngine.Application, Debug, PlayerPrefs, Resources and TextAsset. OpenURL opens nothing;
+// Quit is only recorded (quitRequested). Debug lines go to Host.log. PlayerPrefs live in one file under
 // persistentDataPath, written on every Set. Resources.Load reads text files from Resources/ beside the program,
 // else returns what the host registered. No asset bundles, no log callbacks, no console colours.
 using System;
@@ -12,13 +12,11 @@ namespace UnityEngine
     public static class Application
     {
         public static bool runInBackground { get; set; }
-        public static bool isPlaying => true;
         public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "data");
-        public static readonly List<string> openedURLs = new List<string>();
         public static bool quitRequested { get; private set; }
-        public static void OpenURL(string url) => openedURLs.Add(url);
+        public static void OpenURL(string url) { }
         public static void Quit() => quitRequested = true;
-        internal static void Clear() { openedURLs.Clear(); quitRequested = false; }
+        internal static void Clear() { quitRequested = false; }
     }
 
     public static class Debug
@@ -100,8 +98,8 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
+        readonly string text;
         public TextAsset(string text) { this.text = text; }
-        public string text { get; }
         public override string ToString() => text;
     }
 }

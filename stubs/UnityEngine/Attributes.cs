@@ -1,5 +1,5 @@
-// Stands in for the UnityEngine attributes the game uses. Only [DefaultExecutionOrder] has an effect (Host orders
-// messages by it); the others are markers for an inspector that does not exist here.
+// Stands in for the UnityEngine attributes the game uses, and LayerMask (an int). Only [DefaultExecutionOrder] has an
+// effect (Host orders messages by it); the others are markers for an inspector that does not exist here.
 using System;
 
 namespace UnityEngine
@@ -10,8 +10,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute : Attribute
     {
-        public readonly float min, max;
-        public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
+        public RangeAttribute(float min, float max) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

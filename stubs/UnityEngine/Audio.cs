@@ -4,31 +4,24 @@ using System;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+    public enum AudioRolloffMode { Logarithmic, Linear }
 
     public class AudioClip : Object
     {
         float[] data = new float[0];
-        public int samples { get; private set; }
-        public int channels { get; private set; }
-        public int frequency { get; private set; }
-        public float length => frequency > 0 ? (float)samples / frequency : 0f;
+        int channels;
+        public float length { get; private set; }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
-            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, data = new float[lengthSamples * channels] };
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip
+        {
+            name = name, channels = channels, length = frequency > 0 ? (float)lengthSamples / frequency : 0f, data = new float[lengthSamples * channels]
+        };
 
         public bool SetData(float[] data, int offsetSamples)
         {
             int start = offsetSamples * channels, n = Math.Min(data.Length, this.data.Length - start);
             if (n < 0) return false;
             Array.Copy(data, 0, this.data, start, n);
-            return true;
-        }
-        public bool GetData(float[] data, int offsetSamples)
-        {
-            int start = offsetSamples * channels, n = Math.Min(data.Length, this.data.Length - start);
-            if (n < 0) return false;
-            Array.Copy(this.data, start, data, 0, n);
             return true;
         }
     }
@@ -41,7 +34,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public float spatialBlend { get; set; }
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;

@@ -1,6 +1,6 @@
 // Stands in for UnityEngine's colliders, CharacterController, Rigidbody, joints, ForceMode, Collision and
 // ControllerColliderHit. Colliders hold shape data the Physics queries use; Rigidbody holds state only
-// (no gravity, integration, sleeping logic or collision response); CharacterController does not move or collide.
+// (mass 1; no gravity, integration, sleeping or collision response); CharacterController does not move or collide.
 // Host part: MeshCollider.localBounds (the mesh's box), CharacterController.velocity setter, the
 // Collision and ControllerColliderHit constructors.
 using System;
@@ -24,8 +24,8 @@ namespace UnityEngine
             Vector3 h = Vector3.Scale(size * 0.5f, Scale);
             Quaternion q = transform.rotation;
             Vector3 ax = q * new Vector3(h.x, 0f, 0f), ay = q * new Vector3(0f, h.y, 0f), az = q * new Vector3(0f, 0f, h.z);
-            return new Bounds(World(center), 2f * new Vector3(
-                Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x), Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z)));
+            return new Bounds(World(center), new Vector3(
+                Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x), Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z)) * 2f);
         }
         internal bool BoxCast(Ray ray, Vector3 center, Vector3 size, out float t, out Vector3 n) =>
             Physics.RayBox(ray, transform.position, transform.rotation, Vector3.Scale(center, transform.lossyScale), Vector3.Scale(size * 0.5f, Scale), out t, out n);
@@ -43,12 +43,20 @@ namespace UnityEngine
             Vector3 c = World(center);
             a = c - axis * half; b = c + axis * half;
         }
-        internal Bounds CapsuleBounds(Vector3 a, Vector3 b, float r)
+        internal Bounds CapsuleBounds(Vector3 center, float radius, float height, int direction)
         {
-            Bounds bb = new Bounds(a, Vector3.zero);
-            bb.Encapsulate(b);
-            bb.extents += new Vector3(r, r, r);
-            return bb;
+            Capsule(center, radius, height, direction, out Vector3 a, out Vector3 b, out float r);
+            return new Bounds((a + b) * 0.5f, Vector3.Max(a, b) - Vector3.Min(a, b) + Vector3.one * (2f * r));
+        }
+        internal bool CapsuleCast(Ray ray, Vector3 center, float radius, float height, int direction, out float t, out Vector3 n)
+        {
+            Capsule(center, radius, height, direction, out Vector3 a, out Vector3 b, out float r);
+            return Physics.RayCapsule(ray, a, b, r, out t, out n);
+        }
+        internal bool CapsuleTouches(Vector3 p, float rr, Vector3 center, float radius, float height, int direction)
+        {
+            Capsule(center, radius, height, direction, out Vector3 a, out Vector3 b, out float r);
+            return (p - Physics.ClosestOnSegment(p, a, b)).magnitude <= r + rr;
         }
     }
 
@@ -85,17 +93,9 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
         public int direction = 1;
-        public override Bounds bounds { get { Capsule(center, radius, height, direction, out Vector3 a, out Vector3 b, out float r); return CapsuleBounds(a, b, r); } }
-        internal override bool Cast(Ray ray, out float t, out Vector3 n)
-        {
-            Capsule(center, radius, height, direction, out Vector3 a, out Vector3 b, out float r);
-            return Physics.RayCapsule(ray, a, b, r, out t, out n);
-        }
-        internal override bool Touches(Vector3 p, float rr)
-        {
-            Capsule(center, radius, height, direction, out Vector3 a, out Vector3 b, out float r);
-            return (p - Physics.ClosestOnSegment(p, a, b)).magnitude <= r + rr;
-        }
+        public override Bounds bounds => CapsuleBounds(center, radius, height, direction);
+        internal override bool Cast(Ray ray, out float t, out Vector3 n) => CapsuleCast(ray, center, radius, height, direction, out t, out n);
+        internal override bool Touches(Vector3 p, float r) => CapsuleTouches(p, r, center, radius, height, direction);
     }
 
     public class CharacterController : Collider
@@ -103,46 +103,25 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
         public Vector3 velocity { get; set; }
-        public override Bounds bounds { get { Capsule(center, radius, height, 1, out Vector3 a, out Vector3 b, out float r); return CapsuleBounds(a, b, r); } }
-        internal override bool Cast(Ray ray, out float t, out Vector3 n)
-        {
-            Capsule(center, radius, height, 1, out Vector3 a, out Vector3 b, out float r);
-            return Physics.RayCapsule(ray, a, b, r, out t, out n);
-        }
-        internal override bool Touches(Vector3 p, float rr)
-        {
-            Capsule(center, radius, height, 1, out Vector3 a, out Vector3 b, out float r);
-            return (p - Physics.ClosestOnSegment(p, a, b)).magnitude <= r + rr;
-        }
+        public override Bounds bounds => CapsuleBounds(center, radius, height, 1);
+        internal override bool Cast(Ray ray, out float t, out Vector3 n) => CapsuleCast(ray, center, radius, height, 1, out t, out n);
+        internal override bool Touches(Vector3 p, float r) => CapsuleTouches(p, r, center, radius, height, 1);
     }
 
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum ForceMode { Impulse = 1, VelocityChange = 2 }
 
     public class Rigidbody : Component
     {
-        bool sleeping;
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
-        public float mass { get; set; } = 1f;
         public Vector3 position { get => transform.position; set => transform.position = value; }
-        public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-            sleeping = false;
-        }
-        public bool IsSleeping() => sleeping;
-        public void Sleep() { sleeping = true; }
-        public void WakeUp() { sleeping = false; }
+        // With mass 1 an impulse and a velocity change add the same.
+        public void AddForce(Vector3 force, ForceMode mode) { velocity += force; }
+        public bool IsSleeping() => false;
+        public void WakeUp() { }
     }
 
     public class Joint : Component
@@ -156,9 +135,8 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collision(Collider collider, Vector3 relativeVelocity = default) { this.collider = collider; this.relativeVelocity = relativeVelocity; }
+        public Collision(Collider collider) { this.collider = collider; }
         public Collider collider { get; }
-        public Vector3 relativeVelocity { get; }
         public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
         public Transform transform => rigidbody != null ? rigidbody.transform : collider != null ? collider.transform : null;
         public GameObject gameObject => transform != null ? transform.gameObject : null;
@@ -166,17 +144,9 @@ namespace UnityEngine
 
     public class ControllerColliderHit
     {
-        public ControllerColliderHit(CharacterController controller, Collider collider, Vector3 point = default, Vector3 normal = default, Vector3 moveDirection = default)
-        {
-            this.controller = controller; this.collider = collider; this.point = point; this.normal = normal; this.moveDirection = moveDirection;
-        }
+        public ControllerColliderHit(CharacterController controller, Collider collider) { this.controller = controller; this.collider = collider; }
         public CharacterController controller { get; }
         public Collider collider { get; }
-        public Vector3 point { get; }
-        public Vector3 normal { get; }
-        public Vector3 moveDirection { get; }
-        public GameObject gameObject => collider != null ? collider.gameObject : null;
         public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
     }
 }

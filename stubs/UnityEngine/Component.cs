@@ -16,7 +16,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string tag) => gameObject.tag == tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(System.Type type) => gameObject.GetComponent(type);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
@@ -69,7 +68,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            Host.invokes.Add(new Host.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate, frame = Time.frameCount });
+            Host.invokes.Add(new Host.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate, frame = Host.frames });
         }
         public bool IsInvoking(string methodName) => Host.invokes.Exists(t => t.owner == this && t.method == methodName);
         public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(t => t.owner == this && t.method == methodName);

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Coroutine and the yield instructions: coroutines resume in Host's frame phases
-// (null and WaitForSeconds after Update, WaitForFixedUpdate after FixedUpdate, WaitForEndOfFrame at the end);
+// (null, WaitForSeconds and WaitUntil after Update, WaitForEndOfFrame at the end);
 // a yielded IEnumerator runs nested, a yielded Coroutine is waited for. Realtime waits use the same fixed clock.
 using System;
 using System.Collections;
@@ -15,15 +15,14 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         List<Coroutine> waiters;
-        int phase, tick;
+        int tick;
         float resumeAt;
-        bool waiting;
+        bool waiting, atEnd;
 
-        internal bool Ready(int p)
+        internal bool Ready(bool end)
         {
-            if (waiting || p != phase) return false;
-            int now = p == 0 ? Host.fixedTick : p == 1 ? Host.updateTick : Host.endTick;
-            return tick < now && Time.time >= resumeAt - 1e-4f;
+            if (waiting || end != atEnd) return false;
+            return tick < (end ? Host.endTick : Host.updateTick) && Time.time >= resumeAt - 1e-4f;
         }
 
         internal void Step()
@@ -54,8 +53,8 @@ namespace UnityEngine
                     return;
                 }
                 resumeAt = y is WaitForSeconds w ? Time.time + w.seconds : y is WaitForSecondsRealtime r ? Time.time + r.seconds : 0f;
-                phase = y is WaitForFixedUpdate ? 0 : y is WaitForEndOfFrame ? 2 : 1;
-                tick = phase == 0 ? Host.fixedTick : phase == 1 ? Host.updateTick : Host.endTick;
+                atEnd = y is WaitForEndOfFrame;
+                tick = atEnd ? Host.endTick : Host.updateTick;
                 return;
             }
         }
@@ -80,27 +79,13 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
+    public sealed class WaitUntil : IEnumerator
     {
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
+        public object Current => null;
+        public bool MoveNext() => !predicate();
+        public void Reset() { }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             objName = name;
@@ -44,8 +43,6 @@ namespace UnityEngine
             activeFlag = value;
             Host.Changed(this);
         }
-
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type) => Attach(type, true);
@@ -90,11 +87,6 @@ namespace UnityEngine
             foreach (Component c in comps) if (c is T t) return t;
             return default;
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in comps) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             var r = new List<T>();
@@ -109,7 +101,6 @@ namespace UnityEngine
             Collect(tr, includeInactive, r, true);
             return r.Count > 0 ? r[0] : default;
         }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var r = new List<T>();

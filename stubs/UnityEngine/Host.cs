@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly Dictionary<Type, Messages> types = new Dictionary<Type, Messages>();
         internal static bool inFrame;
         static int loading, seq;
-        internal static int frames, levelFrame, fixedTick, updateTick, endTick, scene = -1, nextScene = -1;
+        internal static int frames, levelFrame, updateTick, endTick, scene = -1, nextScene = -1;
 
         internal class Messages
         {
@@ -66,10 +66,11 @@ namespace UnityEngine
         {
             inFrame = false;
             loading = 0;
+            frameTime = 0.02f;
             pending.Clear();
             foreach (GameObject g in objects.ToArray()) if (!g.destroyed && g.transform.parentT == null) DestroyNow(g, false);
             objects.Clear(); live.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); scenes.Clear();
-            frames = levelFrame = fixedTick = updateTick = endTick = 0;
+            frames = levelFrame = updateTick = endTick = 0;
             scene = nextScene = -1;
             Input.Clear();
             Cursor.lockState = CursorLockMode.None;
@@ -86,18 +87,16 @@ namespace UnityEngine
             frames++;
             Input.BeginFrame();
             Starts();
-            fixedTick++;
             foreach (Component c in live.ToArray()) if (Ticks(c)) Send(c, c.hMsg.fixedUpdate);
-            Resume(0);
             networkStep?.Invoke();
             Starts();
             updateTick++;
             foreach (Component c in live.ToArray()) if (Ticks(c)) Send(c, c.hMsg.update);
-            Resume(1);
+            Resume(false);
             Timers();
             foreach (Component c in live.ToArray()) if (Ticks(c)) Send(c, c.hMsg.lateUpdate);
             endTick++;
-            Resume(2);
+            Resume(true);
             Destroys();
             inFrame = false;
             if (nextScene >= 0) { int s = nextScene; nextScene = -1; Load(s); }
@@ -111,10 +110,10 @@ namespace UnityEngine
                 if (c.hOn && !c.hStarted && !c.destroyed) { c.hStarted = true; Send(c, c.hMsg.start); }
         }
 
-        static void Resume(int phase)
+        static void Resume(bool end)
         {
             foreach (Coroutine c in routines.ToArray())
-                if (!c.done && c.Ready(phase)) c.Step();
+                if (!c.done && c.Ready(end)) c.Step();
         }
 
         static void Timers()

@@ -1,23 +1,21 @@
 // Stands in for UnityEngine.Input, KeyCode, Cursor and Screen: devices the host drives. A key or mouse button
-// set held counts from the next frame (GetKeyDown in its first frame, GetKeyUp in the frame after release);
-// an axis keeps the value the host set. No joysticks, no touch, no input manager axes from keys.
+// set held counts from the next frame (GetKeyDown in its first frame); an axis keeps the value the host set.
+// No key-up events, no joysticks, no touch, no input manager axes from keys.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), now = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), now = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; set; }
         public static bool anyKeyDown => down.Count > 0;
         public static bool GetKey(KeyCode key) => now.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetMouseButton(int button) => now.Contains(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
 
         public static void SetKey(KeyCode key, bool isHeld) { if (isHeld) held.Add(key); else held.Remove(key); }
@@ -27,16 +25,14 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             down.Clear();
-            up.Clear();
             foreach (KeyCode k in held) if (!now.Contains(k)) down.Add(k);
-            foreach (KeyCode k in now) if (!held.Contains(k)) up.Add(k);
             now.Clear();
             now.UnionWith(held);
         }
 
         internal static void Clear()
         {
-            held.Clear(); now.Clear(); down.Clear(); up.Clear(); axes.Clear();
+            held.Clear(); now.Clear(); down.Clear(); axes.Clear();
             mousePosition = Vector3.zero;
         }
     }

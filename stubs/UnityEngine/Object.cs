@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Object: Unity's null rules (a destroyed object == null and is false), Instantiate
-// (deep copy of the hierarchy, references inside it remapped), Destroy, DontDestroyOnLoad, FindObject(s)OfType.
+// (deep copy of a GameObject's hierarchy, references inside it remapped), Destroy, DontDestroyOnLoad, FindObject(s)OfType.
 // No instance ids, no hide flags, no asset database.
 #pragma warning disable SYSLIB0050
 using System;
@@ -64,15 +64,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is GameObject || original is Component)
-            {
-                Transform t = Root(original).transform;
-                return Clone(original, null, t.position, t.rotation, true);
-            }
-            Object o = (Object)original.MemberwiseClone();
-            o.destroyed = false;
-            o.objName = original.objName + "(Clone)";
-            return (T)o;
+            Transform t = Root(original).transform;
+            return Clone(original, null, t.position, t.rotation, true);
         }
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {

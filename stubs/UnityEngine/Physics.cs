@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.Physics queries (Raycast, OverlapSphere, CheckSphere) and Ray/RaycastHit.
 // Shapes are tested exactly (box, sphere, capsule; a mesh as its box) on enabled colliders of active objects,
-// triggers included, rays starting inside a shape do not hit it. No dynamics, no contacts, no messages.
+// triggers included, rays starting inside a shape do not hit it. No dynamics, no contacts (so IgnoreCollision
+// changes nothing), no messages.
 using System;
 using System.Collections.Generic;
 
@@ -8,12 +9,10 @@ namespace UnityEngine
 {
     public struct Ray
     {
-        Vector3 o, d;
-        public Ray(Vector3 origin, Vector3 direction) { o = origin; d = direction.normalized; }
-        public Vector3 origin { get => o; set => o = value; }
-        public Vector3 direction { get => d; set => d = value.normalized; }
-        public Vector3 GetPoint(float distance) => o + d * distance;
-        public override string ToString() => "Origin: " + o + ", Dir: " + d;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Vector3 origin { get; }
+        public Vector3 direction { get; }
+        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct RaycastHit
@@ -39,15 +38,7 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = ~0;
 
-        static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
-        static Physics() { Host.onReset += ignored.Clear; }
-
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
-        {
-            if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-            else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
-        }
-        public static bool GetIgnoreCollision(Collider a, Collider b) => ignored.Contains((a, b));
+        public static void IgnoreCollision(Collider a, Collider b) { }
 
         static IEnumerable<Collider> Live(int mask)
         {

@@ -4,23 +4,19 @@
 // lies in an enabled camera's view. Host part: the parameterless Material constructor.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ShadowCastingMode { Off, On }
 }
 
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object { }
@@ -30,7 +26,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly HashSet<string> keywords = new HashSet<string>();
         public Texture mainTexture { get; set; }
         public Vector2 mainTextureOffset { get; set; }
 
@@ -39,7 +34,6 @@ namespace UnityEngine
         {
             name = source.name;
             colors = new Dictionary<string, Color>(source.colors);
-            keywords = new HashSet<string>(source.keywords);
             mainTexture = source.mainTexture;
             mainTextureOffset = source.mainTextureOffset;
         }
@@ -47,16 +41,15 @@ namespace UnityEngine
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetColor(string name, Color value) { colors[name] = value; }
         public Color GetColor(string name) => colors.TryGetValue(name, out Color c) ? c : Color.white;
-        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
+        public void EnableKeyword(string keyword) { }
+        public void DisableKeyword(string keyword) { }
     }
 
     public class Renderer : Component
     {
-        // The materials this renderer instanced itself; kept outside the fields so a copy made by Instantiate
-        // instances its own on first access, as Unity does.
-        static readonly ConditionalWeakTable<Renderer, Material[]> owned = new ConditionalWeakTable<Renderer, Material[]>();
+        // The materials this renderer instanced itself; not copied by Instantiate, so a copy instances its own on
+        // first access, as Unity does.
+        [NonSerialized] Material[] owned;
         Material[] shared;
 
         public bool enabled { get; set; } = true;
@@ -75,26 +68,20 @@ namespace UnityEngine
         public Material[] sharedMaterials
         {
             get => shared == null ? new Material[0] : (Material[])shared.Clone();
-            set { shared = (Material[])value.Clone(); owned.Remove(this); }
-        }
-        public Material sharedMaterial
-        {
-            get => shared != null && shared.Length > 0 ? shared[0] : null;
-            set => sharedMaterials = new[] { value };
+            set { shared = (Material[])value.Clone(); owned = null; }
         }
         public Material[] materials
         {
             get
             {
-                if (!owned.TryGetValue(this, out Material[] m) || m != shared)
+                if (owned == null || owned != shared)
                 {
                     if (shared == null || shared.Length == 0) shared = new Material[] { new Material() };
-                    m = new Material[shared.Length];
-                    for (int i = 0; i < m.Length; i++) m[i] = shared[i] != null ? new Material(shared[i]) : new Material();
-                    shared = m;
-                    owned.AddOrUpdate(this, m);
+                    owned = new Material[shared.Length];
+                    for (int i = 0; i < owned.Length; i++) owned[i] = shared[i] != null ? new Material(shared[i]) : new Material();
+                    shared = owned;
                 }
-                return (Material[])m.Clone();
+                return (Material[])owned.Clone();
             }
             set => sharedMaterials = value;
         }
@@ -117,13 +104,11 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[0];
-        public bool useWorldSpace = true;
         public int positionCount { get => points.Length; set => Array.Resize(ref points, value); }
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
-        public Vector3 GetPosition(int index) => points[index];
     }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, MiddleCenter }
 
     public class TextMesh : Component
     {
@@ -131,21 +116,18 @@ namespace UnityEngine
         public TextAnchor anchor { get; set; }
         public float characterSize { get; set; } = 1f;
         public int fontSize { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class Light : Behaviour
     {
         public float intensity { get; set; } = 1f;
-        public Color color { get; set; } = Color.white;
     }
 
     public class Camera : Behaviour
     {
+        const float near = 0.3f, far = 1000f;
+        static float aspect => (float)Screen.width / Screen.height;
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float aspect => Screen.height > 0 ? (float)Screen.width / Screen.height : 1f;
 
         public static Camera main
         {
@@ -166,13 +148,13 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector3 d = transform.rotation * Local(position);
-            return new Ray(transform.position + d * nearClipPlane, d);
+            return new Ray(transform.position + d * near, d);
         }
         internal bool Sees(Vector3 p)
         {
             Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
             float ty = (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * l.z;
-            return l.z >= nearClipPlane && l.z <= farClipPlane && Math.Abs(l.y) <= ty && Math.Abs(l.x) <= ty * aspect;
+            return l.z >= near && l.z <= far && Math.Abs(l.y) <= ty && Math.Abs(l.x) <= ty * aspect;
         }
         public Vector3 ScreenToWorldPoint(Vector3 position) => transform.position + transform.rotation * (Local(position) * position.z);
     }
@@ -200,7 +182,6 @@ namespace UnityEngine
         {
             public MinMaxGradient(Color color) { this.color = color; }
             public Color color { get; set; }
-            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
         }
     }
 
@@ -226,7 +207,5 @@ namespace UnityEngine
     {
         float a = 1f;
         public float alpha { get => a; set => a = Mathf.Clamp01(value); }
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 }

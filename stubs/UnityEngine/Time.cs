@@ -9,6 +9,5 @@ namespace UnityEngine
         public static float time => (float)(Host.frames * (double)Host.frameTime);
         public static float fixedTime => time;
         public static float timeSinceLevelLoad => (float)((Host.frames - Host.levelFrame) * (double)Host.frameTime);
-        public static int frameCount => Host.frames;
     }
 }

@@ -1,5 +1,5 @@
-// Stands in for the YouTube player component: PlayVideoAsync records the url, hands it to the object's
-// VideoPlayer, plays it and completes at once. No video is fetched or shown.
+// Stands in for the YouTube player component: PlayVideoAsync hands the url to the object's VideoPlayer,
+// plays it and completes at once. No video is fetched or shown.
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -8,11 +8,9 @@ namespace YoutubePlayer
     public class YoutubePlayer : MonoBehaviour
     {
         public UnityEngine.Video.VideoPlayer secondVidePlayer;
-        public string youtubeUrl;
 
         public Task PlayVideoAsync(string videoUrl)
         {
-            youtubeUrl = videoUrl;
             UnityEngine.Video.VideoPlayer video = GetComponent<UnityEngine.Video.VideoPlayer>();
             if (video) { video.url = videoUrl; video.Play(); }
             return Task.CompletedTask;
