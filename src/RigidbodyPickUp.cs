@@ -55,7 +55,9 @@ public class RigidbodyPickUp : NetworkBehaviour
     void PickUp(Carriable carriable)
     {
         objectHeld = carriable.gameObject;
-        objectHeld.GetComponent<Rigidbody>().isKinematic = true;
+        // Held as a moving body (as Truck and MarketStall expect): not kinematic, without gravity.
+        objectHeld.GetComponent<Rigidbody>().isKinematic = false;
+        objectHeld.GetComponent<Rigidbody>().useGravity = false;
         if (carriable.setTriggerWhileCarrying)
         {
             objectHeld.GetComponent<Collider>().isTrigger = true;
@@ -72,6 +74,7 @@ public class RigidbodyPickUp : NetworkBehaviour
         Carriable carriable = objectHeld.GetComponent<Carriable>();
         Rigidbody rb = objectHeld.GetComponent<Rigidbody>();
         rb.isKinematic = false;
+        rb.useGravity = true;
         if (stopMotion)
         {
             rb.velocity = Vector3.zero;

@@ -260,8 +260,11 @@ public class MarketTests : GameTest
         {
             goods.AddRange(System.Array.FindAll(crate.GetComponentsInChildren<Carriable>(), c => c.gameObject != crate.gameObject));
             PickUp(crate);
+            player.transform.position += new Vector3(0, 0, -4);
+            Host.Step();
+            Transform camera = player.myCamera.transform;
+            Assert.True(!crate.transform.parent && crate.transform.position == camera.position + camera.forward * 1.5f);
             Press(KeyCode.Mouse1);
-            Assert.Null(crate.transform.parent);
             crate.gameObject.SendMessage("OnCollisionEnter", new Collision(Stall.GetComponent<Collider>()));
             Host.Step(2);
             Assert.False(crate);
