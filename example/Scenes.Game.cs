@@ -88,11 +88,15 @@ public static partial class Scenes
         ui.escapeMenu = New<ModalWindowManager>("EscapeMenu", canvas).gameObject;
         ui.disconnectButton = New<Button>("Disconnect", ui.escapeMenu.transform).gameObject;
         ui.disconnectButton.GetComponent<Button>().onClick.AddListener(game.OnClickDisconnect);
+        InviteFriendButton invite = New<InviteFriendButton>("InviteFriends", ui.escapeMenu.transform);
+        invite.gameObject.AddComponent<Button>().onClick.AddListener(invite.OnClick);
+        ui.inviteFriendButtonObject = invite.gameObject;
         Transform hover = New<CanvasGroup>("InteractInfo", canvas).transform;
         ui.interactInfoKey = New<Text>("Key", hover);
         ui.interactInfoText = New<Text>("Text", hover);
         ui.interactInfoCostText = New<Text>("Cost", hover);
         Fill(ui);
+        ui.invertYToggle.onValueChanged.AddListener(_ => game.SetInvertY());
         LocalizationManager localization = New<LocalizationManager>("LocalizationManager");
         localization.languageDropdown = New<Dropdown>("Language", canvas);
         foreach (string language in Languages)
@@ -107,6 +111,7 @@ public static partial class Scenes
         sound.soundEffectsVolumeSlider.onValueChanged.AddListener(sound.SoundEffectVolumeChange);
         sound.mainSoundVolumeSlider.onValueChanged.AddListener(sound.MainVolumeChange);
         sound.musicVolumeSlider.onValueChanged.AddListener(sound.MusicVolumeChange);
+        sound.muteToggle.onValueChanged.AddListener(sound.MuteVoice);
         DayAndNightControl day = New<DayAndNightControl>("DayAndNight");
         day.directionalLight = New<Light>("Sun");
         day.StarDome = New("StarDome");

@@ -59,12 +59,13 @@ public static partial class Scenes
         New("Body", customerPrefab.transform).AddComponent<Rigidbody>().gameObject.AddComponent<CapsuleCollider>();
         customer.chatText = New<TextMesh>("Chat", New("ChatCanvas", customerPrefab.transform).transform);
 
-        // A crate's first child is its model, the others the slots its goods ride in (as a bag's are).
+        // A crate's first child is its model, the others the slots its goods ride in (as a bag's are): as many as
+        // one order of a good may fill (the computer's maximum, 20).
         cratePrefab = NetPrefab("Crate");
         New("Model", cratePrefab.transform);
         NetCarriable(cratePrefab, "Crate", 0, false).GetComponent<Rigidbody>().isKinematic = true;
         cratePrefab.GetComponent<BoxCollider>().size = Vector3.one * 0.6f;
-        cratePrefab.AddComponent<CrashCrate>().spawnPositionTransforms = Slots(cratePrefab.transform, 10, 0.1f);
+        cratePrefab.AddComponent<CrashCrate>().spawnPositionTransforms = Slots(cratePrefab.transform, 20, 0.03f);
 
         truckPrefab = NetPrefab("DeliveryTruck");
         NavMeshAgent agent = truckPrefab.AddComponent<NavMeshAgent>();

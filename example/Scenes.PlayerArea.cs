@@ -54,12 +54,12 @@ public static partial class Scenes
 
         UnityEngine.Object.FindObjectOfType<QuestManager>().quests = new[]
         {
-            Quest("Eat Food from HotDog Truck", 1, "Earn Money", true), Quest("Earn Money", 1000),
-            Quest("Transfer money from ATM", 1), Quest("Buy Home", 1), Quest("Open Restaurant", 1),
+            Quest("Eat Food from HotDog Truck", 1, "Earn Money", true), Quest("Earn Money", 1000, "Transfer money from ATM"),
+            Quest("Transfer money from ATM", 1, "Buy Home"), Quest("Buy Home", 1, "Open Restaurant"), Quest("Open Restaurant", 1),
             Quest("Order Gas with Computer", 1), Quest("Order Items with Computer", 1),
-            Quest("Collect garbage", 1, "Collect garbage - 2"), Quest("Collect garbage - 2", 5, "Collect garbage - 3"), Quest("Collect garbage - 3", 10),
+            Quest("Collect garbage", 1, "Collect garbage - 2", true), Quest("Collect garbage - 2", 5, "Collect garbage - 3"), Quest("Collect garbage - 3", 10),
             Quest("Repair Vehicles", 1, "Repair Vehicles - 2"), Quest("Repair Vehicles - 2", 5, "Repair Vehicles - 3"), Quest("Repair Vehicles - 3", 10),
-            Quest("Fuel Vehicles", 1, "Fuel Vehicles - 2"), Quest("Fuel Vehicles - 2", 10, "Fuel Vehicles - 3"), Quest("Fuel Vehicles - 3", 25),
+            Quest("Fuel Vehicles", 1, "Fuel Vehicles - 2", true), Quest("Fuel Vehicles - 2", 10, "Fuel Vehicles - 3"), Quest("Fuel Vehicles - 3", 25),
         };
 
         At(Net<Buy_WaterDispenser>("WaterDispenser").transform, 100, 1, -12).GetComponent<Buy_WaterDispenser>().cost = 15;

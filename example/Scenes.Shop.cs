@@ -70,6 +70,7 @@ public static partial class Scenes
         Fill(atm);
         New<Button>("Deposit", atm.transform).onClick.AddListener(atm.OnDepositClicked);
         New<Button>("Withdraw", atm.transform).onClick.AddListener(atm.OnWithdrawClicked);
+        New<Button>("Close", atm.transform).onClick.AddListener(() => ui.atmHudObject.SetActive(false));
         ui.atmHudObject.SetActive(false);
 
         // The computer: a panel of tabs that its tab buttons open.
@@ -80,11 +81,12 @@ public static partial class Scenes
         New<Button>("Close", pc.transform).onClick.AddListener(pc.OnCloseClicked);
 
         Transform goods = Tab(pc, "Goods");
-        foreach (var (item, count) in new (string, Action<bool>)[] { ("Soda", pc.UpdateSodaCount), ("IceCream", pc.UpdateIceCreamCount),
-            ("Snack", pc.UpdateSnackCount), ("Sardine", pc.UpdateSardineCount), ("Beer", pc.UpdateBeerCount), ("Cigarette", pc.UpdateCigaretteCount) })
+        foreach (var (item, count, max) in new (string, Action<bool>, UnityAction)[] { ("Soda", pc.UpdateSodaCount, pc.MaxSoda), ("IceCream", pc.UpdateIceCreamCount, pc.MaxIceCream),
+            ("Snack", pc.UpdateSnackCount, pc.MaxSnack), ("Sardine", pc.UpdateSardineCount, pc.MaxSardine), ("Beer", pc.UpdateBeerCount, pc.MaxBeer), ("Cigarette", pc.UpdateCigaretteCount, pc.MaxCigarette) })
         {
             New<Button>(item + "Up", goods).onClick.AddListener(() => count(true));
             New<Button>(item + "Down", goods).onClick.AddListener(() => count(false));
+            New<Button>(item + "Max", goods).onClick.AddListener(max);
         }
         New<Button>("Order", goods).onClick.AddListener(pc.Order);
 

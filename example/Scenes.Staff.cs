@@ -42,6 +42,13 @@ public static partial class Scenes
         Newspaper_Panel panel = paper.AddComponent<Newspaper_Panel>();
         New<Button>("Hire", paper.transform).onClick.AddListener(panel.Hire);
         ui.newsPaperObject = paper;
+        // The paper's job title, headlines and stories: texts that the day's keys localize.
+        foreach (System.Reflection.FieldInfo f in typeof(UIManager).GetFields())
+            if (f.GetValue(ui) is LocalizedText story)
+            {
+                story.transform.SetParent(paper.transform, false);
+                story.gameObject.AddComponent<Text>();
+            }
 
         GameObject helper = Employee("Helper", false);
         helper.layer = Interactable;

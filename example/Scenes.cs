@@ -90,6 +90,16 @@ public static partial class Scenes
         menu.genderSelector = New<HorizontalSelector>("Gender", canvas);
         menu.mapSelector = New<HorizontalSelector>("Map", canvas);
         menu.customizableCharacters = new[] { Character("Man"), Character("Woman") };
+        // The customization HUD: the gender and a choice for each look part, and the way back.
+        Transform hud = menu.customizationHudObject.transform;
+        LookChoice("Gender", 2, hud, menu.ChangeGender);
+        CustomizableCharacterMenu shown = menu.customizableCharacters[0];
+        LookChoice("Hair", shown.hairObjects.Length, hud, menu.ChangeCustomizationHair);
+        LookChoice("UpperBody", shown.upperBodyObjects.Length, hud, menu.ChangeCustomizationShirt);
+        LookChoice("ExtraUpperBody", shown.extraUpperBodyObjects.Length, hud, menu.ChangeCustomizationExtraUpperBody);
+        LookChoice("LowerBody", shown.lowerBodyObjects.Length, hud, menu.ChangeCustomizationLowerBody);
+        LookChoice("Accessory", shown.accesoryObjects.Length, hud, menu.ChangeCustomizationAccessory);
+        New<Button>("Back", hud).onClick.AddListener(menu.DisableCustomization);
         menu.lobbySpawnParent = New("Lobbies", canvas).transform;
         menu.lobbyUIObject = lobbyRowPrefab;
 
@@ -113,9 +123,19 @@ public static partial class Scenes
 
     public static readonly string[] Languages = { "English", "Turkish", "Russian" };
 
+    static void LookChoice(string name, int count, Transform hud, UnityEngine.Events.UnityAction<int> change)
+    {
+        Dropdown choice = New<Dropdown>(name, hud);
+        for (int i = 0; i < count; i++) choice.options.Add(new Dropdown.OptionData(name + " " + i));
+        choice.onValueChanged.AddListener(change);
+    }
+
+    // A character in front of the menu camera; a click on its collider enters customization.
     static CustomizableCharacterMenu Character(string name)
     {
         CustomizableCharacterMenu c = New<CustomizableCharacterMenu>(name);
+        At(c.transform, 0, 0, 3);
+        c.gameObject.AddComponent<CapsuleCollider>();
         Body(c.transform, out c.hairObjects, out c.upperBodyObjects, out c.extraUpperBodyObjects, out c.lowerBodyObjects, out c.accesoryObjects);
         return c;
     }

@@ -188,5 +188,9 @@ public class Character : NetworkBehaviour
                 }
             }
         }
+        else
+        {
+            doingTaskReset = false;
+        }
     }
 }

@@ -13,6 +13,7 @@ public class DiscountManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+        curDiscount = 0;
         StartCoroutine(AwakeCoroutine());
     }
 

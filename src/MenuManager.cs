@@ -262,6 +262,7 @@ public class MenuManager : MonoBehaviour {
         ChangeCustomizationHair(SaveGame.Load<int>("hairIndex"));
         ChangeCustomizationShirt(SaveGame.Load<int>("upperBodyIndex"));
         ChangeCustomizationLowerBody(SaveGame.Load<int>("lowerBodyIndex"));
+        ChangeCustomizationExtraUpperBody(SaveGame.Load<int>("extraUpperBodyIndex"));
         ChangeCustomizationAccessory(SaveGame.Load<int>("accesoryIndex"));
 
 

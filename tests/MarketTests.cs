@@ -248,11 +248,11 @@ public class MarketTests : GameTest
     public void TheOrderedTruckBringsCratesThatBreakIntoGoodsAndLeaves()
     {
         NetworkPlayer player = HostGame();
-        player.SpawnDeliveryTruck(2, 0, 1, 0, 0, 0);
+        player.SpawnDeliveryTruck(12, 0, 1, 0, 0, 0);
         Truck truck = null;
         Assert.True(Host.RunUntil(() => (truck = Find<Truck>()) && ArionDigital.CrashCrate.crashCrates.Count == 2, 35));
         Assert.True(Host.RunUntil(() => Vector3.Distance(truck.transform.position, DeliveryTruckSpawner.instance.targetPositionTransform.position) < 0.5f, 5));
-        Assert.Equal(3, Game.totelOrderAmount);
+        Assert.Equal(13, Game.totelOrderAmount);
         Assert.Equal(1, Noticed("The delivery truck has arrived. Unload the boxes."));
 
         var goods = new List<Carriable>();
@@ -269,7 +269,7 @@ public class MarketTests : GameTest
             Host.Step(2);
             Assert.False(crate);
         }
-        Assert.Equal(new[] { "Soda", "Soda", "Snack" }, goods.ConvertAll(c => c.itemName));
+        Assert.Equal([.. System.Linq.Enumerable.Repeat("Soda", 12), "Snack"], goods.ConvertAll(c => c.itemName));
         Assert.All(goods, c => Assert.True(!c.transform.parent && !c.GetComponent<Rigidbody>().isKinematic && c.cost > 0));
 
         Assert.True(Host.RunUntil(() => !truck, 20));

@@ -324,6 +324,8 @@ public class PlayerTests : GameTest
         Host.Run(1.1f);
         Assert.Equal(station.destinationTransform.position, player.transform.position);
         Assert.False(Cursor.visible);
+        Interact(station);
+        Assert.Equal("City", Assert.Single(UIManager.instance.taxiContent.GetComponentsInChildren<UIContent>()).nameText.text);
         AssertNoExceptions();
     }
 
@@ -361,24 +363,41 @@ public class PlayerTests : GameTest
         NetworkPlayer player = HostGame();
         Smartphone phone = player.smartphone;
         string[] Rows() => phone.content.GetComponentsInChildren<Text>().Where(t => t.enabled).Select(t => t.text).ToArray();
-        Assert.Equal(new[] { "Eat Food from HotDog Truck 0/1" }, Rows());
+        string[] others = { "Collect garbage 0/1", "Fuel Vehicles 0/1" };
+        Assert.Equal(["Eat Food from HotDog Truck 0/1", .. others], Rows());
         Host.Run(3);
         Assert.Equal(ClockText(), phone.dateText.text);
 
         Interact(Find<HotDogTruck>());
         Assert.Equal(100 - 0.25f + 10, Game.myCash);
         Assert.Contains("Game: Quest Completed, Check phone for quests", Notices());
-        Assert.Equal(new[] { "Earn Money 0/1000" }, Rows());
+        Assert.Equal(["Earn Money 0/1000", .. others], Rows());
         player.OnAddCashToMe(3);
         Host.Step();
-        Assert.Equal(new[] { "Earn Money 3/1000" }, Rows());
+        Assert.Equal(["Earn Money 3/1000", .. others], Rows());
 
         Game.OnClickDisconnect();
         Host.Step();
         player = HostGame();
-        Assert.Equal(new[] { "Earn Money 3/1000" }, player.smartphone.content.GetComponentsInChildren<Text>().Where(t => t.enabled).Select(t => t.text));
+        phone = player.smartphone;
+        Assert.Equal(["Earn Money 3/1000", .. others], Rows());
         Interact(Find<HotDogTruck>());
         Assert.Equal(112.5f, Game.myCash);
+
+        // Each quest the one before names: earning, the ATM, a home, the restaurant.
+        player.OnAddCashToMe(997);
+        Host.Step();
+        Assert.Equal(["Transfer money from ATM 0/1", .. others], Rows());
+        Game.cashAmount = 1000;
+        Interact(Find<Buy_ATM>());
+        Interact(Find<Buy_ATM>());
+        ATM_Panel atm = UIManager.instance.atmHudObject.GetComponent<ATM_Panel>();
+        atm.inputField.text = "10";
+        Click(atm, "Deposit");
+        Click(atm, "Close");
+        Assert.Equal(["Buy Home 0/1", .. others], Rows());
+        Interact(Find<Buy_Home>());
+        Assert.Equal(["Open Restaurant 0/1", .. others], Rows());
         AssertNoExceptions();
     }
 

@@ -116,6 +116,14 @@ public class SessionTests : GameTest
         Assert.True(UIManager.instance.invertYToggle.isOn);
         Assert.Equal("Russian", LocalizationManager.instance.language);
         Assert.Equal(0.7f, SoundManager.instance.soundEffectVolumeMultiplier);
+
+        Host.Run(0.5f);
+        UIManager.instance.invertYToggle.isOn = false;
+        Assert.False(Game.networkPlayer.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().m_MouseLook.invert);
+        Assert.Equal(0, PlayerPrefs.GetInt("InvertY"));
+        SoundManager.instance.muteToggle.isOn = true;
+        Assert.True(SoundManager.instance.muteVoice);
+        Assert.Equal(1, PlayerPrefs.GetInt("Mute"));
         AssertNoExceptions();
     }
 
@@ -140,16 +148,26 @@ public class SessionTests : GameTest
     {
         LoadMenu();
         MenuManager menu = MenuManager.instance;
-        menu.ChangeGender(1);
-        menu.ChangeCustomizationHair(2);
-        menu.ChangeCustomizationShirt(1);
-        menu.ChangeCustomizationAccessory(1);
+        Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
+        Press(KeyCode.Mouse0);
+        Assert.True(menu.isInCustomization && menu.customizationHudObject.activeSelf);
+        Transform hud = menu.customizationHudObject.transform;
+        foreach (var (part, choice) in new[] { ("Gender", 1), ("Hair", 2), ("UpperBody", 1), ("ExtraUpperBody", 1), ("Accessory", 1) })
+            hud.Find(part).GetComponent<Dropdown>().value = choice;
         Assert.True(menu.customizableCharacters[0].hairObjects[2].activeSelf);
+        Click(hud, "Back");
+        Assert.False(menu.isInCustomization || menu.customizationHudObject.activeSelf);
+
+        LoadMenu();
+        CustomizableCharacterMenu woman = MenuManager.instance.customizableCharacters[1];
+        Assert.True(woman.gameObject.activeSelf && woman.hairObjects[2].activeSelf && woman.extraUpperBodyObjects[1].activeSelf);
+        Assert.False(woman.extraUpperBodyObjects[0].activeSelf);
 
         CustomizableCharacter look = HostGame().GetComponent<CustomizableCharacter>();
         Assert.True(look.hairObjects[2].activeSelf);
         Assert.False(look.hairObjects[0].activeSelf);
         Assert.True(look.upperBodyObjects[1].activeSelf);
+        Assert.True(look.extraUpperBodyObjects[1].activeSelf);
         Assert.True(look.accesoryObjects[1].activeSelf);
         AssertNoExceptions();
     }
@@ -244,6 +262,8 @@ public class SessionTests : GameTest
         Assert.True(Host.RunUntil(() => day.currentDay > dayNumber, 10));
         Assert.True(day.currentTime < 0.01f);
         Assert.Contains("$", UIManager.instance.newspaperJobText.text);
+        foreach (LocalizedText story in new[] { UIManager.instance.newspaperJobTitleText, UIManager.instance.newspaperRandomNewsHeaderText, UIManager.instance.newspaperRandomNewsText5 })
+            Assert.Equal(LocalizationManager.instance.GetLocalizedTextWithKey(story.key), story.GetComponent<Text>().text);
         AssertNoExceptions();
     }
 

@@ -155,6 +155,10 @@ public class ShopTests : GameTest
         }
         Assert.Equal(65, Game.myCash);
         Assert.Equal(385, Game.cashAmount);
+        Assert.True(Cursor.visible);
+        Click(panel, "Close");
+        Assert.False(hud.activeSelf);
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
 
         Restart();
         Assert.Equal(65, Game.myCash);
@@ -215,6 +219,13 @@ public class ShopTests : GameTest
         Host.Run(1.5f);
         Assert.Equal(20, DiscountManager.curDiscount);
         Assert.Equal("Discount \n <size=70>%20</size>", Find<DiscountPanel>().textMesh.text);
+
+        SteamNetworkManager.Instance.Disconnect();
+        Host.Step(2);
+        Click(Find<Button>("DeleteSave"));
+        HostGame();
+        Host.Run(1.5f);
+        Assert.Equal(0, DiscountManager.curDiscount);
         AssertNoExceptions();
     }
 
@@ -393,7 +404,8 @@ public class ShopTests : GameTest
         Assert.False(pc.gameObject.activeSelf);
 
         OpenComputer("Goods");
-        Click(goods, "SodaUp");
+        Click(goods, "SodaMax");
+        Assert.Equal("20", pc.sodaCountText.text);
         Click(goods, "Order");
         Assert.Equal(166, Game.cashAmount);
 
@@ -566,7 +578,7 @@ public class ShopTests : GameTest
         Assert.False(hud.cashAdditionGameobjectToMe.activeSelf || hud.cashAdditionGameobject.activeSelf);
         Assert.Equal("390.0", Find<Money_UI>().GetComponent<Text>().text);
 
-        hud.atmHudObject.SetActive(false);
+        Click(panel, "Close");
         ComputerPanel pc = OpenComputer("Advertising");
         Advertisement_Panel ads = pc.GetComponentInChildren<Advertisement_Panel>();
         ads.advertisementTextField.text = "Open";

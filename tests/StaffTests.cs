@@ -332,6 +332,22 @@ public class StaffTests : GameTest
     }
 
     [Fact]
+    public void EachTaskOfAnEmployeeGetsItsOwnTime()
+    {
+        ControllableCharacter[] staff = TwoEmployeesAt(296, 90, "False=False=True=False"); // a 45 s walk to the fire
+        Vehicle car = ArriveCar();
+        FireManager.instance.OnFire();
+        Assert.True(Host.RunUntil(() => staff.All(c => c.doingWhat == "Fire Fighting"), 3));
+        Assert.True(Host.RunUntil(() => !FireManager.instance.IsFireActive(), 80));
+        Fuel(car, 0.4f, 0.6f); // to the manual wash, a 50 s walk from the fire
+        ControllableCharacter washer = null;
+        Assert.True(Host.RunUntil(() => (washer = staff.FirstOrDefault(c => c.doingWhat == "Manual Wash")) != null, 15));
+        Assert.True(Host.RunUntil(() => !washer.isDoingTask, 80));
+        Assert.True(ManualWashArea.instance.washed);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void AnEmployeeFuelsAWaitingCarAndUnloadsTheTanker()
     {
         SaveGame.Save("Fuel", 30f);
