@@ -81,10 +81,23 @@ public class SteamNetworkManager : NetworkManager
         if (SteamMatchmaking.GetLobbyOwner(id) == SteamUser.GetSteamID())
             return;
 
-        if (result.m_EChatRoomEnterResponse == (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess)
-            SteamMatchmaking.LeaveLobby(id);
+        if (result.m_EChatRoomEnterResponse != (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess)
+        {
+            lobbyConnectionState = SessionConnectionState.FAILED;
+            return;
+        }
+        // The client connects to the lobby's owner, whose Steam id is the address.
+        lobbyID = id;
+        networkAddress = SteamMatchmaking.GetLobbyOwner(id).m_SteamID.ToString();
+        StartClient();
+    }
+
+    public override void OnClientDisconnect(NetworkConnection conn)
+    {
+        base.OnClientDisconnect(conn);
+        SteamMatchmaking.LeaveLobby(lobbyID);
+        lobbyID = CSteamID.Nil;
         lobbyConnectionState = SessionConnectionState.FAILED;
-        Debug.LogWarning("Can't connect to the host of lobby " + id.m_SteamID + ": it needs Steam's relay");
     }
 
     public void InviteFriendsToLobby()

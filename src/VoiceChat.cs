@@ -58,7 +58,7 @@ public class VoiceChat : NetworkBehaviour
     [ClientRpc]
     void RpcSendData(byte[] data, uint size, NetworkInstanceId fromID)
     {
-        if (netId != fromID)
+        if (!isLocalPlayer)
         {
             PlaySound(data, size);
         }

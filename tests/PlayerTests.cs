@@ -402,6 +402,20 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
+    public void TheWelcomeNoticeClosesWhenItsTimerRunsOut()
+    {
+        HostGame();
+        Press(KeyCode.Space);
+        Assert.True(Host.RunUntil(() => Find<NotificationManager>() != null, 2));
+        NotificationManager welcome = Find<NotificationManager>();
+        Host.Run(9.9f);
+        Assert.True(welcome.gameObject.activeSelf);
+        Host.Run(0.2f);
+        Assert.False(welcome.gameObject.activeSelf);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void ADirtyToiletIsFlushedCleanAndTheShowerRunsWhileOn()
     {
         NetworkPlayer player = HostGame();

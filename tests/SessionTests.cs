@@ -187,9 +187,21 @@ public class SessionTests : GameTest
     [Fact]
     public void QuitQuitsAndCreateMatchWaitsForTheLobbyAndAJoinedLobbyFails()
     {
+        Steamworks.SteamUser.localSteamID++; // another user's public lobby, in the menu's lobby list
+        Steamworks.SteamMatchmaking.CreateLobby(Steamworks.ELobbyType.k_ELobbyTypePublic, 4);
+        Steamworks.SteamUser.localSteamID--;
+        Host.Step();
         LoadMenu();
         Click(Find<Button>("Quit"));
         Assert.True(Application.quitRequested);
+        SteamLobbyUI row = MenuManager.instance.lobbySpawnParent.GetComponentInChildren<SteamLobbyUI>();
+        Click(row);
+        Host.Run(0.1f);
+        Assert.Equal((Steamworks.SteamUser.localSteamID + 1).ToString(), SteamNetworkManager.Instance.networkAddress);
+        Assert.Contains("ClientDisconnected due to error", log.ToString());
+        Assert.Equal(1, Steamworks.SteamMatchmaking.GetNumLobbyMembers(row.lobbyID));
+        Assert.Equal(SteamNetworkManager.SessionConnectionState.FAILED, SteamNetworkManager.Instance.lobbyConnectionState);
+
         Button create = MenuManager.instance.playPanelObject.GetComponentInChildren<CreateMatchButton>(true).GetComponent<Button>();
         MenuManager.instance.playPanelObject.SetActive(true);
         Host.Step();
@@ -299,13 +311,24 @@ public class SessionTests : GameTest
     [Fact]
     public void HoldingTheVoiceKeySpeaksUntilReleased()
     {
-        VoiceChat voice = HostGame().GetComponent<VoiceChat>();
+        NetworkPlayer player = HostGame();
+        VoiceChat voice = player.GetComponent<VoiceChat>();
+        Steamworks.SteamUser.microphone.AddRange(new byte[1500]);
         Input.SetKey(KeyCode.V, true);
         Host.Step(2);
         Assert.True(voice.canSpeak);
+        Assert.Equal(1500 - 1024, Steamworks.SteamUser.microphone.Count);
+        Assert.DoesNotContain(player.GetComponents<AudioSource>(), s => s.isPlaying);
         Input.SetKey(KeyCode.V, false);
         Host.Step();
         Assert.False(voice.canSpeak);
+
+        // A second player's voice reaches the host as its command and is played on its replica.
+        NetworkPlayer other = SecondPlayer();
+        other.GetComponent<ControllableCharacter>().isControlling = true;
+        Host.Run(2.5f);
+        typeof(VoiceChat).GetMethod("CmdSendData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(other.GetComponent<VoiceChat>(), new object[] { new byte[1024], 1024u, other.netId });
+        Assert.Contains(other.GetComponents<AudioSource>(), s => s.isPlaying);
         AssertNoExceptions();
     }
 

@@ -1,6 +1,7 @@
 // Stands in for Michsky.UI.ModernUIPack: ProgressBar, HorizontalSelector, ModalWindowManager and
 // NotificationManager keep their values; nothing is animated or drawn. A notification logs its
-// title and description when it starts.
+// title and description when it starts and closes (is deactivated) when its timer runs out.
+using System.Collections;
 using UnityEngine;
 
 namespace Michsky.UI.ModernUIPack
@@ -25,6 +26,12 @@ namespace Michsky.UI.ModernUIPack
         public string title = "";
         public string description = "";
         public float timer = 4f;
-        void Start() { Debug.Log("Notification: " + title + ": " + description); }
+
+        IEnumerator Start()
+        {
+            Debug.Log("Notification: " + title + ": " + description);
+            yield return new WaitForSeconds(timer);
+            gameObject.SetActive(false);
+        }
     }
 }

@@ -1,35 +1,48 @@
 // Stands in for Steamworks.NET's SteamUser, SteamFriends and SteamUtils. The local user is the
 // stand-in's: id, persona name and UI language are static settings the host may change (host part,
-// not Steam API). Voice capture yields no data and decompression gives none. The overlay does not
-// exist: its calls do nothing. No friend list, no avatars.
+// not Steam API). The microphone is a device the host feeds bytes (host part, like Input): while
+// recording, voice capture hands them out as they are, and decompression passes them through (no
+// codec); Host.Reset empties it. The overlay does not exist: its calls do nothing. No friend list,
+// no avatars.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
 namespace Steamworks
 {
     public static class SteamUser
     {
         public static ulong localSteamID = 76561190000000001;
+        public static readonly List<byte> microphone = new List<byte>();
+        static bool recording;
+
+        static SteamUser() { Host.onReset += () => { microphone.Clear(); recording = false; }; }
 
         public static CSteamID GetSteamID() => new CSteamID(localSteamID);
 
-        public static void StartVoiceRecording() { }
+        public static void StartVoiceRecording() { recording = true; }
 
-        public static void StopVoiceRecording() { }
+        public static void StopVoiceRecording() { recording = false; }
 
         public static EVoiceResult GetAvailableVoice(out uint pcbCompressed)
         {
-            pcbCompressed = 0;
-            return EVoiceResult.k_EVoiceResultNoData;
+            pcbCompressed = recording ? (uint)microphone.Count : 0;
+            return pcbCompressed > 0 ? EVoiceResult.k_EVoiceResultOK : EVoiceResult.k_EVoiceResultNoData;
         }
 
         public static EVoiceResult GetVoice(bool bWantCompressed, byte[] pDestBuffer, uint cbDestBufferSize, out uint nBytesWritten)
         {
-            nBytesWritten = 0;
-            return EVoiceResult.k_EVoiceResultNoData;
+            nBytesWritten = recording ? Math.Min((uint)microphone.Count, cbDestBufferSize) : 0;
+            microphone.CopyTo(0, pDestBuffer, 0, (int)nBytesWritten);
+            microphone.RemoveRange(0, (int)nBytesWritten);
+            return nBytesWritten > 0 ? EVoiceResult.k_EVoiceResultOK : EVoiceResult.k_EVoiceResultNoData;
         }
 
         public static EVoiceResult DecompressVoice(byte[] pCompressed, uint cbCompressed, byte[] pDestBuffer, uint cbDestBufferSize, out uint nBytesWritten, uint nDesiredSampleRate)
         {
-            nBytesWritten = 0;
-            return EVoiceResult.k_EVoiceResultNoData;
+            nBytesWritten = Math.Min(cbCompressed, cbDestBufferSize);
+            Array.Copy(pCompressed, pDestBuffer, nBytesWritten);
+            return nBytesWritten > 0 ? EVoiceResult.k_EVoiceResultOK : EVoiceResult.k_EVoiceResultNoData;
         }
     }
 
