@@ -383,6 +383,8 @@ public class SessionTests : GameTest
         Assert.Single(KickManager.instance.kickUiSpawnParent.GetComponentsInChildren<KickUI>());
         Assert.Equal(other.netId, row.id);
         Assert.Equal("Guest", row.GetComponentInChildren<Text>().text);
+        Click(UIManager.instance.inviteFriendButtonObject.GetComponent<Button>());
+        Assert.Equal(Steamworks.SteamUser.GetSteamID(), Steamworks.SteamMatchmaking.GetLobbyOwner(Steamworks.SteamFriends.inviteDialogLobby));
 
         Click(row);
         Host.Step(2);

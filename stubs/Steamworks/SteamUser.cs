@@ -2,7 +2,8 @@
 // stand-in's: id, persona name and UI language are static settings the host may change (host part,
 // not Steam API). The microphone is a device the host feeds bytes (host part, like Input): while
 // recording, voice capture hands them out as they are, and decompression passes them through (no
-// codec); Host.Reset empties it. The overlay does not exist: its calls do nothing. No friend list,
+// codec); Host.Reset empties it. The overlay is not drawn: its web page call does nothing, and
+// the invite dialog only records the lobby it was opened for (host part). No friend list,
 // no avatars.
 using System;
 using System.Collections.Generic;
@@ -56,7 +57,9 @@ namespace Steamworks
 
         public static void ActivateGameOverlayToWebPage(string pchURL) { }
 
-        public static void ActivateGameOverlayInviteDialog(CSteamID steamIDLobby) { }
+        public static CSteamID inviteDialogLobby;
+
+        public static void ActivateGameOverlayInviteDialog(CSteamID steamIDLobby) { inviteDialogLobby = steamIDLobby; }
     }
 
     public static class SteamUtils
