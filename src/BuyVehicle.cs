@@ -22,6 +22,7 @@ public class BuyVehicle : Interactable {
             if(GameManager.instance.myCash >= cost){
                 GameManager.instance.networkPlayer.OnAddCashToMe(-cost);
                 GameManager.instance.networkPlayer.TryToBuyVehicle(netId);
+                canInteractable = false;
             }else{
                 NotificationController.instance.SendNotification(LocalizationManager.instance.GetLocalizedTextWithKey("Notification_YouNeedXToDoThisHeader"),string.Format(LocalizationManager.instance.GetLocalizedTextWithKey("Notification_YouNeedXToDoThis"),cost+"$"));
             }

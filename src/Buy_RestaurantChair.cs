@@ -51,6 +51,13 @@ public class Buy_RestaurantChair : Buy_Object
         _RestaurantChairs.Add(this);
     }
 
+    public override void OnSell()
+    {
+        base.OnSell();
+
+        _RestaurantChairs.Remove(this);
+    }
+
     void OnDestroy()
     {
         _RestaurantChairs.Remove(this);

@@ -53,6 +53,9 @@ public class Carriable : Interactable {
 
 	public void OnCarryStart() {
 		imCarrier = true;
+		if (coroutine != null) {
+			GameManager.instance.StopCoroutine(coroutine);
+		}
 		if (GetComponent<Trash>() && TrashBin.instance) {
 			TrashBin.instance.GetComponent<Outline>().enabled = true;
 		}

@@ -64,8 +64,7 @@ public class CashRegister : Interactable {
 					// For example, a 10 item at a 20% discount costs 10 − 2 = 8.
 					float discountCost = cost - (cost * DiscountManager.curDiscount / 100f);
 					
-					float difference = noDiscountCost - discountCost;
-					totalProfit += difference;
+					totalProfit += discountCost;
 
 					cost = discountCost;
 				}

@@ -105,6 +105,8 @@ public class CashRegister_Depo : Interactable {
 
 		list = new List<GameObject>();
 		costText.text = "Thank You";
+		GetComponent<Outline>().enabled = false;
+		canInteractable = false;
 	}
 
 	public void OnItemAdd(int index) {

@@ -150,11 +150,11 @@ public class Character : NetworkBehaviour
             {
                 if (Vector3.Distance(agent.nextPosition, agent.destination) <= agent.stoppingDistance + 1.0f && Time.time > taskReceiveTime + 1.0f)
                 {
+                    Stop();
                     if (curAction != null)
                     {
                         curAction.Invoke();
                     }
-                    Stop();
                 }
 
                 if(agent.avoidancePriority != piority)

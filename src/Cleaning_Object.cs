@@ -59,6 +59,7 @@ public class Cleaning_Object : MonoBehaviour
         if (other.CompareTag("Soil"))
         {
             t = 0;
+            lastSoil = null;
             animator.SetBool("Clean", false);
         }
     }

@@ -155,7 +155,7 @@ public class ComputerPanel : MonoBehaviour
             sodaCount = 0;
         }
 
-        UpdateSodaCount(true);
+        UpdateSodaCount(sodaCount == 20);
     }
 
     public void UpdateIceCreamCount(bool toUp)
@@ -185,7 +185,7 @@ public class ComputerPanel : MonoBehaviour
             iceCreamCount = 0;
         }
 
-        UpdateIceCreamCount(true);
+        UpdateIceCreamCount(iceCreamCount == 20);
     }
 
     public void UpdateSnackCount(bool toUp)
@@ -215,7 +215,7 @@ public class ComputerPanel : MonoBehaviour
             snackCount = 0;
         }
 
-        UpdateSnackCount(true);
+        UpdateSnackCount(snackCount == 20);
     }
 
     public void UpdateSardineCount(bool toUp)
@@ -245,7 +245,7 @@ public class ComputerPanel : MonoBehaviour
             sardineCount = 0;
         }
 
-        UpdateSardineCount(true);
+        UpdateSardineCount(sardineCount == 20);
     }
 
     public void UpdateBeerCount(bool toUp)
@@ -275,7 +275,7 @@ public class ComputerPanel : MonoBehaviour
             beerCount = 0;
         }
 
-        UpdateBeerCount(true);
+        UpdateBeerCount(beerCount == 20);
     }
 
     public void UpdateCigaretteCount(bool toUp)
@@ -305,7 +305,7 @@ public class ComputerPanel : MonoBehaviour
             cigaretteCount = 0;
         }
 
-        UpdateCigaretteCount(true);
+        UpdateCigaretteCount(cigaretteCount == 20);
     }
 
     public void UpdateFuelAmount()
@@ -552,6 +552,7 @@ public class ComputerPanel : MonoBehaviour
                 }
 
                 GameManager.instance.networkPlayer.CallCmdOnCryptoChanged(crypto.name, 10.0f);
+                AchievementManager.instance.AddStat("stat_coin", 10);
             }
         }
         else
@@ -564,10 +565,9 @@ public class ComputerPanel : MonoBehaviour
                 }
 
                 GameManager.instance.networkPlayer.CallCmdOnCryptoChanged(crypto.name, 1.0f);
+                AchievementManager.instance.AddStat("stat_coin", 1);
             }
         }
-
-        AchievementManager.instance.AddStat("stat_coin", x10 ? 10 : 1);
     }
 
     void SellCrypto(Crypto crypto, bool all)

@@ -109,7 +109,7 @@ public class ControllableCharacter : Character
         {
 			GameManager.instance.StartCoroutine(DelayedClientCheck());
         }
-		else
+		else if (isBuyed)
         {
             OnCharacterBuyComplete();
         }
@@ -241,12 +241,12 @@ public class ControllableCharacter : Character
 	public void InvisibleState(bool state, Vector3 pos = default)
 	{
 		isInvisible = state;
-		CmdInvisibleState(state, pos);
 		if (pos == Vector3.zero)
 		{
 			pos = transform.position;
 		}
 		pos += Vector3.up;
+		CmdInvisibleState(state, pos);
 
 		transform.position = pos;
 		if (GetComponent<Rigidbody>())
@@ -835,7 +835,7 @@ public class ControllableCharacter : Character
                 {
 					float uncalculated = obj.Value;
 					float calculated = obj.Value - obj.Value * DiscountManager.curDiscount / 100f;
-					profitAmt += uncalculated - calculated;
+					profitAmt += calculated;
 					calculatedAmt = calculated;
 				}
 				else

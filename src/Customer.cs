@@ -259,7 +259,7 @@ public class Customer : Character {
 
             int limit = 0;
             int transferAmount = Random.Range(1, Mathf.Min(stall.marketObjects.Count + 1, 5));
-            for (int i = 0; i < stall.marketObjects.Count; i++) {
+            for (int i = 0; i < transferAmount; i++) {
                 if (limit < transferAmount) {
                     int rnd = Random.Range(0, stall.marketObjects.Count);
                     KeyValuePair<GameObject, float> pair = stall.marketObjects.ElementAt(rnd);//random object

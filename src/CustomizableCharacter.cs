@@ -76,7 +76,7 @@ public class CustomizableCharacter : NetworkBehaviour
         this.accesoryIndex = accesoryIndex;
 
         if(hairIndex >= hairObjects.Length)
-            hairIndex = 0;
+            hairIndex = this.hairIndex = 0;
         for(int i = 0; i < hairObjects.Length; i++)
         {
             if(i == hairIndex)
@@ -86,7 +86,7 @@ public class CustomizableCharacter : NetworkBehaviour
         }
 
         if(upperBodyIndex >= upperBodyObjects.Length)
-            upperBodyIndex = 0;
+            upperBodyIndex = this.upperBodyIndex = 0;
         for(int i = 0; i < upperBodyObjects.Length; i++)
         {
             if(i == upperBodyIndex)
@@ -96,7 +96,7 @@ public class CustomizableCharacter : NetworkBehaviour
         }
         
         if(lowerBodyIndex >= lowerBodyObjects.Length)
-            lowerBodyIndex = 0;
+            lowerBodyIndex = this.lowerBodyIndex = 0;
         for(int i = 0; i < lowerBodyObjects.Length; i++)
         {
             if(i == lowerBodyIndex)
@@ -106,7 +106,7 @@ public class CustomizableCharacter : NetworkBehaviour
         }
                 
         if(extraUpperBodyIndex >= extraUpperBodyObjects.Length)
-            extraUpperBodyIndex = 0;
+            extraUpperBodyIndex = this.extraUpperBodyIndex = 0;
         for(int i = 0; i < extraUpperBodyObjects.Length; i++)
         {
             if(i == extraUpperBodyIndex)
@@ -116,7 +116,7 @@ public class CustomizableCharacter : NetworkBehaviour
         }
 
         if(accesoryIndex >= accesoryObjects.Length)
-            accesoryIndex = 0;
+            accesoryIndex = this.accesoryIndex = 0;
         for(int i = 0; i < accesoryObjects.Length; i++)
         {
             if(accesoryObjects[i] == null)

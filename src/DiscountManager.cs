@@ -33,12 +33,13 @@ public class DiscountManager : MonoBehaviour
 
     public void OnDiscountChanged(string text)
     {
+        int.TryParse(text, out int discount);
         foreach(DiscountPanel i in FindObjectsOfType<DiscountPanel>())
         {
-            i.OnChangeText(int.Parse(text));
+            i.OnChangeText(discount);
         }
 
-        curDiscount = int.Parse(text);
+        curDiscount = discount;
         curDiscount = Mathf.Abs(curDiscount);
 
         GameManager.instance.networkPlayer.DiscountChange(curDiscount);

@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour
                     NotificationController.instance.SendNotification(LocalizationManager.instance.GetLocalizedTextWithKey("Condition"), LocalizationManager.instance.GetLocalizedTextWithKey("Notification_YouAreHungry"));
                 }
             }
-            else if (thirsty < 30)
+            if (thirsty < 30)
             {
                 if (!thirstyNotificationSended)
                 {

@@ -1,6 +1,6 @@
 /*
- * Turns this object toward the main camera each frame; with onlyY it targets its own x and z at
- * the camera's height.
+ * Turns this object toward the main camera each frame; with onlyY it turns only around its
+ * vertical axis, toward the camera's x and z at its own height.
  */
 using UnityEngine;
 
@@ -12,7 +12,7 @@ public class LookAtCanvas : MonoBehaviour {
 	void Update () {
 		if (Camera.main) {
 			if (onlyY) {
-				transform.LookAt (new Vector3 (transform.position.x, Camera.main.transform.position.y, transform.position.z));
+				transform.LookAt (new Vector3 (Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
 			} else {
 				transform.LookAt (Camera.main.transform);
 			}

@@ -35,6 +35,9 @@ public class MiningSetup : Buy_Object
 
 	void OnHeatChanged(float newHeat)
 	{
+		// The server's value is stored by the setter after this hook; a client stores it here.
+		if (!isServer)
+			heat = newHeat;
 		if (newHeat < 50)
 		{
 			if (smokeParticle && smokeParticle.isPlaying)

@@ -614,8 +614,10 @@ public partial class NetworkPlayer : NetworkBehaviour {
         GameObject target = ClientScene.FindLocalObject(netId);
         if (target) {
             Interactable[] irs = target.GetComponents<Interactable>();
+            // The sender's pick: the first interactable, or else the last one that can be used.
+            Interactable chosen = irs.Length > 0 && !irs[0].canInteractable ? System.Array.FindLast(irs, i => i.canInteractable) : null;
             foreach (Interactable i in irs) {
-                if (i.netId == netId) {
+                if (i.netId == netId && i == (chosen ?? irs[0])) {
                     i.OnInteract(newState, playerId);
                 }
             }

@@ -75,9 +75,9 @@ public partial class NetworkPlayer : NetworkBehaviour
 		if (GameManager.instance.networkPlayer.controllableCharacter.netId == target) {
 
 			ScreenFader.instance.Fade (2);
-			GetComponent<CharacterController>().enabled = false;
-			transform.position = GameManager.instance.hospitalSpawnPositionTransform.position;
-			GetComponent<CharacterController>().enabled = true;
+			GameManager.instance.networkPlayer.GetComponent<CharacterController>().enabled = false;
+			GameManager.instance.networkPlayer.transform.position = GameManager.instance.hospitalSpawnPositionTransform.position;
+			GameManager.instance.networkPlayer.GetComponent<CharacterController>().enabled = true;
 			Invoke ("InvokedHitNotification", 3);
 		}
 	}

@@ -64,6 +64,7 @@ using DigitalRuby.RainMaker;
         [Command]
         void CmdSendSteamID(ulong id, string chrname)
         {
+            NetworkcharacterName = chrname;
             CallRpcSendSteamID(id , chrname, SaveGame.Load(chrname + "_Cash", 100f));
         }
 
@@ -72,7 +73,7 @@ using DigitalRuby.RainMaker;
         {
             NetworksteamId = id;
 
-            if (characterName == chrname)
+            if (isLocalPlayer && characterName == chrname)
             {
                 GameManager.instance.myCash = cash;
                 UIManager.instance.totalCashTextToMe.text = cash.ToString("F1");
@@ -90,7 +91,7 @@ using DigitalRuby.RainMaker;
         [ClientRpc]
         void RpcSendAllSteamIDs()
         {
-            CallCmdSendSteamID(SteamUser.GetSteamID().m_SteamID,
+            GameManager.instance.networkPlayer.CallCmdSendSteamID(SteamUser.GetSteamID().m_SteamID,
                 SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID()));
         }
 
@@ -395,8 +396,8 @@ using DigitalRuby.RainMaker;
             NetworkcharacterName = SteamFriends.GetFriendPersonaName(SteamUser.GetSteamID());
             loaded = true;
 
-            CallCmdSendPosition();
             CallCmdSendSteamID(steamId, characterName);
+            CallCmdSendPosition();
             CallCmdSendAllSteamIDs();
 
             AnimationUpdateTrigger("Jump");

@@ -70,6 +70,7 @@ public class Punk : Interactable, IHittable
                 if (Time.time > triggerTime + 5)
                 {
                     canInteractable = false;
+                    resetTime = Time.time;
                     GetComponent<Outline>().enabled = false;
                     GameManager.instance.networkPlayer.AnimationUpdateTriggerForAnimator(netId, "Attack");
                     DoText("Punk_YouAreDead");

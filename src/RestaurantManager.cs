@@ -133,6 +133,7 @@ public class RestaurantManager : MonoBehaviour
             if (BayatGames.SaveGameFree.SaveGame.Exists("Restaurant_AutoOrder"))
             {
                 autoOrder = BayatGames.SaveGameFree.SaveGame.Load("Restaurant_AutoOrder", false);
+                autoOrderImage.color = autoOrder ? Color.green : Color.red;
             }
             bool isAnyRecipeActive = IsAnyRecipeActive();
             GameManager.instance.networkPlayer.SetRestaurantOpenClosedSign(isAnyRecipeActive);

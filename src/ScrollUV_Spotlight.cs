@@ -25,6 +25,10 @@ public class ScrollUV_Spotlight : MonoBehaviour {
         enabled = false;
     }
 
+    void OnDestroy() {
+        scrollUV_Spotlights.Remove(this);
+    }
+
     public void FixedUpdate() {
         if (scroll) {
             // The offset is total time times speed rather than an accumulated sum. At 4 seconds

@@ -264,12 +264,12 @@ public class SoundManager : MonoBehaviour
                             return;
                         }
                     }
-                }
-                else
-                {
-                    if (!sound.isLoop)
+                    else
                     {
-                        AudioSource.PlayClipAtPoint(sound.audioClip, pos, sound.volume * soundEffectVolumeMultiplier);
+                        if (!sound.isLoop)
+                        {
+                            AudioSource.PlayClipAtPoint(sound.audioClip, pos, sound.volume * soundEffectVolumeMultiplier);
+                        }
                     }
                 }
             }
@@ -300,12 +300,12 @@ public class SoundManager : MonoBehaviour
                             return;
                         }
                     }
-                }
-                else
-                {
-                    if (!sound.isLoop)
+                    else
                     {
-                        AudioSource.PlayClipAtPoint(sound.audioClip, pos, sound.volume * soundEffectVolumeMultiplier);
+                        if (!sound.isLoop)
+                        {
+                            AudioSource.PlayClipAtPoint(sound.audioClip, pos, sound.volume * soundEffectVolumeMultiplier);
+                        }
                     }
                 }
             }

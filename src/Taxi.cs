@@ -18,6 +18,11 @@ public class Taxi : Interactable
         taxis.Add(this);
     }
 
+    void OnDestroy()
+    {
+        taxis.Remove(this);
+    }
+
     public override void OnInteract(bool newState, NetworkInstanceId playerID)
     {
         base.OnInteract(newState, playerID);

@@ -202,7 +202,12 @@ public class UIManager : MonoBehaviour
         totalReputationProgressBar.currentPercent = newTotalAmount;
         totalReputationProgressBar.UpdateUI();
 
-        // No pending hide is cancelled, so each call schedules its own hide 1.5 s later.
+        // A pending hide is cancelled, so the popup stays up until 1.5 s after the last change.
+        if (IsInvoking("DisableReputationAddition"))
+        {
+            CancelInvoke("DisableReputationAddition");
+        }
+
         Invoke("DisableReputationAddition", 1.5f);
     }
 

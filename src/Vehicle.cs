@@ -607,7 +607,7 @@ public class Vehicle : Interactable
         var time = 0f;
         while (!ManualWashArea.instance.washed && time < 600)
         {
-            time += Time.fixedDeltaTime;
+            time += Time.deltaTime;
             yield return null;
         }
 
@@ -726,7 +726,7 @@ public class Vehicle : Interactable
             yield return null;
         }
 
-        if (gasFilling || pumpRopeObject && pumpRopeObject.activeSelf || pumpRopeObjectForRight && pumpRopeObjectForRight.activeSelf)
+        if (!disabled && (gasFilling || pumpRopeObject && pumpRopeObject.activeSelf || pumpRopeObjectForRight && pumpRopeObjectForRight.activeSelf))
         {
             GasFilled();
         }
@@ -802,7 +802,7 @@ public class Vehicle : Interactable
             yield return null;
         }
 
-        if (gasFilling || pumpRopeObject && pumpRopeObject.activeSelf || pumpRopeObjectForRight && pumpRopeObjectForRight.activeSelf)
+        if (!disabled && (gasFilling || pumpRopeObject && pumpRopeObject.activeSelf || pumpRopeObjectForRight && pumpRopeObjectForRight.activeSelf))
         {
             GasFilled();
         }
@@ -841,6 +841,7 @@ public class Vehicle : Interactable
         var playTime = 0f;
         while (paintable)
         {
+            playTime += Time.deltaTime;
             yield return null;
         }
 
@@ -889,7 +890,7 @@ public class Vehicle : Interactable
 
         if (!targetWheel)
         {
-            targetWheel = GetComponent<TrafficCar>().wheel[0];
+            targetWheel = GetComponent<TrafficCar>().wheel[UnityEngine.Random.Range(0, GetComponent<TrafficCar>().wheel.Length)];
         }
 
         var vehicleDir = (targetWheel.position - transform.position).normalized;
@@ -897,7 +898,7 @@ public class Vehicle : Interactable
         vehicleDir.y = 0;
         var target = targetWheel.position + vehicleDir * 2;
         target.y = 0.732f;
-        GameManager.instance.networkPlayer.AddPumpPartToVehicle(netId, UnityEngine.Random.Range(0, GetComponent<TrafficCar>().wheel.Length), target);
+        GameManager.instance.networkPlayer.AddPumpPartToVehicle(netId, System.Array.IndexOf(GetComponent<TrafficCar>().wheel, targetWheel), target);
 
         while (!partRepaired)
         {

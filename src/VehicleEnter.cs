@@ -147,6 +147,8 @@ public class VehicleEnter : Interactable
 				lastEnteredVehicle = base.GetComponent<BuyVehicle>();
 			}
 			isControlling = true;
+			// A pose another driver sent earlier is stale now; this copy leads until it has a new one.
+			targetPos = Vector3.zero;
 			if ((bool)vehicleCanvasObject)
 			{
 				vehicleCanvasObject.SetActive(true);

@@ -38,10 +38,10 @@ public class VoiceChat : NetworkBehaviour
                 SteamUser.StopVoiceRecording();
             }
 
-            if (SteamUser.GetAvailableVoice(out uint size) == EVoiceResult.k_EVoiceResultOK && size > 1024)
+            if (SteamUser.GetAvailableVoice(out uint size) == EVoiceResult.k_EVoiceResultOK && size > 0)
             {
-                byte[] DestBuffer = new byte[1024];
-                if (SteamUser.GetVoice(true, DestBuffer, 1024, out var BytesWritten) == EVoiceResult.k_EVoiceResultOK && BytesWritten > 0)
+                byte[] DestBuffer = new byte[size];
+                if (SteamUser.GetVoice(true, DestBuffer, size, out var BytesWritten) == EVoiceResult.k_EVoiceResultOK && BytesWritten > 0)
                 {
                     CmdSendData(DestBuffer, BytesWritten, netId);
                 }
@@ -73,6 +73,7 @@ public class VoiceChat : NetworkBehaviour
         byte[] DestBuffer2 = new byte[44100];
         if (SteamUser.DecompressVoice(DestBuffer, BytesWritten, DestBuffer2, (uint)DestBuffer2.Length, out var nBytesWritten, 22050) == EVoiceResult.k_EVoiceResultOK && nBytesWritten > 0)
         {
+            Destroy(audioSource.clip);
             audioSource.clip = AudioClip.Create(UnityEngine.Random.Range(100, 1000000).ToString(), 22050, 1, 22050, false);
             float[] test = new float[22050];
             for (int i = 0; i < test.Length; i++)

@@ -148,11 +148,13 @@ public class FuelTests : GameTest
         Fuel(car, 0.6f, 0.9f);
         Assert.Same(car, lift.curVehicle);
         Assert.False(lift.taskIsPaint);
+        float cash = Game.cashAmount;
         Assert.True(Host.RunUntil(() => car.reachedToCarLift, 10));
         Host.Run(2);
         Assert.Null(car.cloneWheel);
+        Assert.Equal(cash, Game.cashAmount); // the fuel was paid once, at the pump
+        Assert.Same(car, lift.curVehicle);
 
-        float cash = Game.cashAmount;
         Interact(lift);
         Assert.True(lift.state);
         Assert.True(Host.RunUntil(() => car.cloneWheel, 5));

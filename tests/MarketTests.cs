@@ -104,6 +104,7 @@ public class MarketTests : GameTest
         Interact(register);
         Assert.Equal(cash + 2.4f, Game.cashAmount, 3);
         Assert.Equal(2.4f, Game.totalEarnAmount, 3);
+        Assert.Equal(2.4f, Game.totalProfitAmount, 3);
         Assert.Equal(1, Game.totalSellAmount);
         Assert.False(soda);
         Assert.Null(register.curCustomer);

@@ -337,7 +337,7 @@ public class SessionTests : GameTest
         Input.SetKey(KeyCode.V, true);
         Host.Step(2);
         Assert.True(voice.canSpeak);
-        Assert.Equal(1500 - 1024, Steamworks.SteamUser.microphone.Count);
+        Assert.Empty(Steamworks.SteamUser.microphone); // all that waits goes out, however short
         Assert.DoesNotContain(player.GetComponents<AudioSource>(), s => s.isPlaying);
         Input.SetKey(KeyCode.V, false);
         Host.Step();
@@ -347,8 +347,15 @@ public class SessionTests : GameTest
         NetworkPlayer other = SecondPlayer();
         other.GetComponent<ControllableCharacter>().isControlling = true;
         Host.Run(2.5f);
-        typeof(VoiceChat).GetMethod("CmdSendData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(other.GetComponent<VoiceChat>(), new object[] { new byte[1024], 1024u, other.netId });
-        Assert.Contains(other.GetComponents<AudioSource>(), s => s.isPlaying);
+        System.Reflection.MethodInfo send = typeof(VoiceChat).GetMethod("CmdSendData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        send.Invoke(other.GetComponent<VoiceChat>(), new object[] { new byte[1024], 1024u, other.netId });
+        AudioSource speaker = Array.Find(other.GetComponents<AudioSource>(), s => s.isPlaying);
+        Assert.NotNull(speaker);
+        AudioClip first = speaker.clip;
+        send.Invoke(other.GetComponent<VoiceChat>(), new object[] { new byte[1024], 1024u, other.netId });
+        Host.Step();
+        Assert.True(first == null); // each packet's clip replaces the last one, which is freed
+        Assert.True(speaker.clip != null);
         AssertNoExceptions();
     }
 
@@ -372,11 +379,16 @@ public class SessionTests : GameTest
     [Fact]
     public void TheEscapeMenuListsTheOtherPlayersForTheHostToKick()
     {
+        SaveGame.Save("Guest_Cash", 5f);
         NetworkPlayer host = HostGame();
+        float cash = Game.myCash;
         NetworkPlayer other = SecondPlayer();
-        other.characterName = "Guest";
+        other.CallCmdSendSteamID(7, "Guest");
+        Host.Step();
+        other.CallCmdSendSteamID(7, "Guest"); // sent again when the next player joins
         other.GetComponent<ControllableCharacter>().isControlling = true;
         Host.Run(2.5f);
+        Assert.Equal(cash, Game.myCash); // the guest's purse is his own
         Press(KeyCode.Escape);
         Assert.True(UIManager.instance.escapeMenu.GetComponent<Michsky.UI.ModernUIPack.ModalWindowManager>().isOn);
         KickUI row = KickManager.instance.kickUiSpawnParent.GetComponentInChildren<KickUI>();

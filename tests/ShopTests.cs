@@ -196,7 +196,7 @@ public class ShopTests : GameTest
     }
 
     [Fact]
-    public void TheDiscountIsSetShownOnTheSignSavedAndRestoredAndBadInputIsRefused()
+    public void TheDiscountIsSetShownOnTheSignSavedAndRestoredAndAnEmptyOneClearsIt()
     {
         HostGame();
         WaitForNotices();
@@ -211,14 +211,14 @@ public class ShopTests : GameTest
         Assert.Equal(20, SaveGame.Load<int>("Discount"));
         Assert.Equal(1, Noticed("The discount is now 20%."));
 
-        Interact(sign);
-        Assert.Throws<FormatException>(() => Type(panel, "Discount", "half"));
-        Assert.Equal(20, DiscountManager.curDiscount);
-
         Restart();
         Host.Run(1.5f);
         Assert.Equal(20, DiscountManager.curDiscount);
         Assert.Equal("Discount \n <size=70>%20</size>", Find<DiscountPanel>().textMesh.text);
+        Interact(Find<DiscountPanel>());
+        Type(UIManager.instance.discountPanel, "Discount", "");
+        Assert.Equal(0, DiscountManager.curDiscount);
+        Assert.Equal("Discount \n <size=70>%0</size>", Find<DiscountPanel>().textMesh.text);
 
         SteamNetworkManager.Instance.Disconnect();
         Host.Step(2);

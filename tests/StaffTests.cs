@@ -332,6 +332,17 @@ public class StaffTests : GameTest
     }
 
     [Fact]
+    public void AnEmployeeSentOnWhereHeArrivesWalksOn()
+    {
+        ControllableCharacter max = EmployeeAt("False=False=False=False", 600, 0);
+        max.isDoingTask = true;
+        bool walkedOn = false;
+        max.MoveTo(new Vector3(605, 0, 0), () => max.MoveTo(new Vector3(612, 0, 0), () => walkedOn = true));
+        Assert.True(Host.RunUntil(() => walkedOn, 10));
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void EachTaskOfAnEmployeeGetsItsOwnTime()
     {
         ControllableCharacter[] staff = TwoEmployeesAt(296, 90, "False=False=True=False"); // a 45 s walk to the fire
@@ -430,10 +441,12 @@ public class StaffTests : GameTest
         CashRegister till = CashRegister.instance;
         Assert.True(Host.RunUntil(() => till.curCustomer && till.curCustomer.isInMarket && till.curCustomer.buyObjects.Count == 1, 40));
         Customer customer = till.curCustomer;
-        float cash = Game.cashAmount, total = customer.buyObjects.Values.Sum();
+        DiscountManager.instance.OnDiscountChanged("20");
+        float cash = Game.cashAmount, total = customer.buyObjects.Values.Sum() * 0.8f;
         Assert.True(Host.RunUntil(() => staff.Any(c => c.doingWhat == "Market"), 5));
         Assert.True(Host.RunUntil(() => !till.curCustomer, 5));
         Assert.Equal(cash + total, Game.cashAmount, 3);
+        Assert.Equal(total, Game.totalProfitAmount, 3);
         Assert.False(soda);
         AssertNoExceptions();
     }

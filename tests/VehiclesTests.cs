@@ -37,6 +37,8 @@ public class VehiclesTests : GameTest
         Assert.Equal(cash - 80, Game.myCash);
         Assert.True(SaveGame.Load<bool>("Vehicle_" + GameManager.Vector3ToString(car.transform.position)));
         Assert.True(controller.enabled);
+        // Another player drove it before and left it where it stands.
+        SecondPlayer().GetComponent<RigidbodyPickUp>().SetRigidbodyPosition(seat.netId, car.transform.position, car.transform.rotation, false);
 
         Interact(car);
         Assert.True(seat.haveDriver);

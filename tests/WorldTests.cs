@@ -377,6 +377,20 @@ public class WorldTests : GameTest
     }
 
     [Fact]
+    public void AnotherPlayersBatBlacksThisPlayerOutToTheHospital()
+    {
+        NetworkPlayer player = HostGame();
+        NetworkPlayer other = SecondPlayer();
+        player.transform.position = new Vector3(20, 0, 20);
+        Vector3 at = other.transform.position = new Vector3(30, 0, 30);
+        other.DoBlackout(player.netId);
+        Host.Step(2);
+        Assert.Equal(Game.hospitalSpawnPositionTransform.position, player.transform.position);
+        Assert.Equal(at, other.transform.position);
+        AssertNoExceptions();
+    }
+
+    [Fact]
     public void PunkAttacksAPlayerWhoKeepsHimWaitingAndTheBatKnocksHimDown()
     {
         NetworkPlayer player = Start(150);
