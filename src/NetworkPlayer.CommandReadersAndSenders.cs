@@ -7,11 +7,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdBuyNPCWithNames called on client.");
+			Debug.LogError("Command CmdBuyNPCWithNames called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdBuyNPCWithNames(reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString());
+			((NetworkPlayer)obj).CmdBuyNPCWithNames(reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString(), reader.ReadString());
 		}
 	}
 
@@ -19,11 +19,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSpawnOnCashRegisterDepo called on client.");
+			Debug.LogError("Command CmdSpawnOnCashRegisterDepo called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSpawnOnCashRegisterDepo((int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdSpawnOnCashRegisterDepo((int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -31,11 +31,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdCustomerThiefState called on client.");
+			Debug.LogError("Command CmdCustomerThiefState called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdCustomerThiefState(reader.ReadNetworkId(), reader.ReadBoolean());
+			((NetworkPlayer)obj).CmdCustomerThiefState(reader.ReadNetworkId(), reader.ReadBoolean());
 		}
 	}
 
@@ -43,11 +43,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSpawnJob called on client.");
+			Debug.LogError("Command CmdSpawnJob called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSpawnJob((JobType)reader.ReadInt32(), reader.ReadString());
+			((NetworkPlayer)obj).CmdSpawnJob((JobType)reader.ReadInt32(), reader.ReadString());
 		}
 	}
 
@@ -55,11 +55,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeFuelPriceMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeFuelPriceMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeFuelPriceMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeFuelPriceMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -67,11 +67,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeSodaPriceMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeSodaPriceMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeSodaPriceMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeSodaPriceMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -79,11 +79,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeIceCreamMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeIceCreamMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeIceCreamMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeIceCreamMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -91,11 +91,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeSnackMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeSnackMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeSnackMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeSnackMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -103,11 +103,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeCarWashMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeCarWashMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeCarWashMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeCarWashMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -115,11 +115,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeWheelPumpMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeWheelPumpMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeWheelPumpMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeWheelPumpMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -127,11 +127,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeCigaretteMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeCigaretteMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeCigaretteMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeCigaretteMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -139,11 +139,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeBeerMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeBeerMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeBeerMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeBeerMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -151,11 +151,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnChangeSardineMultiplier called on client.");
+			Debug.LogError("Command CmdOnChangeSardineMultiplier called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnChangeSardineMultiplier(reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnChangeSardineMultiplier(reader.ReadSingle());
 		}
 	}
 
@@ -163,11 +163,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdHitToSoccerball called on client.");
+			Debug.LogError("Command CmdHitToSoccerball called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdHitToSoccerball(reader.ReadVector3());
+			((NetworkPlayer)obj).CmdHitToSoccerball(reader.ReadVector3());
 		}
 	}
 
@@ -175,11 +175,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdDoBlackout called on client.");
+			Debug.LogError("Command CmdDoBlackout called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdDoBlackout(reader.ReadNetworkId());
+			((NetworkPlayer)obj).CmdDoBlackout(reader.ReadNetworkId());
 		}
 	}
 
@@ -187,11 +187,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSetAllBillboards called on client.");
+			Debug.LogError("Command CmdSetAllBillboards called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSetAllBillboards(reader.ReadString());
+			((NetworkPlayer)obj).CmdSetAllBillboards(reader.ReadString());
 		}
 	}
 
@@ -199,11 +199,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSpawnAdvertisementPlane called on client.");
+			Debug.LogError("Command CmdSpawnAdvertisementPlane called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSpawnAdvertisementPlane(reader.ReadVector3(), reader.ReadString());
+			((NetworkPlayer)obj).CmdSpawnAdvertisementPlane(reader.ReadVector3(), reader.ReadString());
 		}
 	}
 
@@ -211,11 +211,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSpawnAdvertisementWorker called on client.");
+			Debug.LogError("Command CmdSpawnAdvertisementWorker called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSpawnAdvertisementWorker(reader.ReadVector3(), reader.ReadString());
+			((NetworkPlayer)obj).CmdSpawnAdvertisementWorker(reader.ReadVector3(), reader.ReadString());
 		}
 	}
 
@@ -223,11 +223,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSyncCryptos called on client.");
+			Debug.LogError("Command CmdSyncCryptos called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSyncCryptos((int)reader.ReadPackedUInt32(), reader.ReadSingle());
+			((NetworkPlayer)obj).CmdSyncCryptos((int)reader.ReadPackedUInt32(), reader.ReadSingle());
 		}
 	}
 
@@ -235,11 +235,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnCryptoResetted called on client.");
+			Debug.LogError("Command CmdOnCryptoResetted called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnCryptoResetted(reader.ReadString());
+			((NetworkPlayer)obj).CmdOnCryptoResetted(reader.ReadString());
 		}
 	}
 
@@ -247,11 +247,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnCryptoChanged called on client.");
+			Debug.LogError("Command CmdOnCryptoChanged called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnCryptoChanged(reader.ReadString(), reader.ReadSingle());
+			((NetworkPlayer)obj).CmdOnCryptoChanged(reader.ReadString(), reader.ReadSingle());
 		}
 	}
 
@@ -259,11 +259,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnSellBuyObject called on client.");
+			Debug.LogError("Command CmdOnSellBuyObject called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnSellBuyObject(reader.ReadNetworkId());
+			((NetworkPlayer)obj).CmdOnSellBuyObject(reader.ReadNetworkId());
 		}
 	}
 
@@ -271,11 +271,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSelectMining called on client.");
+			Debug.LogError("Command CmdSelectMining called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSelectMining(reader.ReadString());
+			((NetworkPlayer)obj).CmdSelectMining(reader.ReadString());
 		}
 	}
 
@@ -283,11 +283,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnRestaurantWorkerHired called on client.");
+			Debug.LogError("Command CmdOnRestaurantWorkerHired called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnRestaurantWorkerHired((int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnRestaurantWorkerHired((int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -295,11 +295,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnRestaurantWorkerFired called on client.");
+			Debug.LogError("Command CmdOnRestaurantWorkerFired called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnRestaurantWorkerFired((int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnRestaurantWorkerFired((int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -307,11 +307,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnModificationPaint called on client.");
+			Debug.LogError("Command CmdOnModificationPaint called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnModificationPaint(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnModificationPaint(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -319,11 +319,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnModificationSpoiler called on client.");
+			Debug.LogError("Command CmdOnModificationSpoiler called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnModificationSpoiler(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnModificationSpoiler(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -331,11 +331,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnModificationRoofScoop called on client.");
+			Debug.LogError("Command CmdOnModificationRoofScoop called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnModificationRoofScoop(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnModificationRoofScoop(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -343,11 +343,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnModificationExhaust called on client.");
+			Debug.LogError("Command CmdOnModificationExhaust called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnModificationExhaust(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnModificationExhaust(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -355,11 +355,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnModificationRim called on client.");
+			Debug.LogError("Command CmdOnModificationRim called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnModificationRim(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
+			((NetworkPlayer)obj).CmdOnModificationRim(reader.ReadNetworkId(), (int)reader.ReadPackedUInt32());
 		}
 	}
 
@@ -367,11 +367,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnMinigameInteract called on client.");
+			Debug.LogError("Command CmdOnMinigameInteract called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnMinigameInteract(reader.ReadNetworkId());
+			((NetworkPlayer)obj).CmdOnMinigameInteract(reader.ReadNetworkId());
 		}
 	}
 
@@ -379,11 +379,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdOnMinigamePlayerExit called on client.");
+			Debug.LogError("Command CmdOnMinigamePlayerExit called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdOnMinigamePlayerExit(reader.ReadNetworkId(), reader.ReadNetworkId());
+			((NetworkPlayer)obj).CmdOnMinigamePlayerExit(reader.ReadNetworkId(), reader.ReadNetworkId());
 		}
 	}
 
@@ -391,11 +391,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdActivatePingPong called on client.");
+			Debug.LogError("Command CmdActivatePingPong called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdActivatePingPong(reader.ReadNetworkId());
+			((NetworkPlayer)obj).CmdActivatePingPong(reader.ReadNetworkId());
 		}
 	}
 
@@ -403,11 +403,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdRestaurantBuyIngredient called on client.");
+			Debug.LogError("Command CmdRestaurantBuyIngredient called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdRestaurantBuyIngredient(reader.ReadString(), reader.ReadBoolean());
+			((NetworkPlayer)obj).CmdRestaurantBuyIngredient(reader.ReadString(), reader.ReadBoolean());
 		}
 	}
 
@@ -415,11 +415,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdRestaurantSellIngredient called on client.");
+			Debug.LogError("Command CmdRestaurantSellIngredient called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdRestaurantSellIngredient(reader.ReadString(), reader.ReadBoolean());
+			((NetworkPlayer)obj).CmdRestaurantSellIngredient(reader.ReadString(), reader.ReadBoolean());
 		}
 	}
 
@@ -427,11 +427,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdSetRestaurantOpenClosedSign called on client.");
+			Debug.LogError("Command CmdSetRestaurantOpenClosedSign called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdSetRestaurantOpenClosedSign(reader.ReadBoolean());
+			((NetworkPlayer)obj).CmdSetRestaurantOpenClosedSign(reader.ReadBoolean());
 		}
 	}
 
@@ -439,11 +439,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdActivateFirstRecipe called on client.");
+			Debug.LogError("Command CmdActivateFirstRecipe called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdActivateFirstRecipe();
+			((NetworkPlayer)obj).CmdActivateFirstRecipe();
 		}
 	}
 
@@ -451,11 +451,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdDisableAllRecipes called on client.");
+			Debug.LogError("Command CmdDisableAllRecipes called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdDisableAllRecipes();
+			((NetworkPlayer)obj).CmdDisableAllRecipes();
 		}
 	}
 
@@ -463,11 +463,11 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkServer.active)
 		{
-			Debug.LogError((object)"Command CmdResetAllTraffic called on client.");
+			Debug.LogError("Command CmdResetAllTraffic called on client.");
 		}
 		else
 		{
-			((NetworkPlayer)(object)obj).CmdResetAllTraffic();
+			((NetworkPlayer)obj).CmdResetAllTraffic();
 		}
 	}
 
@@ -475,42 +475,42 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdSendSteamID called on server.");
+			Debug.LogError("Command function CmdSendSteamID called on server.");
 			return;
 		}
-		if (((NetworkBehaviour)this).isServer)
+		if (isServer)
 		{
 			CmdSendSteamID(id, chrname);
 			return;
 		}
-		NetworkWriter val = new NetworkWriter();
-		val.Write((short)0);
-		val.Write((short)5);
-		val.WritePackedUInt32((uint)kCmdCmdSendSteamID);
-		val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-		val.WritePackedUInt64(id);
-		val.Write(chrname);
-		((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdSendSteamID");
+		NetworkWriter writer = new NetworkWriter();
+		writer.Write((short)0);
+		writer.Write(MsgType.Command);
+		writer.WritePackedUInt32((uint)kCmdCmdSendSteamID);
+		writer.Write(GetComponent<NetworkIdentity>().netId);
+		writer.WritePackedUInt64(id);
+		writer.Write(chrname);
+		SendCommandInternal(writer, 0, "CmdSendSteamID");
 	}
 
 	public void CallCmdSendAllSteamIDs()
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdSendAllSteamIDs called on server.");
+			Debug.LogError("Command function CmdSendAllSteamIDs called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdSendAllSteamIDs();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdSendAllSteamIDs);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdSendAllSteamIDs");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdSendAllSteamIDs);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdSendAllSteamIDs");
 		}
 	}
 
@@ -518,20 +518,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdSendPosition called on server.");
+			Debug.LogError("Command function CmdSendPosition called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdSendPosition();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdSendPosition);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdSendPosition");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdSendPosition);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdSendPosition");
 		}
 	}
 
@@ -539,20 +539,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdVehicleInfo called on server.");
+			Debug.LogError("Command function CmdVehicleInfo called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdVehicleInfo();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdVehicleInfo);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdVehicleInfo");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdVehicleInfo);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdVehicleInfo");
 		}
 	}
 
@@ -560,20 +560,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestModification called on server.");
+			Debug.LogError("Command function CmdRequestModification called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestModification();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestModification);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestModification");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestModification);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestModification");
 		}
 	}
 
@@ -581,20 +581,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdVehicleEnterStateSync called on server.");
+			Debug.LogError("Command function CmdVehicleEnterStateSync called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdVehicleEnterStateSync();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdVehicleEnterStateSync);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdVehicleEnterStateSync");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdVehicleEnterStateSync);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdVehicleEnterStateSync");
 		}
 	}
 
@@ -602,20 +602,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestBuyInfo called on server.");
+			Debug.LogError("Command function CmdRequestBuyInfo called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestBuyInfo();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestBuyInfo);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestBuyInfo");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestBuyInfo);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestBuyInfo");
 		}
 	}
 
@@ -623,20 +623,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestGasCost called on server.");
+			Debug.LogError("Command function CmdRequestGasCost called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestGasCost();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestGasCost);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestGasCost");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestGasCost);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestGasCost");
 		}
 	}
 
@@ -644,20 +644,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestUpgrades called on server.");
+			Debug.LogError("Command function CmdRequestUpgrades called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestUpgrades();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestUpgrades);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestUpgrades");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestUpgrades);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestUpgrades");
 		}
 	}
 
@@ -665,21 +665,21 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestBuyInfoForBuy_Object called on server.");
+			Debug.LogError("Command function CmdRequestBuyInfoForBuy_Object called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestBuyInfoForBuy_Object(id);
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestBuyInfoForBuy_Object);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			val.Write(id);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestBuyInfoForBuy_Object");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestBuyInfoForBuy_Object);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			writer.Write(id);
+			SendCommandInternal(writer, 0, "CmdRequestBuyInfoForBuy_Object");
 		}
 	}
 
@@ -687,20 +687,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestCustomization called on server.");
+			Debug.LogError("Command function CmdRequestCustomization called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestCustomization();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestCustomization);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestCustomization");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestCustomization);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestCustomization");
 		}
 	}
 
@@ -708,21 +708,21 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdSendGasAreaCost called on server.");
+			Debug.LogError("Command function CmdSendGasAreaCost called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdSendGasAreaCost(newCost);
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdSendGasAreaCost);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			val.WritePackedUInt32((uint)newCost);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdSendGasAreaCost");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdSendGasAreaCost);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			writer.WritePackedUInt32((uint)newCost);
+			SendCommandInternal(writer, 0, "CmdSendGasAreaCost");
 		}
 	}
 
@@ -730,20 +730,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestControllingInfo called on server.");
+			Debug.LogError("Command function CmdRequestControllingInfo called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestControllingInfo();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestControllingInfo);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestControllingInfo");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestControllingInfo);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestControllingInfo");
 		}
 	}
 
@@ -751,20 +751,20 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdRequestStationInfo called on server.");
+			Debug.LogError("Command function CmdRequestStationInfo called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdRequestStationInfo();
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdRequestStationInfo);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdRequestStationInfo");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdRequestStationInfo);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			SendCommandInternal(writer, 0, "CmdRequestStationInfo");
 		}
 	}
 
@@ -772,21 +772,21 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdOnAddCash called on server.");
+			Debug.LogError("Command function CmdOnAddCash called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdOnAddCash(amount);
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdOnAddCash);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			val.Write(amount);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdOnAddCash");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdOnAddCash);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			writer.Write(amount);
+			SendCommandInternal(writer, 0, "CmdOnAddCash");
 		}
 	}
 
@@ -794,21 +794,21 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdOnAddCashToMe called on server.");
+			Debug.LogError("Command function CmdOnAddCashToMe called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdOnAddCashToMe(amount);
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdOnAddCashToMe);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			val.Write(amount);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdOnAddCashToMe");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdOnAddCashToMe);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			writer.Write(amount);
+			SendCommandInternal(writer, 0, "CmdOnAddCashToMe");
 		}
 	}
 
@@ -816,21 +816,21 @@ public partial class NetworkPlayer : NetworkBehaviour
 	{
 		if (!NetworkClient.active)
 		{
-			Debug.LogError((object)"Command function CmdOnReputationAdd called on server.");
+			Debug.LogError("Command function CmdOnReputationAdd called on server.");
 		}
-		else if (((NetworkBehaviour)this).isServer)
+		else if (isServer)
 		{
 			CmdOnReputationAdd(amount);
 		}
 		else
 		{
-			NetworkWriter val = new NetworkWriter();
-			val.Write((short)0);
-			val.Write((short)5);
-			val.WritePackedUInt32((uint)kCmdCmdOnReputationAdd);
-			val.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
-			val.WritePackedUInt32((uint)amount);
-			((NetworkBehaviour)this).SendCommandInternal(val, 0, "CmdOnReputationAdd");
+			NetworkWriter writer = new NetworkWriter();
+			writer.Write((short)0);
+			writer.Write(MsgType.Command);
+			writer.WritePackedUInt32((uint)kCmdCmdOnReputationAdd);
+			writer.Write(GetComponent<NetworkIdentity>().netId);
+			writer.WritePackedUInt32((uint)amount);
+			SendCommandInternal(writer, 0, "CmdOnReputationAdd");
 		}
 	}
 }

@@ -41,7 +41,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		// The two shorts come first, at fixed offsets, ahead of any command data. Every sender in
 		// this class writes the same pair, so the header is identical for all commands.
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		// The packed kCmd hash is the only field that tells the receiver which command handler to
 		// run. Pairing this payload with another command's hash would send the bytes to a handler
 		// that expects different arguments.
@@ -72,7 +72,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnUpgradeFromClient);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The enum is cast to int and written as a fixed four-byte int, not packed. The receiver
@@ -100,7 +100,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdTellEveryoneIsControllingState);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(newState);
@@ -124,7 +124,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdate);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The name goes before the bool. Swapping these two writes would make the receiver read
@@ -152,7 +152,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateTrigger);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(name);
@@ -176,7 +176,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateTriggerForCustomer);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// This id names the customer being animated, and it differs from the sender's netId
@@ -205,7 +205,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdPumpVehicle);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -230,7 +230,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateBoolForCustomer);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -257,7 +257,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnPreGetFoodForCustomer_WantFood);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// Only the customer id is sent, so the receiver must work out anything else about the
@@ -284,7 +284,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnAfterGetFoodForCustomer_WantFood);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -308,7 +308,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdRequestRestaurantInfo);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// Nothing follows the netId, so the payload is just the header and the sender's id.
@@ -333,7 +333,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateBoolForAnimator);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -359,7 +359,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateTriggerForAnimator);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -385,7 +385,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateBoolForNPC);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -411,7 +411,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSendViewDirection);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The Vector3 is written as three floats, x then y then z, which adds twelve bytes of
@@ -438,7 +438,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdTryInteract);
 		// This explicit GetComponent<NetworkIdentity>().netId is the sender's id. The parameter
 		// that is also named netId is written on the next line and names the object being
@@ -469,7 +469,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdVehicleExit);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -493,7 +493,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdDiscountChange);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The int is cast to uint and packed, so smaller values take fewer bytes. A negative
@@ -521,7 +521,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdDestroyNetworkObject);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -546,7 +546,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdMoveObject);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -572,7 +572,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdMoveObjectWithSender);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -601,7 +601,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSetCarriableCost);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -627,7 +627,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSetNotInteractableCarriable);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -651,7 +651,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdChangeSoilStateWithIndex);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The index is packed, so small indexes such as 3 fit in a single byte. No bounds check is
@@ -679,7 +679,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSetToiletToDirty);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.WritePackedUInt32((uint)index);
@@ -704,7 +704,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnVehicleManualWash);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -728,7 +728,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdDisableGasFill);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -752,7 +752,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdChangeVehicleOutlineState);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -778,7 +778,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnVehicleFuelInteractionComplete);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -803,7 +803,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdStationNameChange);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The name is written as it is given. No length or content check happens on this side, so
@@ -829,7 +829,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSpawnDeliveryTruck);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		// The counts are packed in a fixed order: soda, ice cream, snack, sardine, beer,
@@ -861,7 +861,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSpawnTankerTruck);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(fuelAmount);
@@ -885,7 +885,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdUpdateCashRegisterText);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(text);
@@ -909,7 +909,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnBusDoorStateChanged);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -935,7 +935,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdShoppingCartOwnerState);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
@@ -961,7 +961,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
-		networkWriter.Write((short)((ushort)5));
+		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnTowTruckControllerStateChange);
 		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);

@@ -866,7 +866,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         // The two leading shorts form the fixed header that every sender in this file writes
         // first.
         networkWriter.Write((short)0);
-        networkWriter.Write((short)2);
+        networkWriter.Write(MsgType.Rpc);
         // The RPC hash constant comes after the header, written as a packed unsigned integer.
         networkWriter.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSendSteamID);
         // The netId of this object's NetworkIdentity tells receivers which instance the RPC
@@ -895,7 +895,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
         NetworkWriter networkWriter = new NetworkWriter();
         networkWriter.Write((short)0);
-        networkWriter.Write((short)2);
+        networkWriter.Write(MsgType.Rpc);
         networkWriter.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSendAllSteamIDs);
         networkWriter.Write(GetComponent<NetworkIdentity>().netId);
         SendRPCInternal(networkWriter, 0, "RpcSendAllSteamIDs");
@@ -914,7 +914,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
         NetworkWriter networkWriter = new NetworkWriter();
         networkWriter.Write((short)0);
-        networkWriter.Write((short)2);
+        networkWriter.Write(MsgType.Rpc);
         networkWriter.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSetPosition);
         networkWriter.Write(GetComponent<NetworkIdentity>().netId);
         networkWriter.Write(pos);
@@ -936,7 +936,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
         NetworkWriter networkWriter = new NetworkWriter();
         networkWriter.Write((short)0);
-        networkWriter.Write((short)2);
+        networkWriter.Write(MsgType.Rpc);
         networkWriter.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcVehicleInfo);
         networkWriter.Write(GetComponent<NetworkIdentity>().netId);
         networkWriter.Write(id);

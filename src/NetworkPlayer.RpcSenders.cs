@@ -24,7 +24,7 @@ public partial class NetworkPlayer : NetworkBehaviour
         // signal.
         if (!NetworkServer.active)
         {
-            Debug.LogError((object)"RPC Function RpcKickPlayer called on client.");
+            Debug.LogError("RPC Function RpcKickPlayer called on client.");
         }
         else
         {
@@ -36,14 +36,14 @@ public partial class NetworkPlayer : NetworkBehaviour
             writer.Write((short)0);
             // Message type 2 is UNET's RPC message type, which routes the payload on the client to
             // the RPC dispatcher rather than to another message handler.
-            writer.Write((short)((ushort)2));
+            writer.Write(MsgType.Rpc);
             // The packed hash selects which RPC handler the client runs. It must match the hash
             // registered on the receiving side, or the message is not matched to RpcKickPlayer.
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcKickPlayer);
             // netId tells each client which NetworkPlayer instance should run the handler.
             // GetComponent runs on every call, and if no NetworkIdentity is present this line
             // fails before anything is sent.
-            writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+            writer.Write(GetComponent<NetworkIdentity>().netId);
             writer.Write(id);
             // Sends on channel 0, as every sender here does except the gas pump update. The
             // finished message goes to clients that are ready.
@@ -59,15 +59,15 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
         {
-            Debug.LogError((object)"RPC Function RpcSyncTime called on client.");
+            Debug.LogError("RPC Function RpcSyncTime called on client.");
         }
         else
         {
             var writer = new NetworkWriter();
             writer.Write((short)0);
-            writer.Write((short)((ushort)2));
+            writer.Write(MsgType.Rpc);
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSyncTime);
-            writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+            writer.Write(GetComponent<NetworkIdentity>().netId);
             writer.Write(time);
             this.SendRPCInternal(writer, 0, "RpcSyncTime");
         }
@@ -81,15 +81,15 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
         {
-            Debug.LogError((object)"RPC Function RpcSpawnTankerTruck called on client.");
+            Debug.LogError("RPC Function RpcSpawnTankerTruck called on client.");
         }
         else
         {
             var writer = new NetworkWriter();
             writer.Write((short)0);
-            writer.Write((short)((ushort)2));
+            writer.Write(MsgType.Rpc);
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSpawnTankerTruck);
-            writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+            writer.Write(GetComponent<NetworkIdentity>().netId);
             writer.Write(fuelAmount);
             this.SendRPCInternal(writer, 0, "RpcSpawnTankerTruck");
         }
@@ -103,15 +103,15 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
         {
-            Debug.LogError((object)"RPC Function RpcUpdateCashRegisterText called on client.");
+            Debug.LogError("RPC Function RpcUpdateCashRegisterText called on client.");
         }
         else
         {
             var writer = new NetworkWriter();
             writer.Write((short)0);
-            writer.Write((short)((ushort)2));
+            writer.Write(MsgType.Rpc);
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcUpdateCashRegisterText);
-            writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+            writer.Write(GetComponent<NetworkIdentity>().netId);
             // Strings are written length-prefixed in UTF-8, so a character outside ASCII costs
             // more than one byte of the message.
             writer.Write(text);
@@ -127,7 +127,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnBusDoorStateChanged called on client.");
+              Debug.LogError("RPC Function RpcOnBusDoorStateChanged called on client.");
           }
           else
               {
@@ -135,7 +135,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnBusDoorStateChanged);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcOnBusDoorStateChanged");
@@ -150,7 +150,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcShoppingCartOwnerState called on client.");
+              Debug.LogError("RPC Function RpcShoppingCartOwnerState called on client.");
           }
           else
               {
@@ -158,7 +158,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcShoppingCartOwnerState);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcShoppingCartOwnerState");
@@ -173,7 +173,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnVehicleSettedStateChanged called on client.");
+              Debug.LogError("RPC Function RpcOnVehicleSettedStateChanged called on client.");
           }
           else
               {
@@ -181,7 +181,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnVehicleSettedStateChanged);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcOnVehicleSettedStateChanged");
@@ -196,7 +196,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnTowTruckControllerStateChange called on client.");
+              Debug.LogError("RPC Function RpcOnTowTruckControllerStateChange called on client.");
           }
           else
               {
@@ -204,7 +204,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnTowTruckControllerStateChange);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcOnTowTruckControllerStateChange");
@@ -219,7 +219,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnChatMessageSent called on client.");
+              Debug.LogError("RPC Function RpcOnChatMessageSent called on client.");
           }
           else
               {
@@ -227,7 +227,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnChatMessageSent);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(text);
                   writer.Write(steam);
                   this.SendRPCInternal(writer, 0, "RpcOnChatMessageSent");
@@ -242,7 +242,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcClientReceiveCheckingPingMessageFromServer called on client.");
+              Debug.LogError("RPC Function RpcClientReceiveCheckingPingMessageFromServer called on client.");
           }
           else
               {
@@ -250,7 +250,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcClientReceiveCheckingPingMessageFromServer);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   this.SendRPCInternal(writer, 0, "RpcClientReceiveCheckingPingMessageFromServer");
               }
     }
@@ -263,7 +263,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnLiftStateChanged called on client.");
+              Debug.LogError("RPC Function RpcOnLiftStateChanged called on client.");
           }
           else
               {
@@ -271,7 +271,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnLiftStateChanged);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcOnLiftStateChanged");
@@ -286,7 +286,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcAddRepariablePartToVehicle called on client.");
+              Debug.LogError("RPC Function RpcAddRepariablePartToVehicle called on client.");
           }
           else
               {
@@ -294,7 +294,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcAddRepariablePartToVehicle);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   // The int is cast to uint and packed, so small indices take fewer bytes. A
                   // negative index such as -1 becomes 4294967295 and takes the longest packed
@@ -312,7 +312,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcAddPumpPartToVehicle called on client.");
+              Debug.LogError("RPC Function RpcAddPumpPartToVehicle called on client.");
           }
           else
               {
@@ -320,7 +320,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcAddPumpPartToVehicle);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.WritePackedUInt32((uint) index);
                   // Vector3 goes out as three floats, x, y and z, after the packed index, so the
@@ -338,7 +338,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcRemovePumpPartToVehicle called on client.");
+              Debug.LogError("RPC Function RpcRemovePumpPartToVehicle called on client.");
           }
           else
               {
@@ -346,7 +346,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcRemovePumpPartToVehicle);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcRemovePumpPartToVehicle");
               }
@@ -360,7 +360,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcAddPaintablePartToVehicle called on client.");
+              Debug.LogError("RPC Function RpcAddPaintablePartToVehicle called on client.");
           }
           else
               {
@@ -368,7 +368,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcAddPaintablePartToVehicle);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcAddPaintablePartToVehicle");
               }
@@ -382,7 +382,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcRemovePaintablePartToVehicle called on client.");
+              Debug.LogError("RPC Function RpcRemovePaintablePartToVehicle called on client.");
           }
           else
               {
@@ -390,7 +390,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcRemovePaintablePartToVehicle);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcRemovePaintablePartToVehicle");
               }
@@ -404,7 +404,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcSendPaintBytes called on client.");
+              Debug.LogError("RPC Function RpcSendPaintBytes called on client.");
           }
           else
               {
@@ -412,7 +412,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcSendPaintBytes);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(isEqual);
                   // Color is written as four floats, r, g, b, a, so full precision travels and
@@ -431,7 +431,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnHiredStateChanged called on client.");
+              Debug.LogError("RPC Function RpcOnHiredStateChanged called on client.");
           }
           else
               {
@@ -439,7 +439,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnHiredStateChanged);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcOnHiredStateChanged");
               }
@@ -453,7 +453,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnVehicleEntered called on client.");
+              Debug.LogError("RPC Function RpcOnVehicleEntered called on client.");
           }
           else
               {
@@ -461,7 +461,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnVehicleEntered);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcOnVehicleEntered");
               }
@@ -475,7 +475,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnVehicleExit called on client.");
+              Debug.LogError("RPC Function RpcOnVehicleExit called on client.");
           }
           else
               {
@@ -483,7 +483,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnVehicleExit);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcOnVehicleExit");
               }
@@ -497,7 +497,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcVehicleState called on client.");
+              Debug.LogError("RPC Function RpcVehicleState called on client.");
           }
           else
               {
@@ -505,7 +505,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcVehicleState);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   writer.WritePackedUInt32((uint) passengerCount);
@@ -522,7 +522,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnCustomerWantsCoffee called on client.");
+              Debug.LogError("RPC Function RpcOnCustomerWantsCoffee called on client.");
           }
           else
               {
@@ -530,7 +530,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnCustomerWantsCoffee);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(chairID);
                   this.SendRPCInternal(writer, 0, "RpcOnCustomerWantsCoffee");
@@ -545,7 +545,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnCustomerWantsFood called on client.");
+              Debug.LogError("RPC Function RpcOnCustomerWantsFood called on client.");
           }
           else
               {
@@ -553,7 +553,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnCustomerWantsFood);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(chairID);
                   this.SendRPCInternal(writer, 0, "RpcOnCustomerWantsFood");
@@ -568,7 +568,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnCustomerGetCoffee called on client.");
+              Debug.LogError("RPC Function RpcOnCustomerGetCoffee called on client.");
           }
           else
               {
@@ -576,7 +576,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnCustomerGetCoffee);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcOnCustomerGetCoffee");
               }
@@ -590,7 +590,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnCustomerGetFood called on client.");
+              Debug.LogError("RPC Function RpcOnCustomerGetFood called on client.");
           }
           else
               {
@@ -598,7 +598,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnCustomerGetFood);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(getFoodName);
                   this.SendRPCInternal(writer, 0, "RpcOnCustomerGetFood");
@@ -616,15 +616,15 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
         {
-            Debug.LogError((object)"RPC Function RpcGasPumpUpdate called on client.");
+            Debug.LogError("RPC Function RpcGasPumpUpdate called on client.");
         }
         else
         {
             var writer = new NetworkWriter();
             writer.Write((short)0);
-            writer.Write((short)((ushort)2));
+            writer.Write(MsgType.Rpc);
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcGasPumpUpdate);
-            writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+            writer.Write(GetComponent<NetworkIdentity>().netId);
             writer.Write(id);
             writer.Write(literLabel);
             writer.Write(payoutLabel);
@@ -643,7 +643,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcDoFire called on client.");
+              Debug.LogError("RPC Function RpcDoFire called on client.");
           }
           else
               {
@@ -651,7 +651,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcDoFire);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   // The index is packed as unsigned before the bool, so the reader must unpack it
                   // first and then read the state byte.
                   writer.WritePackedUInt32((uint) index);
@@ -667,7 +667,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcChangeColliderState called on client.");
+              Debug.LogError("RPC Function RpcChangeColliderState called on client.");
           }
           else
               {
@@ -675,7 +675,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeColliderState);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcChangeColliderState");
@@ -690,7 +690,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcDoRagdoll called on client.");
+              Debug.LogError("RPC Function RpcDoRagdoll called on client.");
           }
           else
               {
@@ -698,7 +698,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcDoRagdoll);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcDoRagdoll");
               }
@@ -712,7 +712,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnTvUrlChanged called on client.");
+              Debug.LogError("RPC Function RpcOnTvUrlChanged called on client.");
           }
           else
               {
@@ -720,7 +720,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnTvUrlChanged);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(url);
                   this.SendRPCInternal(writer, 0, "RpcOnTvUrlChanged");
@@ -735,7 +735,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcChangeAiFuelRole called on client.");
+              Debug.LogError("RPC Function RpcChangeAiFuelRole called on client.");
           }
           else
               {
@@ -743,7 +743,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeAiFuelRole);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcChangeAiFuelRole");
@@ -757,7 +757,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcChangeAiWashRole called on client.");
+              Debug.LogError("RPC Function RpcChangeAiWashRole called on client.");
           }
           else
               {
@@ -765,7 +765,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeAiWashRole);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcChangeAiWashRole");
@@ -779,7 +779,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcChangeAiLiftRole called on client.");
+              Debug.LogError("RPC Function RpcChangeAiLiftRole called on client.");
           }
           else
               {
@@ -787,7 +787,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeAiLiftRole);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcChangeAiLiftRole");
@@ -801,7 +801,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcChangeAiMarketRole called on client.");
+              Debug.LogError("RPC Function RpcChangeAiMarketRole called on client.");
           }
           else
               {
@@ -809,7 +809,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeAiMarketRole);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcChangeAiMarketRole");
@@ -824,7 +824,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcFireEmployee called on client.");
+              Debug.LogError("RPC Function RpcFireEmployee called on client.");
           }
           else
               {
@@ -832,7 +832,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcFireEmployee);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcFireEmployee");
               }
@@ -846,7 +846,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcSendTrafficCarWheelPositionAndRotation called on client.");
+              Debug.LogError("RPC Function RpcSendTrafficCarWheelPositionAndRotation called on client.");
           }
           else
               {
@@ -854,7 +854,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcSendTrafficCarWheelPositionAndRotation);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(state);
                   writer.WritePackedUInt32((uint) rotateIndex);
@@ -870,7 +870,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcChangeTrafficCarDoorState called on client.");
+              Debug.LogError("RPC Function RpcChangeTrafficCarDoorState called on client.");
           }
           else
               {
@@ -878,7 +878,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeTrafficCarDoorState);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcChangeTrafficCarDoorState");
               }
@@ -892,7 +892,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcPlaySoundOnEveryone called on client.");
+              Debug.LogError("RPC Function RpcPlaySoundOnEveryone called on client.");
           }
           else
               {
@@ -900,7 +900,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcPlaySoundOnEveryone);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   // The enum travels as its underlying number, so sender and receiver must agree
                   // on the same SoundType member values.
                   writer.Write((int) type);
@@ -917,7 +917,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcCrashCrate called on client.");
+              Debug.LogError("RPC Function RpcCrashCrate called on client.");
           }
           else
               {
@@ -925,7 +925,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcCrashCrate);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   this.SendRPCInternal(writer, 0, "RpcCrashCrate");
               }
@@ -939,7 +939,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnExtinguisherStateChanged called on client.");
+              Debug.LogError("RPC Function RpcOnExtinguisherStateChanged called on client.");
           }
           else
               {
@@ -947,7 +947,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnExtinguisherStateChanged);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(newState);
                   this.SendRPCInternal(writer, 0, "RpcOnExtinguisherStateChanged");
               }
@@ -961,7 +961,7 @@ public partial class NetworkPlayer : NetworkBehaviour
     {
         if (!NetworkServer.active)
           {
-              Debug.LogError((object)"RPC Function RpcOnGasTruckReachedToDepo called on client.");
+              Debug.LogError("RPC Function RpcOnGasTruckReachedToDepo called on client.");
           }
           else
               {
@@ -969,7 +969,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short)0);
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnGasTruckReachedToDepo);
-                  writer.Write(((Component)this).GetComponent<NetworkIdentity>().netId);
+                  writer.Write(GetComponent<NetworkIdentity>().netId);
                   this.SendRPCInternal(writer, 0, "RpcOnGasTruckReachedToDepo");
               }
     }

@@ -24,7 +24,7 @@ private NetworkWriter StartCommand(int commandHash)
     writer.Write((short)0);
     // Marks the message as a command, so the receiving connection routes it to command dispatch
     // rather than to another message type.
-    writer.Write((short)MsgType.Command);
+    writer.Write(MsgType.Command);
     // Selects which command handler runs. It is written packed, so it takes one to five bytes
     // depending on the value.
     writer.WritePackedUInt32((uint)commandHash);
