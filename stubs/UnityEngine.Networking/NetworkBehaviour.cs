@@ -47,7 +47,7 @@ namespace UnityEngine.Networking
         public static void RegisterCommandDelegate(System.Type invokeClass, int cmdHash, CmdDelegate func) => commands[cmdHash] = (invokeClass, func);
         public static void RegisterRpcDelegate(System.Type invokeClass, int cmdHash, CmdDelegate func) => rpcs[cmdHash] = (invokeClass, func);
 
-        public void SendCommandInternal(NetworkWriter writer, int channelId, string cmdName)
+        protected void SendCommandInternal(NetworkWriter writer, int channelId, string cmdName)
         {
             if (!isLocalPlayer && !hasAuthority)
             {
@@ -57,7 +57,7 @@ namespace UnityEngine.Networking
             NetworkServer.Queue(writer);
         }
 
-        public void SendRPCInternal(NetworkWriter writer, int channelId, string rpcName)
+        protected void SendRPCInternal(NetworkWriter writer, int channelId, string rpcName)
         {
             if (!isServer)
             {
