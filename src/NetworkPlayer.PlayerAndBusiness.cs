@@ -108,7 +108,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 		GameObject go = GetSpawnableObject (objectName);
 		if (go) {
-			GameObject spawnedGO = (GameObject)Instantiate (go, position, go.transform.rotation);
+			GameObject spawnedGO = Instantiate (go, position, go.transform.rotation);
 			NetworkServer.Spawn (spawnedGO);
 			return spawnedGO;
 		}
@@ -124,7 +124,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 	[Command]
 	void CmdSpawnAdvertisementPlane(Vector3 position, string text){
 
-		GameObject go = (GameObject)Instantiate (GameManager.instance.advertisementPlaneObject, position, Quaternion.identity);
+		GameObject go = Instantiate (GameManager.instance.advertisementPlaneObject, position, Quaternion.identity);
 		NetworkServer.Spawn (go);
 		CallRpcSetAdvertisementPlane (go.GetComponent<BillboardPlane> ().netId, text);
 	}
@@ -145,7 +145,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 	[Command]
 	void CmdSpawnAdvertisementWorker(Vector3 position, string text){
 
-		GameObject go = (GameObject)Instantiate (GameManager.instance.advertisementWorkerObject, position, GameManager.instance.advertisementWorkerObject.transform.rotation);
+		GameObject go = Instantiate (GameManager.instance.advertisementWorkerObject, position, GameManager.instance.advertisementWorkerObject.transform.rotation);
 		NetworkServer.Spawn (go);
 		CallRpcSetAdvertisementWorker (go.GetComponent<BillboardWorker> ().netId, text);
 	}

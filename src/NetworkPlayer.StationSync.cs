@@ -221,9 +221,9 @@ public partial class NetworkPlayer : NetworkBehaviour {
     }
 
     public void OnAddCashToMe(float amount) {
-        float a = GameManager.instance.myCash + amount;
-        UIManager.instance.OnCashAddedToMe(amount, a);
-        GameManager.instance.myCash = a;
+        float newCash = GameManager.instance.myCash + amount;
+        UIManager.instance.OnCashAddedToMe(amount, newCash);
+        GameManager.instance.myCash = newCash;
         SoundManager.instance.PlaySound(SoundType.Cash_Add, transform.position);
         for(int i = 0; i < (int)amount; i++) {
             QuestManager.instance.UpdateQuest("Earn Money");
@@ -331,14 +331,14 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
 
     private NetworkPlayer GetNearestNetworkPlayer() {
-        float d = 3;
+        float nearestDistance = 3;
         NetworkPlayer np = null;
         foreach (ControllableCharacter c in GameManager.instance.controllableCharacters) {
             if (c.transform != transform) {
                 if (c.isControlling) {
                     float dis = Vector3.Distance(c.transform.position, transform.position);
-                    if (dis < d && dis > 1f) {
-                        d = dis;
+                    if (dis < nearestDistance && dis > 1f) {
+                        nearestDistance = dis;
                         np = c.GetComponent<NetworkPlayer>();
                     }
                 }
@@ -368,9 +368,9 @@ public partial class NetworkPlayer : NetworkBehaviour {
 
 
             firstPerson.canRun = GameManager.instance.thirsty > 10 && GameManager.instance.hunger > 10;
-            bool c = firstPerson.crouching;
+            bool wasCrouching = firstPerson.crouching;
             firstPerson.crouching = Input.GetKey(InputManager.instance.GetKey("Crouch", false));
-            if(c != firstPerson.crouching) {
+            if(wasCrouching != firstPerson.crouching) {
                 AnimationUpdate("Crouch", firstPerson.crouching);
             }
         }
@@ -412,8 +412,8 @@ public partial class NetworkPlayer : NetworkBehaviour {
                         CallCmdTryInteract(ir.netId, !ir.state, netId);
                     } else {
                         if (hit.transform.GetComponent<Interactable_NonNetwork>()) {
-                            bool g = hit.transform.GetComponent<Interactable_NonNetwork>().state;
-                            hit.transform.GetComponent<Interactable_NonNetwork>().OnInteract(!g);
+                            bool state = hit.transform.GetComponent<Interactable_NonNetwork>().state;
+                            hit.transform.GetComponent<Interactable_NonNetwork>().OnInteract(!state);
                         }
                     }
                 }

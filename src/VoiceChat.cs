@@ -75,12 +75,12 @@ public class VoiceChat : NetworkBehaviour
         {
             Destroy(audioSource.clip);
             audioSource.clip = AudioClip.Create(UnityEngine.Random.Range(100, 1000000).ToString(), 22050, 1, 22050, false);
-            float[] test = new float[22050];
-            for (int i = 0; i < test.Length; i++)
+            float[] samples = new float[22050];
+            for (int i = 0; i < samples.Length; i++)
             {
-                test[i] = (short)(DestBuffer2[i * 2] | DestBuffer2[i * 2 + 1] << 8) / 32768f;
+                samples[i] = (short)(DestBuffer2[i * 2] | DestBuffer2[i * 2 + 1] << 8) / 32768f;
             }
-            audioSource.clip.SetData(test, 0);
+            audioSource.clip.SetData(samples, 0);
             audioSource.Play();
         }
     }
