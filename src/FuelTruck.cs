@@ -16,7 +16,7 @@ public partial class FuelTruck : NetworkBehaviour
         basePos = transform.position;
 
         // Ignore crash crates
-        DorriVel.CrashCrate[] crates = FindObjectsOfType<DorriVel.CrashCrate>();
+        ArionDigital.CrashCrate[] crates = FindObjectsOfType<ArionDigital.CrashCrate>();
         Collider[] colliders = GetComponentsInChildren<Collider>();
         foreach (var crate in crates)
         {
