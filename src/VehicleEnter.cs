@@ -62,7 +62,7 @@ public class VehicleEnter : Interactable
 		{
 			item.Stop();
 		}
-		if ((bool)minimapObject)
+		if (minimapObject)
 		{
 			minimapObject.gameObject.SetActive(false);
 		}
@@ -70,12 +70,11 @@ public class VehicleEnter : Interactable
 	public override void OnInteract(bool newState, NetworkInstanceId playerID)
 	{
 		// Does nothing while interaction is disabled or before a local network player exists.
-		if (!(!canInteractable || !GameManager.instance) && !(GameManager.instance.networkPlayer == null))
+		if (canInteractable && GameManager.instance && GameManager.instance.networkPlayer != null)
 		{
 			// Only the local player's own request runs the enter logic; requests from other
 			// players go straight to the base call.
-			bool flag = GameManager.instance.networkPlayer.netId == playerID;
-			if (flag)
+			if (GameManager.instance.networkPlayer.netId == playerID)
 			{
 				// Example: after an enter at 10.0 s, a second try at 11.5 s is refused and
 				// lastInteractTime stays 10.0, so 12.0 s is the first time accepted.
@@ -99,12 +98,12 @@ public class VehicleEnter : Interactable
 	}
 	private void OnEnter()
 	{
-		if ((bool)base.GetComponent<VehiclePlayer>())
+		if (GetComponent<VehiclePlayer>())
 		{
-			GameManager.instance.networkPlayer.GetComponent<CustomizableCharacter>().SendToVehiclePlayer(base.GetComponent<VehiclePlayer>().netId);
+			GameManager.instance.networkPlayer.GetComponent<CustomizableCharacter>().SendToVehiclePlayer(GetComponent<VehiclePlayer>().netId);
 		}
 		UIManager.instance.vehicleHudObject.SetActive(true);
-		if ((bool)vehicleCanvasObject)
+		if (vehicleCanvasObject)
 		{
 			UIManager.instance.extraCarHudObject.SetActive(true);
 		}
@@ -142,14 +141,14 @@ public class VehicleEnter : Interactable
 		// player rides without driving.
 		if (!isControlling && !haveDriver)
 		{
-			if ((bool)base.GetComponent<BuyVehicle>())
+			if (GetComponent<BuyVehicle>())
 			{
-				lastEnteredVehicle = base.GetComponent<BuyVehicle>();
+				lastEnteredVehicle = GetComponent<BuyVehicle>();
 			}
 			isControlling = true;
 			// A pose another driver sent earlier is stale now; this copy leads until it has a new one.
 			targetPos = Vector3.zero;
-			if ((bool)vehicleCanvasObject)
+			if (vehicleCanvasObject)
 			{
 				vehicleCanvasObject.SetActive(true);
 			}
@@ -158,56 +157,55 @@ public class VehicleEnter : Interactable
 			GetComponent<Rigidbody>().isKinematic = false;
 			// Each driving component is optional and is enabled only if present; the same set is
 			// disabled in TrackVelocityToCarryEnd.
-			if ((bool)base.GetComponent<VPVehicleController>())
+			if (GetComponent<VPVehicleController>())
 			{
-				base.GetComponent<VPVehicleController>().enabled = true;
+				GetComponent<VPVehicleController>().enabled = true;
 			}
-			if ((bool)base.GetComponent<VPStandardInput>())
+			if (GetComponent<VPStandardInput>())
 			{
-				base.GetComponent<VPStandardInput>().enabled = true;
+				GetComponent<VPStandardInput>().enabled = true;
 			}
-			if ((bool)base.GetComponent<VPVisualEffects>())
+			if (GetComponent<VPVisualEffects>())
 			{
-				base.GetComponent<VPVisualEffects>().enabled = true;
+				GetComponent<VPVisualEffects>().enabled = true;
 			}
-			if ((bool)base.GetComponent<VPResetVehicle>())
+			if (GetComponent<VPResetVehicle>())
 			{
-				base.GetComponent<VPResetVehicle>().enabled = true;
+				GetComponent<VPResetVehicle>().enabled = true;
 			}
-			if ((bool)base.GetComponent<BikeControl>())
+			if (GetComponent<BikeControl>())
 			{
-				base.GetComponent<BikeControl>().enabled = true;
+				GetComponent<BikeControl>().enabled = true;
 			}
-			if ((bool)base.GetComponent<bicycle_code>())
+			if (GetComponent<bicycle_code>())
 			{
-				base.GetComponent<bicycle_code>().enabled = true;
+				GetComponent<bicycle_code>().enabled = true;
 			}
-			if ((bool)base.GetComponent<bike_sound>())
+			if (GetComponent<bike_sound>())
 			{
-				base.GetComponent<bike_sound>().enabled = true;
+				GetComponent<bike_sound>().enabled = true;
 			}
-			if ((bool)base.GetComponent<skidMarks>())
+			if (GetComponent<skidMarks>())
 			{
-				base.GetComponent<skidMarks>().enabled = true;
+				GetComponent<skidMarks>().enabled = true;
 			}
-			if ((bool)base.GetComponent<keyboardControls>())
+			if (GetComponent<keyboardControls>())
 			{
-				base.GetComponent<keyboardControls>().enabled = true;
+				GetComponent<keyboardControls>().enabled = true;
 			}
-			if ((bool)base.GetComponent<Restartable>())
+			if (GetComponent<Restartable>())
 			{
-				base.GetComponent<Restartable>().getInTime = Time.time;
+				GetComponent<Restartable>().getInTime = Time.time;
 			}
-			Transform[] array = wheels;
 			// Resets wheel angles that SyncVehicleOnNetwork may have spun while this copy followed
 			// another driver.
-			foreach (Transform transform in array)
+			foreach (Transform wheel in wheels)
 			{
-				transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+				wheel.localEulerAngles = new Vector3(0f, 0f, 0f);
 			}
 			GameManager.instance.networkPlayer.OnVehicleEntered(this);
 		}
-		if ((bool)minimapObject)
+		if (minimapObject)
 		{
 			minimapObject.gameObject.SetActive(true);
 			// Once detached, the marker is placed by Update each frame and does not take on the
@@ -219,7 +217,7 @@ public class VehicleEnter : Interactable
 	{
 		if (isInSeat)
 		{
-			GameManager.instance.networkPlayer.transform.position = base.transform.position;
+			GameManager.instance.networkPlayer.transform.position = transform.position;
 			if (Input.GetKeyDown(InputManager.instance.GetKey("Interact", false)))
 			{
 				OnExit();
@@ -247,11 +245,11 @@ public class VehicleEnter : Interactable
 			{
 				SyncVehicleOnNetwork();
 			}
-			if ((bool)minimapObject)
+			if (minimapObject)
 			{
 				// The marker hangs at height 150 over the vehicle, follows the camera's facing,
 				// and is turned 90 degrees about x and 180 about y.
-				minimapObject.transform.position = new Vector3(base.transform.position.x, 150f, base.transform.position.z);
+				minimapObject.transform.position = new Vector3(transform.position.x, 150f, transform.position.z);
 				minimapObject.transform.rotation = Quaternion.LookRotation(vehicleCamObject.transform.forward) * Quaternion.Euler(90f, 180f, 0f);
 			}
 		}
@@ -259,7 +257,7 @@ public class VehicleEnter : Interactable
 		{
 			SyncVehicleOnNetwork();
 		}
-		if ((bool)carriableBoxObject)
+		if (carriableBoxObject)
 		{
 			// The carriable box is shown only while there is no driver, and it is switched only
 			// when its state differs.
@@ -277,28 +275,28 @@ public class VehicleEnter : Interactable
 	{
 		// Sends this vehicle's netId, position and rotation through the local player's
 		// RigidbodyPickUp component.
-		GameManager.instance.networkPlayer.GetComponent<RigidbodyPickUp>().SetRigidbodyPosition(base.netId, base.transform.position, base.transform.rotation, false);
+		GameManager.instance.networkPlayer.GetComponent<RigidbodyPickUp>().SetRigidbodyPosition(netId, transform.position, transform.rotation, false);
 	}
 	private void SyncVehicleOnNetwork()
 	{
 		// Made kinematic so physics does not fight the pose written below.
 		GetComponent<Rigidbody>().isKinematic = true;
-		float num = Vector3.Distance(base.transform.position, targetPos);
+		float distance = Vector3.Distance(transform.position, targetPos);
 		// Example: a gap of 5 units snaps at once; a gap of 1 unit at 60 fps closes 16/60, about
 		// 27 percent, this frame.
-		if (num > 3f)
+		if (distance > 3f)
 		{
-			base.transform.position = targetPos;
-			base.transform.rotation = targetRot;
+			transform.position = targetPos;
+			transform.rotation = targetRot;
 		}
 		else
 		{
-			base.transform.position = Vector3.Lerp(base.transform.position, targetPos, Time.deltaTime * 16f);
-			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, targetRot, Time.deltaTime * 16f);
+			transform.position = Vector3.Lerp(transform.position, targetPos, Time.deltaTime * 16f);
+			transform.rotation = Quaternion.Lerp(transform.rotation, targetRot, Time.deltaTime * 16f);
 		}
 		// While more than 0.1 units off target, wheels turn a fixed 10 degrees each frame, so the
 		// spin follows frame rate rather than speed.
-		if (num <= 0.1f)
+		if (distance <= 0.1f)
 		{
 			rotateWheels = false;
 		}
@@ -308,10 +306,9 @@ public class VehicleEnter : Interactable
 		}
 		if (rotateWheels)
 		{
-			Transform[] array = wheels;
-			foreach (Transform transform in array)
+			foreach (Transform wheel in wheels)
 			{
-				transform.Rotate(new Vector3(10f, 0f, 0f));
+				wheel.Rotate(new Vector3(10f, 0f, 0f));
 			}
 		}
 	}
@@ -336,36 +333,35 @@ public class VehicleEnter : Interactable
 		if (isControlling)
 		{
 			isControlling = false;
-			if ((bool)vehicleCanvasObject)
+			if (vehicleCanvasObject)
 			{
 				vehicleCanvasObject.SetActive(false);
 			}
 			// Driving stays on until the vehicle comes to rest, so a moving vehicle keeps rolling
 			// under physics after the driver leaves.
 			StartCoroutine(TrackVelocityToCarryEnd());
-			if ((bool)base.GetComponent<VehiclePlayer>())
+			if (GetComponent<VehiclePlayer>())
 			{
-				GameManager.instance.networkPlayer.GetComponent<CustomizableCharacter>().DeactiveVehiclePlayer(base.GetComponent<VehiclePlayer>().netId);
+				GameManager.instance.networkPlayer.GetComponent<CustomizableCharacter>().DeactiveVehiclePlayer(GetComponent<VehiclePlayer>().netId);
 			}
 		}
-		AudioSource[] componentsInChildren = GetComponentsInChildren<AudioSource>(false);
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		foreach (AudioSource item in GetComponentsInChildren<AudioSource>(false))
 		{
-			componentsInChildren[i].Stop();
+			item.Stop();
 		}
-		vehicleCamObject.transform.SetParent(base.transform, true);
+		vehicleCamObject.transform.SetParent(transform, true);
 		vehicleCamObject.SetActive(false);
 		GameManager.instance.networkPlayer.myCamera.GetComponent<AudioListener>().enabled = true;
 		// spawnOffset is added in world space, so the exit point does not turn with the vehicle.
-		Vector3 position = base.transform.position + spawnOffset;
+		Vector3 position = transform.position + spawnOffset;
 		GameManager.instance.networkPlayer.controllableCharacter.InvisibleState(false, position);
 		Invoke("CheckLayer", 0.5f);
 		GetComponent<Outline>().OutlineWidth = 2f;
 		isInSeat = false;
-		if ((bool)minimapObject)
+		if (minimapObject)
 		{
 			minimapObject.gameObject.SetActive(false);
-			minimapObject.SetParent(base.transform, true);
+			minimapObject.SetParent(transform, true);
 		}
 		GameManager.instance.OnCursorState(true);
 	}
@@ -373,8 +369,7 @@ public class VehicleEnter : Interactable
 	{
 		// Only active child colliders are checked; colliders on any other layer are left as they
 		// are.
-		Collider[] componentsInChildren = GetComponentsInChildren<Collider>(false);
-		foreach (Collider collider in componentsInChildren)
+		foreach (Collider collider in GetComponentsInChildren<Collider>(false))
 		{
 			if (collider.gameObject.layer == 2)
 			{
@@ -392,41 +387,41 @@ public class VehicleEnter : Interactable
 			yield return null;
 		}
 		GetComponent<Rigidbody>().isKinematic = true;
-		if ((bool)base.GetComponent<VPVehicleController>())
+		if (GetComponent<VPVehicleController>())
 		{
-			base.GetComponent<VPVehicleController>().enabled = false;
+			GetComponent<VPVehicleController>().enabled = false;
 		}
-		if ((bool)base.GetComponent<VPStandardInput>())
+		if (GetComponent<VPStandardInput>())
 		{
-			base.GetComponent<VPStandardInput>().enabled = false;
+			GetComponent<VPStandardInput>().enabled = false;
 		}
-		if ((bool)base.GetComponent<VPVisualEffects>())
+		if (GetComponent<VPVisualEffects>())
 		{
-			base.GetComponent<VPVisualEffects>().enabled = false;
+			GetComponent<VPVisualEffects>().enabled = false;
 		}
-		if ((bool)base.GetComponent<VPResetVehicle>())
+		if (GetComponent<VPResetVehicle>())
 		{
-			base.GetComponent<VPResetVehicle>().enabled = false;
+			GetComponent<VPResetVehicle>().enabled = false;
 		}
-		if ((bool)base.GetComponent<BikeControl>())
+		if (GetComponent<BikeControl>())
 		{
-			base.GetComponent<BikeControl>().enabled = false;
+			GetComponent<BikeControl>().enabled = false;
 		}
-		if ((bool)base.GetComponent<bicycle_code>())
+		if (GetComponent<bicycle_code>())
 		{
-			base.GetComponent<bicycle_code>().enabled = false;
+			GetComponent<bicycle_code>().enabled = false;
 		}
-		if ((bool)base.GetComponent<bike_sound>())
+		if (GetComponent<bike_sound>())
 		{
-			base.GetComponent<bike_sound>().enabled = false;
+			GetComponent<bike_sound>().enabled = false;
 		}
-		if ((bool)base.GetComponent<skidMarks>())
+		if (GetComponent<skidMarks>())
 		{
-			base.GetComponent<skidMarks>().enabled = false;
+			GetComponent<skidMarks>().enabled = false;
 		}
-		if ((bool)base.GetComponent<keyboardControls>())
+		if (GetComponent<keyboardControls>())
 		{
-			base.GetComponent<keyboardControls>().enabled = false;
+			GetComponent<keyboardControls>().enabled = false;
 		}
 		// The player is told of the exit only once the vehicle has stopped, not at the moment of
 		// leaving.
@@ -441,11 +436,8 @@ public class VehicleEnter : Interactable
 	}
 	public override bool OnSerialize(NetworkWriter writer, bool forceAll)
 	{
-		// Writes no fields of its own; the local flag is false, so the result is whatever the base
-		// call returns.
-		bool flag = default(bool);
-		bool flag2 = base.OnSerialize(writer, forceAll);
-		return flag | flag2;
+		// Writes no fields of its own; the result is whatever the base call returns.
+		return base.OnSerialize(writer, forceAll);
 	}
 	public override void OnDeserialize(NetworkReader reader, bool initialState)
 	{
