@@ -488,8 +488,8 @@ public class Vehicle : Interactable
                 VehicleLift.instance.curVehicle = this;
                 targetPos = new Vector3(0, -10000, 0);
                 var ran2 = UnityEngine.Random.Range(0, 10);
-                var num = 4;
-                if (ran2 < num && canGoToPaint)
+                var paintChance = 4;
+                if (ran2 < paintChance && canGoToPaint)
                 {
                     var trafficCar1 = GetComponent<TrafficCar>();
                     trafficCar1.onStationReachEvent.RemoveAllListeners();
