@@ -124,7 +124,7 @@ public class ModificationUI : MonoBehaviour
         for (int i = 0; i < Modification.current.modificationPaint.colors.Length; i++)
         {
             Color c = Modification.current.modificationPaint.colors[i];
-            GameObject o = (GameObject)Instantiate(paintUIObject, paintContent);
+            GameObject o = Instantiate(paintUIObject, paintContent);
             o.GetComponent<UIContent>().image.sprite = null;
             o.GetComponent<UIContent>().image.color = c;
             int temp = i;
@@ -138,7 +138,7 @@ public class ModificationUI : MonoBehaviour
         this.Clear(this.spoilerContent);
         for (int i = Modification.current.spoilers.setEmpty ? -1 : 0; i < Modification.current.spoilers.parts.Length; i++)
         {
-            GameObject o = (GameObject)Instantiate(spoilerUIObject, spoilerContent);
+            GameObject o = Instantiate(spoilerUIObject, spoilerContent);
             if (i >= 0)
             {
                 o.GetComponent<UIContent>().nameText.text = Modification.current.spoilers.parts[i].name;
@@ -155,7 +155,7 @@ public class ModificationUI : MonoBehaviour
         this.Clear(this.roofScoopContent);
         for (int i = Modification.current.roofScoops.setEmpty ? -1 : 0; i < Modification.current.roofScoops.parts.Length; i++)
         {
-            GameObject o = (GameObject)Instantiate(roofScoopUIObject, roofScoopContent);
+            GameObject o = Instantiate(roofScoopUIObject, roofScoopContent);
             if (i >= 0)
             {
                 o.GetComponent<UIContent>().nameText.text = Modification.current.roofScoops.parts[i].name;
@@ -172,7 +172,7 @@ public class ModificationUI : MonoBehaviour
         this.Clear(this.exhaustContent);
         for (int i = Modification.current.exhausts.setEmpty ? -1 : 0; i < Modification.current.exhausts.parts.Length; i++)
         {
-            GameObject o = (GameObject)Instantiate(exhaustUIObject, exhaustContent);
+            GameObject o = Instantiate(exhaustUIObject, exhaustContent);
             if (i >= 0)
             {
                 o.GetComponent<UIContent>().nameText.text = Modification.current.exhausts.parts[i].name;
@@ -189,7 +189,7 @@ public class ModificationUI : MonoBehaviour
         this.Clear(this.rimContent);
         for (int i = Modification.current.rims.setEmpty ? -1 : 0; i < Modification.current.rims.parts.Length; i++)
         {
-            GameObject o = (GameObject)Instantiate(rimUIObject, rimContent);
+            GameObject o = Instantiate(rimUIObject, rimContent);
             if (i >= 0)
             {
                 o.GetComponent<UIContent>().nameText.text = Modification.current.rims.parts[i].name;

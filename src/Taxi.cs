@@ -41,7 +41,7 @@ public class Taxi : Interactable
                 {
                     if (t.destinationTransform)
                     {
-                        GameObject o = (GameObject)Instantiate(UIManager.instance.taxiUIObject, UIManager.instance.taxiContent);
+                        GameObject o = Instantiate(UIManager.instance.taxiUIObject, UIManager.instance.taxiContent);
                         o.GetComponent<UIContent>().nameText.text = LocalizationManager.instance.GetLocalizedTextWithKey("Taxi_" + t.destinationName);
                         float distance = Vector3.Distance(GameManager.instance.networkPlayer.transform.position, t.destinationTransform.position);
                         float payout = Mathf.Clamp(distance * 0.1f, 15f, 100f);
