@@ -40,9 +40,9 @@ public class Customer_WantCoffee : Interactable
 		float waitedTime = 0f;
 		while (true)
 		{
-			if ((bool)curChair)
+			if (curChair)
 			{
-				if (Vector3.Distance(curChair.transform.position, base.transform.position) > 5f)
+				if (Vector3.Distance(curChair.transform.position, transform.position) > 5f)
 				{
 					StartCoroutine(OnGetCoffee());
 					yield break;
@@ -54,8 +54,8 @@ public class Customer_WantCoffee : Interactable
 				GetComponent<Outline>().enabled = true;
 				GetComponent<CapsuleCollider>().enabled = true;
 				GameManager.instance.networkPlayer.AnimationUpdateBoolForCustomer(GetComponent<Customer>().netId, "Sit", true);
-				base.transform.position = curChair.transform.position + Vector3.up * 0.5f;
-				base.transform.rotation = curChair.transform.rotation;
+				transform.position = curChair.transform.position + Vector3.up * 0.5f;
+				transform.rotation = curChair.transform.rotation;
 				GameManager.instance.networkPlayer.AnimationUpdateBoolForCustomer(GetComponent<Customer>().netId, "Angry", false);
 				yield break;
 			}
@@ -93,11 +93,11 @@ public class Customer_WantCoffee : Interactable
 	private IEnumerator OnGetCoffee()
 	{
 		timeSinceSit = 0f;
-		if ((bool)GetComponent<Customer>().handCoffeeObject && !customer.angry)
+		if (GetComponent<Customer>().handCoffeeObject && !customer.angry)
 		{
-			GetComponent<Customer>().handCoffeeObject.SetActive(value: true);
+			GetComponent<Customer>().handCoffeeObject.SetActive(true);
 		}
-		if ((bool)curChair)
+		if (curChair)
 		{
 			curChair.wantCoffee = null;
 		}
@@ -106,12 +106,12 @@ public class Customer_WantCoffee : Interactable
 		GetComponent<CapsuleCollider>().enabled = false;
 		GameManager.instance.networkPlayer.AnimationUpdateBoolForCustomer(GetComponent<Customer>().netId, "Sit", false);
 		yield return new WaitUntil(() => customer.throwed || customer.angry);
-		if ((bool)GetComponent<Customer>().handCoffeeObject)
+		if (GetComponent<Customer>().handCoffeeObject)
 		{
-			GetComponent<Customer>().handCoffeeObject.SetActive(value: false);
+			GetComponent<Customer>().handCoffeeObject.SetActive(false);
 		}
 		yield return new WaitForSeconds(2f);
-		if ((bool)curChair)
+		if (curChair)
 		{
 			curChair.havePlayer = false;
 		}

@@ -30,7 +30,7 @@ public class Customer_WantFood : Interactable
 	{
 		foreach (Customer_WantFood customer_WantFood in customer_WantFoods)
 		{
-			if ((bool)customer_WantFood.microwaveFood)
+			if (customer_WantFood.microwaveFood)
 			{
 				return customer_WantFood;
 			}
@@ -66,8 +66,8 @@ public class Customer_WantFood : Interactable
 		GetComponent<Outline>().enabled = true;
 		GetComponent<CapsuleCollider>().enabled = true;
 		GameManager.instance.networkPlayer.AnimationUpdateBoolForCustomer(GetComponent<Customer>().netId, "Sit", true);
-		base.transform.position = curChair.transform.position + Vector3.up * 0.25f;
-		base.transform.rotation = curChair.transform.rotation;
+		transform.position = curChair.transform.position + Vector3.up * 0.25f;
+		transform.rotation = curChair.transform.rotation;
 		RestaurantManager.instance.OnCustomerSit(this);
 		if (!RestaurantManager.instance.IsAnyRecipeActive())
 		{
@@ -81,7 +81,7 @@ public class Customer_WantFood : Interactable
 		{
 			customer_WantFoods.Remove(this);
 		}
-		if ((bool)curChair)
+		if (curChair)
 		{
 			curChair.customer = null;
 		}
@@ -89,7 +89,7 @@ public class Customer_WantFood : Interactable
 
 	private void FixedUpdate()
 	{
-		if ((bool)GameManager.instance && (bool)GameManager.instance.networkPlayer && GameManager.instance.networkPlayer.isServer)
+		if (GameManager.instance && GameManager.instance.networkPlayer && GameManager.instance.networkPlayer.isServer)
 		{
 			timeSinceSit += Time.fixedDeltaTime;
 			if (timeSinceSit > 150f)
@@ -120,7 +120,7 @@ public class Customer_WantFood : Interactable
 						StartCoroutine(OnGetFood());
 					}
 				}
-				else if ((bool)microwaveFood)
+				else if (microwaveFood)
 				{
 					foodSet = true;
 				}
@@ -173,11 +173,11 @@ public class Customer_WantFood : Interactable
 		GetComponent<Customer>().OnExitFromChairRestaurant();
 		GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 		GetComponentInChildren<Animator>().Play("Idle");
-		if ((bool)curChair)
+		if (curChair)
 		{
 			curChair.customer = null;
 		}
-		if ((bool)microwaveFood)
+		if (microwaveFood)
 		{
 			GameManager.instance.networkPlayer.DestroyNetworkObject(microwaveFood.GetComponent<NetworkIdentity>().netId);
 		}
