@@ -130,14 +130,14 @@ public class Customer_WantFood : Interactable
 
 	public void DoInteract(string getFoodName)
 	{
-		int num = 5;
+		int price = 5;
 		if (wantedFood != null)
 		{
-			num = wantedFood.cost;
+			price = wantedFood.cost;
 		}
 		if (wantedFood.name == getFoodName || Random.Range(0, 10) > 7)
 		{
-			GameManager.instance.networkPlayer.OnAddCash(num);
+			GameManager.instance.networkPlayer.OnAddCash(price);
 		}
 		else
 		{
