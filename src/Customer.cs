@@ -29,16 +29,16 @@ public class Customer : Character {
     Quaternion baseLocalRot;
 
     MarketStall GetMarketStall() {
-        MarketStall[] result = GameObject.FindObjectsOfType<MarketStall>();
-        List<MarketStall> result2 = new List<MarketStall>();
+        MarketStall[] stalls = GameObject.FindObjectsOfType<MarketStall>();
+        List<MarketStall> stockedStalls = new List<MarketStall>();
 
-        foreach (MarketStall result3 in result) {
-            if (result3.marketObjects.Count > 0) {
-                result2.Add(result3);
+        foreach (MarketStall stall in stalls) {
+            if (stall.marketObjects.Count > 0) {
+                stockedStalls.Add(stall);
             }
         }
-        if (result2.Count > 0) {
-            return result2[Random.Range(0, result2.Count)];
+        if (stockedStalls.Count > 0) {
+            return stockedStalls[Random.Range(0, stockedStalls.Count)];
         } else {
             return null;
         }
@@ -465,11 +465,11 @@ public class Customer : Character {
     }
 
     Buy_Chair IsAnyChairEmpty() {
-        Buy_Chair[] result = GameObject.FindObjectsOfType<Buy_Chair>();
+        Buy_Chair[] chairs = GameObject.FindObjectsOfType<Buy_Chair>();
 
-        foreach (Buy_Chair result2 in result) {
-            if (result2.isBuyed && !result2.havePlayer) {
-                return result2;
+        foreach (Buy_Chair chair in chairs) {
+            if (chair.isBuyed && !chair.havePlayer) {
+                return chair;
             }
         }
         return null;
