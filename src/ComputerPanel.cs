@@ -576,14 +576,14 @@ public class ComputerPanel : MonoBehaviour
         {
             if (all)
             {
-                float hehe = crypto.haveAmount * crypto.amount;
-                GameManager.instance.networkPlayer.OnAddCash(hehe);
+                float earnings = crypto.haveAmount * crypto.amount;
+                GameManager.instance.networkPlayer.OnAddCash(earnings);
                 GameManager.instance.networkPlayer.CallCmdOnCryptoResetted(crypto.name);
             }
             else
             {
-                float hehe = 1.0f * crypto.amount;
-                GameManager.instance.networkPlayer.OnAddCash(hehe);
+                float earnings = 1.0f * crypto.amount;
+                GameManager.instance.networkPlayer.OnAddCash(earnings);
                 GameManager.instance.networkPlayer.CallCmdOnCryptoChanged(crypto.name, -1.0f);
             }
         }
