@@ -60,7 +60,6 @@ public class CashRegister : Interactable {
 				float cost = item.Value;
 
 				if (DiscountManager.curDiscount > 0) {
-					float noDiscountCost = cost;
 					// For example, a 10 item at a 20% discount costs 10 − 2 = 8.
 					float discountCost = cost - (cost * DiscountManager.curDiscount / 100f);
 					

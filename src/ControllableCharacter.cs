@@ -256,7 +256,7 @@ public class ControllableCharacter : Character
 		GetComponent<FirstPersonController>().m_Camera.enabled = !state;
 		GetComponent<RigidbodyPickUp>().enabled = !state;
 		GetComponent<NetworkPlayer>().enabled = !state;
-		this.enabled = !state;
+		enabled = !state;
 	}
 
 	[Command]
@@ -833,7 +833,6 @@ public class ControllableCharacter : Character
 				float calculatedAmt = obj.Value;
 				if (DiscountManager.curDiscount > 0)
                 {
-					float uncalculated = obj.Value;
 					float calculated = obj.Value - obj.Value * DiscountManager.curDiscount / 100f;
 					profitAmt += calculated;
 					calculatedAmt = calculated;
