@@ -828,24 +828,24 @@ public class ControllableCharacter : Character
 		{
 			float allAmt = 0f;
 			float profitAmt = 0f;
-			foreach (KeyValuePair<GameObject, float> obj in CashRegister.instance.curCustomer.buyObjects)
+			foreach (KeyValuePair<GameObject, float> pair in CashRegister.instance.curCustomer.buyObjects)
 			{
-				float calculatedAmt = obj.Value;
+				float calculatedAmt = pair.Value;
 				if (DiscountManager.curDiscount > 0)
                 {
-					float calculated = obj.Value - obj.Value * DiscountManager.curDiscount / 100f;
+					float calculated = pair.Value - pair.Value * DiscountManager.curDiscount / 100f;
 					profitAmt += calculated;
 					calculatedAmt = calculated;
 				}
 				else
                 {
-					profitAmt += obj.Value;
+					profitAmt += pair.Value;
 
 				}
 
 				allAmt += calculatedAmt;
 
-				GameManager.instance.networkPlayer.DestroyGameObject(obj.Key);
+				GameManager.instance.networkPlayer.DestroyGameObject(pair.Key);
 			}
 			if (allAmt != 0f)
 			{
