@@ -122,9 +122,9 @@ public class MarketStall : NetworkBehaviour
     {
         // Frees every Full slot with no collider on layer 8 inside a 0.1 radius of it, then
         // schedules itself again.
-        int layerMask = 8;
+        int layer = 8;
         // Bit shift the index of the layer (8) to get a bit mask
-        int mask = 1 << layerMask;
+        int mask = 1 << layer;
         foreach (Transform v in positions)
         {
             if (v && v.name == "Full")
