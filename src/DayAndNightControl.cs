@@ -113,20 +113,20 @@ public class DayAndNightControl : MonoBehaviour
     {
         currentTime = time;
         float hours = 24f * currentTime;
-        int num = Mathf.FloorToInt(hours);
-        int num2 = Mathf.FloorToInt(60f * (hours - num));
-        string text = num.ToString();
-        if (num < 10)
+        int hour = Mathf.FloorToInt(hours);
+        int minute = Mathf.FloorToInt(60f * (hours - hour));
+        string hourText = hour.ToString();
+        if (hour < 10)
         {
-            text = "0" + text;
+            hourText = "0" + hourText;
         }
-        string text2 = num2.ToString();
-        if (num2 < 10)
+        string minuteText = minute.ToString();
+        if (minute < 10)
         {
-            text2 = "0" + text2;
+            minuteText = "0" + minuteText;
         }
-        string text3 = text + ":" + text2;
-        UIManager.instance.timeTextOnPc.text = text3;
+        string newTime = hourText + ":" + minuteText;
+        UIManager.instance.timeTextOnPc.text = newTime;
     }
 
     private void Update()
@@ -286,33 +286,33 @@ public class DayAndNightControl : MonoBehaviour
         GameManager.instance.currentNewspaperEmployeeCanWash = UnityEngine.Random.Range(0, 10) > 4 || employeeUpgrade;
         GameManager.instance.currentNewspaperEmployeeCanRepair = UnityEngine.Random.Range(0, 10) > 6 || employeeUpgrade;
         GameManager.instance.currentNewspaperEmployeeCanMarket = UnityEngine.Random.Range(0, 10) > 2 || employeeUpgrade;
-        int num = 0;
+        int skillCount = 0;
         if (GameManager.instance.currentNewspaperEmployeeCanFuel)
         {
-            num++;
+            skillCount++;
         }
         if (GameManager.instance.currentNewspaperEmployeeCanWash)
         {
-            num++;
+            skillCount++;
         }
         if (GameManager.instance.currentNewspaperEmployeeCanRepair)
         {
-            num++;
+            skillCount++;
         }
         if (GameManager.instance.currentNewspaperEmployeeCanMarket)
         {
-            num++;
+            skillCount++;
         }
         // With 1 to 4 skills, the hiring cost is 10+10n and the daily pay is 3+3n. Example: fuel
         // and market give n = 2, so 30 to hire and 9 per day.
-        int num2 = 10 + num * 10;
-        int num3 = 3 + num * 3;
-        GameManager.instance.payoutPerDay = num3;
-        GameManager.instance.payoutForEmployee = num2;
+        int hiringCost = 10 + skillCount * 10;
+        int dailyPay = 3 + skillCount * 3;
+        GameManager.instance.payoutPerDay = dailyPay;
+        GameManager.instance.payoutForEmployee = hiringCost;
         // One line each for fuel, market, wash and repair, in that order, left empty when the
         // skill is absent, then the two cost lines.
-        string text = ((!GameManager.instance.currentNewspaperEmployeeCanFuel) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanFuel")) + "\n" + ((!GameManager.instance.currentNewspaperEmployeeCanMarket) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanMarket")) + "\n" + ((!GameManager.instance.currentNewspaperEmployeeCanWash) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanWash")) + "\n" + ((!GameManager.instance.currentNewspaperEmployeeCanRepair) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanRepair")) + "\n" + num2 + "$ " + LocalizationManager.instance.GetLocalizedTextWithKey("Job_Cost") + "\n" + num3 + "$ " + LocalizationManager.instance.GetLocalizedTextWithKey("Job_CostPerDay");
-        UIManager.instance.newspaperJobText.text = text;
+        string jobText = ((!GameManager.instance.currentNewspaperEmployeeCanFuel) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanFuel")) + "\n" + ((!GameManager.instance.currentNewspaperEmployeeCanMarket) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanMarket")) + "\n" + ((!GameManager.instance.currentNewspaperEmployeeCanWash) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanWash")) + "\n" + ((!GameManager.instance.currentNewspaperEmployeeCanRepair) ? "" : LocalizationManager.instance.GetLocalizedTextWithKey("Job_CanRepair")) + "\n" + hiringCost + "$ " + LocalizationManager.instance.GetLocalizedTextWithKey("Job_Cost") + "\n" + dailyPay + "$ " + LocalizationManager.instance.GetLocalizedTextWithKey("Job_CostPerDay");
+        UIManager.instance.newspaperJobText.text = jobText;
     }
 
     private void UpdateLight()
@@ -323,23 +323,23 @@ public class DayAndNightControl : MonoBehaviour
         directionalLight.transform.localRotation = Quaternion.Euler(currentTime * 360f - 90f, 170f, 0f);
         // The moon pivot trails the sun by 10 degrees of pitch on the same axis.
         moonState.transform.localRotation = Quaternion.Euler(currentTime * 360f - 100f, 170f, 0f);
-        float num = 1f;
+        float intensityFactor = 1f;
         // Outside 0.23–0.75 the light is at 0.4. From 0.23 to 0.25 it ramps from 0 to 1, so 0.24
         // gives 0.5. From 0.25 to 0.73 the expression is at least 1 and clamps to 1, and from 0.73
         // to 0.75 the default of 1 stays.
         if (currentTime <= 0.23f || currentTime >= 0.75f)
         {
-            num = 0.4f;
+            intensityFactor = 0.4f;
             starMat.color = new Color(1f, 1f, 1f, Mathf.Lerp(1f, 0f, Time.deltaTime));
         }
         else if (currentTime <= 0.25f)
         {
-            num = Mathf.Clamp01((currentTime - 0.23f) * (1f / 0.02f));
+            intensityFactor = Mathf.Clamp01((currentTime - 0.23f) * (1f / 0.02f));
             starMat.color = new Color(1f, 1f, 1f, Mathf.Lerp(0f, 1f, Time.deltaTime));
         }
         else if (currentTime <= 0.73f)
         {
-            num = Mathf.Clamp01(1f - (currentTime - 0.73f) * (1f / 0.02f));
+            intensityFactor = Mathf.Clamp01(1f - (currentTime - 0.73f) * (1f / 0.02f));
         }
         // Ambient bands: up to 0.2 uses night colors, 0.2–0.4 dawn, and above 0.4 day colors. At
         // exactly 0.4 or 0.75 no band matches, so the previous colors stay.
@@ -367,12 +367,11 @@ public class DayAndNightControl : MonoBehaviour
             RenderSettings.ambientEquatorColor = dayColors.equatorColor;
             RenderSettings.ambientGroundColor = dayColors.horizonColor;
         }
-        directionalLight.intensity = lightIntensity * num;
+        directionalLight.intensity = lightIntensity * intensityFactor;
         if (IsDay())
         {
             RenderSettings.fogColor = Color.white;
-            Light[] array = nightLights;
-            foreach (Light light in array)
+            foreach (Light light in nightLights)
             {
                 if (light.enabled && Time.time > lastLightStateChangeTime + 0.1f)
                 {
@@ -387,13 +386,12 @@ public class DayAndNightControl : MonoBehaviour
         else
         {
             RenderSettings.fogColor = Color.black;
-            Light[] array = nightLights;
-            foreach (Light light2 in array)
+            foreach (Light light in nightLights)
             {
-                if (!light2.enabled && Time.time > lastLightStateChangeTime + 0.1f)
+                if (!light.enabled && Time.time > lastLightStateChangeTime + 0.1f)
                 {
                     lastLightStateChangeTime = Time.time;
-                    light2.enabled = true;
+                    light.enabled = true;
                 }
             }
             stationLightMat.EnableKeyword("_EMISSION");
