@@ -157,7 +157,7 @@ public class DayAndNightControl : MonoBehaviour
                     {
                         if (controllableCharacter.isBuyed && !controllableCharacter.isControlling)
                         {
-                            if (GameManager.instance.cashAmount >= (float)controllableCharacter.payoutPerDay)
+                            if (GameManager.instance.cashAmount >= controllableCharacter.payoutPerDay)
                             {
                                 GameManager.instance.networkPlayer.OnAddCash(-controllableCharacter.payoutPerDay);
                             }
@@ -174,7 +174,7 @@ public class DayAndNightControl : MonoBehaviour
                     {
                         if (availableWorker.gameObject.activeSelf)
                         {
-                            if (GameManager.instance.cashAmount >= (float)availableWorker.dailyCost)
+                            if (GameManager.instance.cashAmount >= availableWorker.dailyCost)
                             {
                                 GameManager.instance.networkPlayer.OnAddCash(-availableWorker.dailyCost);
                             }
@@ -192,12 +192,12 @@ public class DayAndNightControl : MonoBehaviour
                     {
                         lastBillboardRemoveDay = currentDay;
                         BillboardWorker billboardWorker = UnityEngine.Object.FindObjectOfType<BillboardWorker>();
-                        if ((bool)billboardWorker)
+                        if (billboardWorker)
                         {
                             NetworkServer.Destroy(billboardWorker.gameObject);
                         }
                         BillboardPlane billboardPlane = UnityEngine.Object.FindObjectOfType<BillboardPlane>();
-                        if ((bool)billboardPlane)
+                        if (billboardPlane)
                         {
                             NetworkServer.Destroy(billboardPlane.gameObject);
                         }
@@ -211,7 +211,7 @@ public class DayAndNightControl : MonoBehaviour
                     {
                         if (!punkObjects[i].activeSelf && !IsAnyPlayerNearby(punkObjects[i].transform))
                         {
-                            punkObjects[i].SetActive(value: true);
+                            punkObjects[i].SetActive(true);
                         }
                     }
                 }
@@ -221,7 +221,7 @@ public class DayAndNightControl : MonoBehaviour
                     {
                         if (punkObjects[j].activeSelf)
                         {
-                            punkObjects[j].SetActive(value: false);
+                            punkObjects[j].SetActive(false);
                         }
                     }
                 }
