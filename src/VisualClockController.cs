@@ -18,11 +18,11 @@ public class VisualClockController : MonoBehaviour
 
     private void Update()
     {
-        float num = 24f * controller.currentTime;
-        float num2 = 60f * (num - Mathf.Floor(num));
+        float hours = 24f * controller.currentTime;
+        float minutes = 60f * (hours - Mathf.Floor(hours));
         // At 30 degrees per hour the hour hand turns twice per game day. At 0.4 it reads 9.6 h,
         // giving 288 degrees, and the minute hand reads 36, giving 216 degrees.
-        hourHand.localRotation = Quaternion.Euler(0f, 0f, num * hoursToDegrees);
-        minuteHand.localRotation = Quaternion.Euler(0f, 0f, num2 * minsToDegrees);
+        hourHand.localRotation = Quaternion.Euler(0f, 0f, hours * hoursToDegrees);
+        minuteHand.localRotation = Quaternion.Euler(0f, 0f, minutes * minsToDegrees);
     }
 }
