@@ -9,6 +9,6 @@ public class DestroyObjectFree : MonoBehaviour
 
     private void Start()
     {
-        Object.Destroy(base.gameObject, time);
+        Destroy(gameObject, time);
     }
 }

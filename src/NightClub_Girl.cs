@@ -28,17 +28,17 @@ public class NightClub_Girl : Interactable
     private void Start()
     {
         // Saved so the bed sequence can put the character back here after her sleep.
-        basePos = base.transform.position;
-        baseRot = base.transform.rotation;
+        basePos = transform.position;
+        baseRot = transform.rotation;
         // The label is created at runtime and parented 1.5 units above the character, so it moves
         // with her.
         textMesh = new GameObject("Text").AddComponent<TextMesh>();
-        this.textMesh.transform.SetParent(base.transform);
-        this.textMesh.transform.localRotation = Quaternion.Euler(new Vector3(0f, 180f, 0f));
-        this.textMesh.transform.localPosition = Vector3.up * 1.5f;
-        this.textMesh.anchor = TextAnchor.MiddleCenter;
-        this.textMesh.characterSize = 0.04f;
-        this.textMesh.fontSize = 35;
+        textMesh.transform.SetParent(transform);
+        textMesh.transform.localRotation = Quaternion.Euler(new Vector3(0f, 180f, 0f));
+        textMesh.transform.localPosition = Vector3.up * 1.5f;
+        textMesh.anchor = TextAnchor.MiddleCenter;
+        textMesh.characterSize = 0.04f;
+        textMesh.fontSize = 35;
     }
 
     public override void OnInteract(bool newState, NetworkInstanceId playerID)
@@ -55,12 +55,12 @@ public class NightClub_Girl : Interactable
             {
                 if (!GameManager.instance.playerHasBed)
                 {
-                    base.StartCoroutine(NoBed());
+                    StartCoroutine(NoBed());
                 }
                 else
                 {
                     cashThrowCount = 0;
-                    base.StartCoroutine(Bed());
+                    StartCoroutine(Bed());
                 }
             }
         }
@@ -70,9 +70,9 @@ public class NightClub_Girl : Interactable
     private IEnumerator NoBed()
     {
         canInteractable = false;
-        this.textMesh.text = LocalizationManager.instance.GetLocalizedTextWithKey("NİghtClub_Girl_NoBed");
+        textMesh.text = LocalizationManager.instance.GetLocalizedTextWithKey("NİghtClub_Girl_NoBed");
         yield return new WaitForSeconds(6f);
-        this.textMesh.text = "";
+        textMesh.text = "";
         canInteractable = true;
     }
 
@@ -82,9 +82,9 @@ public class NightClub_Girl : Interactable
         // Movement stays off from here until the player has been moved to the spawn point.
         GameManager.instance.networkPlayer.GetComponent<CharacterController>().enabled = false;
         GameManager.instance.networkPlayer.GetComponent<FirstPersonController>().enabled = false;
-        Vector3 playerLookDirection = base.transform.position - GameManager.instance.networkPlayer.transform.position;
+        Vector3 playerLookDirection = transform.position - GameManager.instance.networkPlayer.transform.position;
         playerLookDirection.y = 0;
-        this.textMesh.text = LocalizationManager.instance.GetLocalizedTextWithKey("NightClub_Girl_HaveSex");
+        textMesh.text = LocalizationManager.instance.GetLocalizedTextWithKey("NightClub_Girl_HaveSex");
         float t = 0f;
         while (t < 4f)
         {
@@ -94,18 +94,18 @@ public class NightClub_Girl : Interactable
             GameManager.instance.networkPlayer.transform.rotation = Quaternion.LookRotation(playerLookDirection);
             yield return null;
         }
-        this.textMesh.text = "";
+        textMesh.text = "";
         ScreenFader.instance.Fade(13f);
         yield return new WaitForSeconds(0.5f);
-        SoundManager.instance.PlaySound(SoundType.BedSex, base.transform.position);
-        if ((bool) VehicleEnter.lastEnteredVehicle)
+        SoundManager.instance.PlaySound(SoundType.BedSex, transform.position);
+        if (VehicleEnter.lastEnteredVehicle)
         {
             BuyVehicle vehicle = VehicleEnter.lastEnteredVehicle;
             if (vehicle.homePositionTransform)
             {
                 vehicle.transform.position = vehicle.homePositionTransform.position;
                 vehicle.transform.rotation = vehicle.homePositionTransform.rotation;
-                if ((bool) vehicle.GetComponent<VehicleEnter>())
+                if (vehicle.GetComponent<VehicleEnter>())
                 {
                     vehicle.GetComponent<VehicleEnter>().TargetPosRotUpdate(vehicle.homePositionTransform.position, vehicle.homePositionTransform.rotation);
                 }
@@ -119,15 +119,15 @@ public class NightClub_Girl : Interactable
         GameManager.instance.networkPlayer.transform.rotation = Quaternion.Euler(0, 0, 0);
         GameManager.instance.networkPlayer.GetComponent<CharacterController>().enabled = true;
         GameManager.instance.networkPlayer.GetComponent<FirstPersonController>().enabled = true;
-        base.transform.position = GameManager.instance.girlSleepPosition.transform.position;
-        base.transform.rotation = GameManager.instance.girlSleepPosition.transform.rotation;
-        base.GetComponent<Animator>().SetBool("Sleep", value: true);
+        transform.position = GameManager.instance.girlSleepPosition.transform.position;
+        transform.rotation = GameManager.instance.girlSleepPosition.transform.rotation;
+        GetComponent<Animator>().SetBool("Sleep", true);
         // Interaction stays off for the 100-second sleep, and afterwards the pose saved in Start
         // is restored.
         yield return new WaitForSeconds(100f);
         canInteractable = true;
-        base.transform.position = base.basePos;
-        base.transform.rotation = base.baseRot;
-        base.GetComponent<Animator>().SetBool("Sleep", value: false);
+        transform.position = basePos;
+        transform.rotation = baseRot;
+        GetComponent<Animator>().SetBool("Sleep", false);
     }
 }

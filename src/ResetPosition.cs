@@ -10,14 +10,14 @@ public partial class ResetPosition : MonoBehaviour
 
     private void Start()
     {
-        startPosition = base.transform.position;
+        startPosition = transform.position;
     }
 
     private void Update()
     {
-        if (Vector3.Distance(startPosition, base.transform.position) >= distanceToReset)
+        if (Vector3.Distance(startPosition, transform.position) >= distanceToReset)
         {
-            base.transform.position = startPosition;
+            transform.position = startPosition;
         }
     }
 }
