@@ -393,8 +393,8 @@ public class GameManager : MonoBehaviour
                 {
                     if (Time.timeSinceLevelLoad > 100)
                     {
-                        float sus = maximumFuel - totalFuel;
-                        float totalPrice = Mathf.Max(sus * 4.5f, 20);
+                        float missingFuel = maximumFuel - totalFuel;
+                        float totalPrice = Mathf.Max(missingFuel * 4.5f, 20);
                         if (!FindObjectOfType<FuelTruck>())
                         {
                             if (cashAmount >= totalPrice)
@@ -402,7 +402,7 @@ public class GameManager : MonoBehaviour
                                 fuelOrdered = true;
                                 NotificationController.instance.SendNotification(LocalizationManager.instance.GetLocalizedTextWithKey("Notification_OrderCompleteHeader"), LocalizationManager.instance.GetLocalizedTextWithKey("Notification_FuelOrderComplete"));
                                 networkPlayer.OnAddCash(-totalPrice);
-                                TankerSpawner.instance.OnTankerOrdered(sus);
+                                TankerSpawner.instance.OnTankerOrdered(missingFuel);
                             }
                         }
                     }

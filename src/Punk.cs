@@ -92,12 +92,12 @@ public class Punk : Interactable, IHittable
     {
         base.OnInteract(newState, playerID);
 
-        bool b = GameManager.instance.networkPlayer.netId == playerID;
+        bool local = GameManager.instance.networkPlayer.netId == playerID;
 
         canInteractable = false;
         GetComponent<Outline>().enabled = false;
 
-        if (b)
+        if (local)
         {
             resetTime = Time.time;
             if (GameManager.instance.myCash >= cost)
