@@ -95,7 +95,7 @@ public class InputManager : MonoBehaviour
             }
         }
 
-        return (KeyCode)0;
+        return KeyCode.None;
     }
 
     KeyCode DetectPressedKeyOrButton()
@@ -107,7 +107,7 @@ public class InputManager : MonoBehaviour
                 return kcode;
             }
         }
-        return (KeyCode)0;
+        return KeyCode.None;
     }
 
     public void SensitivityChange(float newValue)
