@@ -30,9 +30,9 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		// On a host the server logic runs in this same process. The Cmd method is invoked directly
 		// and no bytes are written. Returning here keeps the command from running a second time
 		// through the network path.
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnFuelAdd(amount);
+			CmdOnFuelAdd(amount);
 			return;
 		}
 		// A new writer is made for each call, so no buffer is shared between commands sent one
@@ -48,11 +48,11 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnFuelAdd);
 		// This is the sender's own network id, which the receiver uses to find the object whose
 		// handler runs. The component is looked up again on every send.
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(amount);
 		// Channel 0 is passed for every command in this class. The string is this command's own
 		// name, matching the one in the error log above.
-		base.SendCommandInternal(networkWriter, 0, "CmdOnFuelAdd");
+		SendCommandInternal(networkWriter, 0, "CmdOnFuelAdd");
 	}
 
 	/// <summary>
@@ -65,21 +65,21 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnUpgradeFromClient called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnUpgradeFromClient(type);
+			CmdOnUpgradeFromClient(type);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnUpgradeFromClient);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The enum is cast to int and written as a fixed four-byte int, not packed. The receiver
 		// must read an int and cast it back. A numeric value with no named member is sent just as
 		// it is.
 		networkWriter.Write((int)type);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnUpgradeFromClient");
+		SendCommandInternal(networkWriter, 0, "CmdOnUpgradeFromClient");
 	}
 
 	/// <summary>
@@ -93,18 +93,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdTellEveryoneIsControllingState called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdTellEveryoneIsControllingState(newState);
+			CmdTellEveryoneIsControllingState(newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdTellEveryoneIsControllingState);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdTellEveryoneIsControllingState");
+		SendCommandInternal(networkWriter, 0, "CmdTellEveryoneIsControllingState");
 	}
 
 	/// <summary>
@@ -117,21 +117,21 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdate called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdate(name, value);
+			CmdAnimationUpdate(name, value);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdate);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The name goes before the bool. Swapping these two writes would make the receiver read
 		// part of the string as the flag.
 		networkWriter.Write(name);
 		networkWriter.Write(value);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdate");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdate");
 	}
 
 	/// <summary>
@@ -145,18 +145,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdateTrigger called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdateTrigger(name);
+			CmdAnimationUpdateTrigger(name);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateTrigger);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(name);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateTrigger");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateTrigger");
 	}
 
 	/// <summary>
@@ -169,22 +169,22 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdateTriggerForCustomer called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdateTriggerForCustomer(id, name);
+			CmdAnimationUpdateTriggerForCustomer(id, name);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateTriggerForCustomer);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// This id names the customer being animated, and it differs from the sender's netId
 		// written just above. The message therefore carries two ids: the player sending it and the
 		// object it acts on.
 		networkWriter.Write(id);
 		networkWriter.Write(name);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateTriggerForCustomer");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateTriggerForCustomer");
 	}
 
 	/// <summary>
@@ -198,18 +198,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdPumpVehicle called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdPumpVehicle(id);
+			CmdPumpVehicle(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdPumpVehicle);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdPumpVehicle");
+		SendCommandInternal(networkWriter, 0, "CmdPumpVehicle");
 	}
 
 	/// <summary>
@@ -223,20 +223,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdateBoolForCustomer called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdateBoolForCustomer(id, name, newState);
+			CmdAnimationUpdateBoolForCustomer(id, name, newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateBoolForCustomer);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(name);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateBoolForCustomer");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateBoolForCustomer");
 	}
 
 	/// <summary>
@@ -250,20 +250,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnPreGetFoodForCustomer_WantFood called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnPreGetFoodForCustomer_WantFood(id);
+			CmdOnPreGetFoodForCustomer_WantFood(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnPreGetFoodForCustomer_WantFood);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// Only the customer id is sent, so the receiver must work out anything else about the
 		// order from its own state.
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnPreGetFoodForCustomer_WantFood");
+		SendCommandInternal(networkWriter, 0, "CmdOnPreGetFoodForCustomer_WantFood");
 	}
 
 	/// <summary>
@@ -277,18 +277,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnAfterGetFoodForCustomer_WantFood called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnAfterGetFoodForCustomer_WantFood(id);
+			CmdOnAfterGetFoodForCustomer_WantFood(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnAfterGetFoodForCustomer_WantFood);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnAfterGetFoodForCustomer_WantFood");
+		SendCommandInternal(networkWriter, 0, "CmdOnAfterGetFoodForCustomer_WantFood");
 	}
 
 	/// <summary>
@@ -301,18 +301,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdRequestRestaurantInfo called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdRequestRestaurantInfo();
+			CmdRequestRestaurantInfo();
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdRequestRestaurantInfo);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// Nothing follows the netId, so the payload is just the header and the sender's id.
-		base.SendCommandInternal(networkWriter, 0, "CmdRequestRestaurantInfo");
+		SendCommandInternal(networkWriter, 0, "CmdRequestRestaurantInfo");
 	}
 
 	/// <summary>
@@ -326,20 +326,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdateBoolForAnimator called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdateBoolForAnimator(id, name, newState);
+			CmdAnimationUpdateBoolForAnimator(id, name, newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateBoolForAnimator);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(name);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateBoolForAnimator");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateBoolForAnimator");
 	}
 
 	/// <summary>
@@ -352,19 +352,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdateTriggerForAnimator called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdateTriggerForAnimator(id, name);
+			CmdAnimationUpdateTriggerForAnimator(id, name);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateTriggerForAnimator);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(name);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateTriggerForAnimator");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateTriggerForAnimator");
 	}
 
 	/// <summary>
@@ -378,20 +378,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdAnimationUpdateBoolForNPC called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdAnimationUpdateBoolForNPC(id, name, newState);
+			CmdAnimationUpdateBoolForNPC(id, name, newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdAnimationUpdateBoolForNPC);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(name);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateBoolForNPC");
+		SendCommandInternal(networkWriter, 0, "CmdAnimationUpdateBoolForNPC");
 	}
 
 	/// <summary>
@@ -404,20 +404,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdSendViewDirection called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdSendViewDirection(pos);
+			CmdSendViewDirection(pos);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSendViewDirection);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The Vector3 is written as three floats, x then y then z, which adds twelve bytes of
 		// payload.
 		networkWriter.Write(pos);
-		base.SendCommandInternal(networkWriter, 0, "CmdSendViewDirection");
+		SendCommandInternal(networkWriter, 0, "CmdSendViewDirection");
 	}
 
 	/// <summary>
@@ -431,9 +431,9 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdTryInteract called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdTryInteract(netId, newState, playerId);
+			CmdTryInteract(netId, newState, playerId);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
@@ -443,13 +443,13 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		// This explicit GetComponent<NetworkIdentity>().netId is the sender's id. The parameter
 		// that is also named netId is written on the next line and names the object being
 		// interacted with.
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(netId);
 		networkWriter.Write(newState);
 		// playerId comes last. It is sent separately from the sender's netId, so the two ids are
 		// not required to match.
 		networkWriter.Write(playerId);
-		base.SendCommandInternal(networkWriter, 0, "CmdTryInteract");
+		SendCommandInternal(networkWriter, 0, "CmdTryInteract");
 	}
 
 	/// <summary>
@@ -462,18 +462,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdVehicleExit called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdVehicleExit(id);
+			CmdVehicleExit(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdVehicleExit);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdVehicleExit");
+		SendCommandInternal(networkWriter, 0, "CmdVehicleExit");
 	}
 
 	/// <summary>
@@ -486,21 +486,21 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdDiscountChange called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdDiscountChange(newDiscount);
+			CmdDiscountChange(newDiscount);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdDiscountChange);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The int is cast to uint and packed, so smaller values take fewer bytes. A negative
 		// value, such as -5, becomes 4294967291 and takes the longest form. It comes back as -5
 		// only if the receiver casts the packed value back to int.
 		networkWriter.WritePackedUInt32((uint)newDiscount);
-		base.SendCommandInternal(networkWriter, 0, "CmdDiscountChange");
+		SendCommandInternal(networkWriter, 0, "CmdDiscountChange");
 	}
 
 	/// <summary>
@@ -514,18 +514,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdDestroyNetworkObject called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdDestroyNetworkObject(id);
+			CmdDestroyNetworkObject(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdDestroyNetworkObject);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdDestroyNetworkObject");
+		SendCommandInternal(networkWriter, 0, "CmdDestroyNetworkObject");
 	}
 
 	/// <summary>
@@ -539,20 +539,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdMoveObject called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdMoveObject(id, pos, rotate);
+			CmdMoveObject(id, pos, rotate);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdMoveObject);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(pos);
 		networkWriter.Write(rotate);
-		base.SendCommandInternal(networkWriter, 0, "CmdMoveObject");
+		SendCommandInternal(networkWriter, 0, "CmdMoveObject");
 	}
 
 	/// <summary>
@@ -565,22 +565,22 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdMoveObjectWithSender called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdMoveObjectWithSender(id, pos, sender);
+			CmdMoveObjectWithSender(id, pos, sender);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdMoveObjectWithSender);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(pos);
 		// The sender id is written after the position, and it is separate from the header netId.
 		// The receiver gets both and must know which one to use.
 		networkWriter.Write(sender);
-		base.SendCommandInternal(networkWriter, 0, "CmdMoveObjectWithSender");
+		SendCommandInternal(networkWriter, 0, "CmdMoveObjectWithSender");
 	}
 
 	/// <summary>
@@ -594,19 +594,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdSetCarriableCost called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdSetCarriableCost(id, newCost);
+			CmdSetCarriableCost(id, newCost);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSetCarriableCost);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(newCost);
-		base.SendCommandInternal(networkWriter, 0, "CmdSetCarriableCost");
+		SendCommandInternal(networkWriter, 0, "CmdSetCarriableCost");
 	}
 
 	/// <summary>
@@ -620,18 +620,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdSetNotInteractableCarriable called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdSetNotInteractableCarriable(id);
+			CmdSetNotInteractableCarriable(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSetNotInteractableCarriable);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdSetNotInteractableCarriable");
+		SendCommandInternal(networkWriter, 0, "CmdSetNotInteractableCarriable");
 	}
 
 	/// <summary>
@@ -644,21 +644,21 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdChangeSoilStateWithIndex called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdChangeSoilStateWithIndex(index, state);
+			CmdChangeSoilStateWithIndex(index, state);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdChangeSoilStateWithIndex);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The index is packed, so small indexes such as 3 fit in a single byte. No bounds check is
 		// made here, so an out-of-range index reaches the receiver unchanged.
 		networkWriter.WritePackedUInt32((uint)index);
 		networkWriter.Write(state);
-		base.SendCommandInternal(networkWriter, 0, "CmdChangeSoilStateWithIndex");
+		SendCommandInternal(networkWriter, 0, "CmdChangeSoilStateWithIndex");
 	}
 
 	/// <summary>
@@ -672,19 +672,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdSetToiletToDirty called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdSetToiletToDirty(index, state);
+			CmdSetToiletToDirty(index, state);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSetToiletToDirty);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.WritePackedUInt32((uint)index);
 		networkWriter.Write(state);
-		base.SendCommandInternal(networkWriter, 0, "CmdSetToiletToDirty");
+		SendCommandInternal(networkWriter, 0, "CmdSetToiletToDirty");
 	}
 
 	/// <summary>
@@ -697,18 +697,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnVehicleManualWash called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnVehicleManualWash(id);
+			CmdOnVehicleManualWash(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnVehicleManualWash);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnVehicleManualWash");
+		SendCommandInternal(networkWriter, 0, "CmdOnVehicleManualWash");
 	}
 
 	/// <summary>
@@ -721,18 +721,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdDisableGasFill called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdDisableGasFill(id);
+			CmdDisableGasFill(id);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdDisableGasFill);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
-		base.SendCommandInternal(networkWriter, 0, "CmdDisableGasFill");
+		SendCommandInternal(networkWriter, 0, "CmdDisableGasFill");
 	}
 
 	/// <summary>
@@ -745,19 +745,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdChangeVehicleOutlineState called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdChangeVehicleOutlineState(id, state);
+			CmdChangeVehicleOutlineState(id, state);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdChangeVehicleOutlineState);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(state);
-		base.SendCommandInternal(networkWriter, 0, "CmdChangeVehicleOutlineState");
+		SendCommandInternal(networkWriter, 0, "CmdChangeVehicleOutlineState");
 	}
 
 	/// <summary>
@@ -771,19 +771,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnVehicleFuelInteractionComplete called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnVehicleFuelInteractionComplete(id, pos);
+			CmdOnVehicleFuelInteractionComplete(id, pos);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnVehicleFuelInteractionComplete);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(pos);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnVehicleFuelInteractionComplete");
+		SendCommandInternal(networkWriter, 0, "CmdOnVehicleFuelInteractionComplete");
 	}
 
 	/// <summary>
@@ -796,20 +796,20 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdStationNameChange called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdStationNameChange(newName);
+			CmdStationNameChange(newName);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdStationNameChange);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The name is written as it is given. No length or content check happens on this side, so
 		// any limit must be applied by the caller or the receiver.
 		networkWriter.Write(newName);
-		base.SendCommandInternal(networkWriter, 0, "CmdStationNameChange");
+		SendCommandInternal(networkWriter, 0, "CmdStationNameChange");
 	}
 
 	/// <summary>
@@ -822,16 +822,16 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdSpawnDeliveryTruck called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdSpawnDeliveryTruck(sodaCount, iceCreamCount, snackCount, sardineCount, beerCount, cigaretteCount);
+			CmdSpawnDeliveryTruck(sodaCount, iceCreamCount, snackCount, sardineCount, beerCount, cigaretteCount);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSpawnDeliveryTruck);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		// The counts are packed in a fixed order: soda, ice cream, snack, sardine, beer,
 		// cigarette. The receiver reads them positionally, so reordering these writes would swap
 		// the quantities between products. A zero count still takes one byte.
@@ -841,7 +841,7 @@ public partial class NetworkPlayer : NetworkBehaviour {
 		networkWriter.WritePackedUInt32((uint)sardineCount);
 		networkWriter.WritePackedUInt32((uint)beerCount);
 		networkWriter.WritePackedUInt32((uint)cigaretteCount);
-		base.SendCommandInternal(networkWriter, 0, "CmdSpawnDeliveryTruck");
+		SendCommandInternal(networkWriter, 0, "CmdSpawnDeliveryTruck");
 	}
 
 	/// <summary>
@@ -854,18 +854,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdSpawnTankerTruck called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdSpawnTankerTruck(fuelAmount);
+			CmdSpawnTankerTruck(fuelAmount);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdSpawnTankerTruck);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(fuelAmount);
-		base.SendCommandInternal(networkWriter, 0, "CmdSpawnTankerTruck");
+		SendCommandInternal(networkWriter, 0, "CmdSpawnTankerTruck");
 	}
 
 	/// <summary>
@@ -878,18 +878,18 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdUpdateCashRegisterText called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdUpdateCashRegisterText(text);
+			CmdUpdateCashRegisterText(text);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdUpdateCashRegisterText);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(text);
-		base.SendCommandInternal(networkWriter, 0, "CmdUpdateCashRegisterText");
+		SendCommandInternal(networkWriter, 0, "CmdUpdateCashRegisterText");
 	}
 
 	/// <summary>
@@ -902,19 +902,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnBusDoorStateChanged called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnBusDoorStateChanged(id, newState);
+			CmdOnBusDoorStateChanged(id, newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnBusDoorStateChanged);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnBusDoorStateChanged");
+		SendCommandInternal(networkWriter, 0, "CmdOnBusDoorStateChanged");
 	}
 
 	/// <summary>
@@ -928,19 +928,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdShoppingCartOwnerState called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdShoppingCartOwnerState(id, newState);
+			CmdShoppingCartOwnerState(id, newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdShoppingCartOwnerState);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdShoppingCartOwnerState");
+		SendCommandInternal(networkWriter, 0, "CmdShoppingCartOwnerState");
 	}
 
 	/// <summary>
@@ -954,19 +954,19 @@ public partial class NetworkPlayer : NetworkBehaviour {
 			Debug.LogError("Command function CmdOnTowTruckControllerStateChange called on server.");
 			return;
 		}
-		if (base.isServer)
+		if (isServer)
 		{
-			this.CmdOnTowTruckControllerStateChange(id, newState);
+			CmdOnTowTruckControllerStateChange(id, newState);
 			return;
 		}
 		NetworkWriter networkWriter = new NetworkWriter();
 		networkWriter.Write((short)0);
 		networkWriter.Write(MsgType.Command);
 		networkWriter.WritePackedUInt32((uint)NetworkPlayer.kCmdCmdOnTowTruckControllerStateChange);
-		networkWriter.Write(base.GetComponent<NetworkIdentity>().netId);
+		networkWriter.Write(GetComponent<NetworkIdentity>().netId);
 		networkWriter.Write(id);
 		networkWriter.Write(newState);
-		base.SendCommandInternal(networkWriter, 0, "CmdOnTowTruckControllerStateChange");
+		SendCommandInternal(networkWriter, 0, "CmdOnTowTruckControllerStateChange");
 	}
 
 }

@@ -422,7 +422,7 @@ public partial class NetworkPlayer : NetworkBehaviour
 
 		GameObject go = ClientScene.FindLocalObject (id);
 		if (go)
-			go.GetComponent<Minigame> ().OnPlayerJoin (base.netId);
+			go.GetComponent<Minigame> ().OnPlayerJoin (netId);
 	}
 
 	public void OnMinigamePlayerExit(NetworkInstanceId id, NetworkInstanceId playerID){

@@ -47,7 +47,7 @@ public partial class NetworkPlayer : NetworkBehaviour
             writer.Write(id);
             // Sends on channel 0, as every sender here does except the gas pump update. The
             // finished message goes to clients that are ready.
-            this.SendRPCInternal(writer, 0, "RpcKickPlayer");
+            SendRPCInternal(writer, 0, "RpcKickPlayer");
         }
     }
 
@@ -69,7 +69,7 @@ public partial class NetworkPlayer : NetworkBehaviour
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSyncTime);
             writer.Write(GetComponent<NetworkIdentity>().netId);
             writer.Write(time);
-            this.SendRPCInternal(writer, 0, "RpcSyncTime");
+            SendRPCInternal(writer, 0, "RpcSyncTime");
         }
     }
 
@@ -91,7 +91,7 @@ public partial class NetworkPlayer : NetworkBehaviour
             writer.WritePackedUInt32((uint)NetworkPlayer.kRpcRpcSpawnTankerTruck);
             writer.Write(GetComponent<NetworkIdentity>().netId);
             writer.Write(fuelAmount);
-            this.SendRPCInternal(writer, 0, "RpcSpawnTankerTruck");
+            SendRPCInternal(writer, 0, "RpcSpawnTankerTruck");
         }
     }
 
@@ -115,7 +115,7 @@ public partial class NetworkPlayer : NetworkBehaviour
             // Strings are written length-prefixed in UTF-8, so a character outside ASCII costs
             // more than one byte of the message.
             writer.Write(text);
-            this.SendRPCInternal(writer, 0, "RpcUpdateCashRegisterText");
+            SendRPCInternal(writer, 0, "RpcUpdateCashRegisterText");
         }
     }
 
@@ -138,7 +138,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcOnBusDoorStateChanged");
+                  SendRPCInternal(writer, 0, "RpcOnBusDoorStateChanged");
               }
     }
 
@@ -161,7 +161,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcShoppingCartOwnerState");
+                  SendRPCInternal(writer, 0, "RpcShoppingCartOwnerState");
               }
     }
 
@@ -184,7 +184,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcOnVehicleSettedStateChanged");
+                  SendRPCInternal(writer, 0, "RpcOnVehicleSettedStateChanged");
               }
     }
 
@@ -207,7 +207,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcOnTowTruckControllerStateChange");
+                  SendRPCInternal(writer, 0, "RpcOnTowTruckControllerStateChange");
               }
     }
 
@@ -230,7 +230,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(text);
                   writer.Write(steam);
-                  this.SendRPCInternal(writer, 0, "RpcOnChatMessageSent");
+                  SendRPCInternal(writer, 0, "RpcOnChatMessageSent");
               }
     }
 
@@ -251,7 +251,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcClientReceiveCheckingPingMessageFromServer);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
-                  this.SendRPCInternal(writer, 0, "RpcClientReceiveCheckingPingMessageFromServer");
+                  SendRPCInternal(writer, 0, "RpcClientReceiveCheckingPingMessageFromServer");
               }
     }
 
@@ -274,7 +274,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcOnLiftStateChanged");
+                  SendRPCInternal(writer, 0, "RpcOnLiftStateChanged");
               }
     }
 
@@ -300,7 +300,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   // negative index such as -1 becomes 4294967295 and takes the longest packed
                   // form.
                   writer.WritePackedUInt32((uint) index);
-                  this.SendRPCInternal(writer, 0, "RpcAddRepariablePartToVehicle");
+                  SendRPCInternal(writer, 0, "RpcAddRepariablePartToVehicle");
               }
     }
 
@@ -326,7 +326,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   // Vector3 goes out as three floats, x, y and z, after the packed index, so the
                   // reader must unpack the index before reading the position.
                   writer.Write(pos);
-                  this.SendRPCInternal(writer, 0, "RpcAddPumpPartToVehicle");
+                  SendRPCInternal(writer, 0, "RpcAddPumpPartToVehicle");
               }
     }
 
@@ -348,7 +348,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcRemovePumpPartToVehicle);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcRemovePumpPartToVehicle");
+                  SendRPCInternal(writer, 0, "RpcRemovePumpPartToVehicle");
               }
     }
 
@@ -370,7 +370,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcAddPaintablePartToVehicle);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcAddPaintablePartToVehicle");
+                  SendRPCInternal(writer, 0, "RpcAddPaintablePartToVehicle");
               }
     }
 
@@ -392,7 +392,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcRemovePaintablePartToVehicle);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcRemovePaintablePartToVehicle");
+                  SendRPCInternal(writer, 0, "RpcRemovePaintablePartToVehicle");
               }
     }
 
@@ -419,7 +419,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   // nothing here clamps components to the 0 to 1 range.
                   writer.Write(current);
                   writer.Write(fromID);
-                  this.SendRPCInternal(writer, 0, "RpcSendPaintBytes");
+                  SendRPCInternal(writer, 0, "RpcSendPaintBytes");
               }
     }
 
@@ -441,7 +441,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnHiredStateChanged);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcOnHiredStateChanged");
+                  SendRPCInternal(writer, 0, "RpcOnHiredStateChanged");
               }
     }
 
@@ -463,7 +463,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnVehicleEntered);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcOnVehicleEntered");
+                  SendRPCInternal(writer, 0, "RpcOnVehicleEntered");
               }
     }
 
@@ -485,7 +485,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnVehicleExit);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcOnVehicleExit");
+                  SendRPCInternal(writer, 0, "RpcOnVehicleExit");
               }
     }
 
@@ -509,7 +509,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(id);
                   writer.Write(newState);
                   writer.WritePackedUInt32((uint) passengerCount);
-                  this.SendRPCInternal(writer, 0, "RpcVehicleState");
+                  SendRPCInternal(writer, 0, "RpcVehicleState");
               }
     }
 
@@ -533,7 +533,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(chairID);
-                  this.SendRPCInternal(writer, 0, "RpcOnCustomerWantsCoffee");
+                  SendRPCInternal(writer, 0, "RpcOnCustomerWantsCoffee");
               }
     }
 
@@ -556,7 +556,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(chairID);
-                  this.SendRPCInternal(writer, 0, "RpcOnCustomerWantsFood");
+                  SendRPCInternal(writer, 0, "RpcOnCustomerWantsFood");
               }
     }
 
@@ -578,7 +578,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnCustomerGetCoffee);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcOnCustomerGetCoffee");
+                  SendRPCInternal(writer, 0, "RpcOnCustomerGetCoffee");
               }
     }
 
@@ -601,7 +601,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(getFoodName);
-                  this.SendRPCInternal(writer, 0, "RpcOnCustomerGetFood");
+                  SendRPCInternal(writer, 0, "RpcOnCustomerGetFood");
               }
     }
 
@@ -631,7 +631,7 @@ public partial class NetworkPlayer : NetworkBehaviour
             // Unlike every other sender here, this uses channel 2, so pump readouts follow that
             // channel index's delivery settings in the network configuration rather than channel
             // 0's.
-            this.SendRPCInternal(writer, 2, "RpcGasPumpUpdate");
+            SendRPCInternal(writer, 2, "RpcGasPumpUpdate");
         }
     }
 
@@ -656,7 +656,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   // first and then read the state byte.
                   writer.WritePackedUInt32((uint) index);
                   writer.Write(state);
-                  this.SendRPCInternal(writer, 0, "RpcDoFire");
+                  SendRPCInternal(writer, 0, "RpcDoFire");
               }
     }
 
@@ -678,7 +678,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcChangeColliderState");
+                  SendRPCInternal(writer, 0, "RpcChangeColliderState");
               }
     }
 
@@ -700,7 +700,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcDoRagdoll);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcDoRagdoll");
+                  SendRPCInternal(writer, 0, "RpcDoRagdoll");
               }
     }
 
@@ -723,7 +723,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(url);
-                  this.SendRPCInternal(writer, 0, "RpcOnTvUrlChanged");
+                  SendRPCInternal(writer, 0, "RpcOnTvUrlChanged");
               }
     }
 
@@ -746,7 +746,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcChangeAiFuelRole");
+                  SendRPCInternal(writer, 0, "RpcChangeAiFuelRole");
               }
     }
 
@@ -768,7 +768,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcChangeAiWashRole");
+                  SendRPCInternal(writer, 0, "RpcChangeAiWashRole");
               }
     }
 
@@ -790,7 +790,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcChangeAiLiftRole");
+                  SendRPCInternal(writer, 0, "RpcChangeAiLiftRole");
               }
     }
 
@@ -812,7 +812,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcChangeAiMarketRole");
+                  SendRPCInternal(writer, 0, "RpcChangeAiMarketRole");
               }
     }
 
@@ -834,7 +834,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcFireEmployee);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcFireEmployee");
+                  SendRPCInternal(writer, 0, "RpcFireEmployee");
               }
     }
 
@@ -858,7 +858,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write(id);
                   writer.Write(state);
                   writer.WritePackedUInt32((uint) rotateIndex);
-                  this.SendRPCInternal(writer, 0, "RpcSendTrafficCarWheelPositionAndRotation");
+                  SendRPCInternal(writer, 0, "RpcSendTrafficCarWheelPositionAndRotation");
               }
     }
 
@@ -880,7 +880,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcChangeTrafficCarDoorState);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcChangeTrafficCarDoorState");
+                  SendRPCInternal(writer, 0, "RpcChangeTrafficCarDoorState");
               }
     }
 
@@ -905,7 +905,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   // on the same SoundType member values.
                   writer.Write((int) type);
                   writer.Write(pos);
-                  this.SendRPCInternal(writer, 0, "RpcPlaySoundOnEveryone");
+                  SendRPCInternal(writer, 0, "RpcPlaySoundOnEveryone");
               }
     }
 
@@ -927,7 +927,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcCrashCrate);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(id);
-                  this.SendRPCInternal(writer, 0, "RpcCrashCrate");
+                  SendRPCInternal(writer, 0, "RpcCrashCrate");
               }
     }
 
@@ -949,7 +949,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnExtinguisherStateChanged);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
                   writer.Write(newState);
-                  this.SendRPCInternal(writer, 0, "RpcOnExtinguisherStateChanged");
+                  SendRPCInternal(writer, 0, "RpcOnExtinguisherStateChanged");
               }
     }
 
@@ -970,7 +970,7 @@ public partial class NetworkPlayer : NetworkBehaviour
                   writer.Write((short) ((ushort) 2));
                   writer.WritePackedUInt32((uint) NetworkPlayer.kRpcRpcOnGasTruckReachedToDepo);
                   writer.Write(GetComponent<NetworkIdentity>().netId);
-                  this.SendRPCInternal(writer, 0, "RpcOnGasTruckReachedToDepo");
+                  SendRPCInternal(writer, 0, "RpcOnGasTruckReachedToDepo");
               }
     }
 }
